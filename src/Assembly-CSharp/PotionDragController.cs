@@ -1,0 +1,36 @@
+using UnityEngine;
+
+[RequireComponent(typeof(SpriteRenderer))]
+public class PotionDragController : MonoBehaviour, IBeginColliderDrag, IEndColliderDrag
+{
+	private void Awake()
+	{
+		this.sr = base.GetComponent<SpriteRenderer>();
+		this.normalSprite = this.sr.sprite;
+	}
+
+	private void OnDisable()
+	{
+		this.sr.sprite = this.normalSprite;
+	}
+
+	public void OnBeginColliderDrag()
+	{
+		this.sr.sprite = this.dragSprite;
+	}
+
+	public void OnEndColliderDrag()
+	{
+		this.sr.sprite = this.normalSprite;
+	}
+
+	[SerializeField]
+	private Sprite dragSprite;
+
+	[SerializeField]
+	private ChemicalPotions potion;
+
+	private Sprite normalSprite;
+
+	private SpriteRenderer sr;
+}

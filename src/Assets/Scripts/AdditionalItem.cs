@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace GlobalScripts
+{
+public class AdditionalItem : MonoBehaviour
+{
+    public Hints hint;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    public void TakeHint()
+    {
+    }
+}
+
+public enum Hints
+{
+    NONE,
+    BATTERY,
+    GARBAGE,
+    WRENCH,
+    KITCHEN_SINK
+}
+}

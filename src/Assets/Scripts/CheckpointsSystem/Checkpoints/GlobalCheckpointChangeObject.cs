@@ -1,0 +1,6 @@
+public class GlobalCheckpointChangeObject : AbstractCheckpointChangeObject
+{
+    public override void ChangeChekpoint()
+    {
+    }
+}

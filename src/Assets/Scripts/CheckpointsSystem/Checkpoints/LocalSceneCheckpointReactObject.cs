@@ -1,0 +1,18 @@
+public class LocalSceneCheckpointReactObject : AbstractCheckpointReactObject
+{
+    private void OnDestroy()
+    {
+    }
+
+    protected override void Check()
+    {
+    }
+
+    protected override void OnInit()
+    {
+    }
+
+    public override void Release()
+    {
+    }
+}

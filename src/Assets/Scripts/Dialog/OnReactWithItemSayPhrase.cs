@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[RequireComponent(typeof(OnReactWithItemCheckpointChange))]
+public class OnReactWithItemSayPhrase : MonoBehaviour, IItemReactable
+{
+    public string itemKey;
+    public string dialogKey;
+
+    public void ReactWithItem(string itemKey)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Scene11Loft
+{
+	using UnityEngine;
+
+	public class RobotUnblocker : MonoBehaviour
+	{
+		private void Start()
+		{
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using DataContainers;
+using GlobalScripts;
+using UnityEngine;
+
+// ReSharper disable once CheckNamespace
+namespace GlobalScripts
+{
+    public class HintButton : MonoBehaviour
+    {
+        public int hintSubnumber;
+
+        public int hintGlobalNumber;
+        
+        [SerializeField] private bool freeHint;
+        
+        public int noads;
+
+        // ReSharper disable once InconsistentNaming
+        public static HintButton Instance;
+        protected static HashSet<(int, int)> freeHints;
+        // Use this for initialization
+        protected virtual void Start()
+        {
+            #region SingletoneScript
+
+
+            var hintButton = FindObjectOfType<HintButton>();
+            if (Instance == null)
+            {
+                Instance = this;
+            }
+            else if (hintButton != this)
+            {
+                Destroy(hintButton.gameObject);
+                Instance = this;
+            }
+
+            #endregion
+        }
+
+        
+        protected void OnMouseDown()
+        {
+
+            bool _freeHint = (!AdsDialogWindow.Instance.allowedHints[AdsDialogWindow.Instance.activeHintNumber] ||
+                              (freeHint && freeHints.Add((hintGlobalNumber, hintSubnumber))));
+            if (_freeHint || StoreScript.noadsPurchased || StoreScript.hintPackPurchased)
+            {
+                ShowHint();
+            }
+            else
+            {
+                AdsDialogWindow.Instance.OpenDialogWindow(hintGlobalNumber, _freeHint);
+            }
+
+        }
+
+        protected virtual void ShowHint()
+        {
+            GameController.Instance.PhrasesRegistration.OpenNextButton(Constants.Object.HintButton.ToString());
+
+            if (GameController.Instance.AlreadyHintedTime > 0)
+            {
+                GameController.Instance.AlreadyHintedTime = 0;
+            }
+            else
+            {
+                string hintKey = "hint_LENGTH_" + hintGlobalNumber + "v" + hintSubnumber;
+                float length = LocalizationControllerShared.Instance.GetManager().GetCount(hintKey);
+                if (length > 0)
+                {
+                    GameController.Instance.Timer += length / 3.0f;
+
+                    PhraseEntity hintPhrase = GameController.Instance.PhrasesRegistration
+                        .GetPhraseByKey(hintKey);
+                    GameController.Instance.PhrasesRegistration.SavePhrase(hintPhrase);
+                }
+            }
+        }
+
+        static HintButton()
+        {
+            freeHints = new HashSet<(int, int)>();
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class InventoryItem : MonoBehaviour
+{
+    [SerializeField]
+    private string key;
+    [SerializeField]
+    private Sprite icon;
+    [SerializeField]
+    private bool canCombine;
+    [SerializeField]
+    private string combineItemKey;
+    [SerializeField]
+    private string resultItemKey;
+    public string Key
+    {
+        get
+        {
+            return key;
+        }
+    }
+    public Sprite Icon
+    {
+        get
+        {
+            return icon;
+        }
+    }
+    public bool CanCombine
+    {
+        get
+        {
+            return canCombine;
+        }
+    }
+    public string CombineItemKey
+    {
+        get
+        {
+            return combineItemKey;
+        }
+    }
+    public string ResultItemKey
+    {
+        get
+        {
+            return resultItemKey;
+        }
+    }
+}

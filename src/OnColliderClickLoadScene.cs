@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+[RequireComponent(typeof(MeshCollider))]
+public class OnColliderClickLoadScene : MonoBehaviour, IPointerDownHandler
+{
+    public bool resizeBoxColliderOnStart;
+    public delegate void VoidDelegate();
+    public VoidDelegate OnReact;
+    private void Start()
+    {
+    }
+    private void ClickPress()
+    {
+    }
+    public void OnPointerDown(PointerEventData eventData)
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class OnReactWithItemInventoryChange : MonoBehaviour, IItemReactable
+{
+    public string itemKey;
+    public delegate void EmptyDelegate();
+    public EmptyDelegate onReactWithItem;
+    [ContextMenu("ForceReact")]
+    private void ForceReact()
+    {
+    }
+    public void ReactWithItem(string itemKey)
+    {
+    }
+}

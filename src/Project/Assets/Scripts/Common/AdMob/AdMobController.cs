@@ -1,0 +1,232 @@
+using System.Collections;
+using GoogleMobileAds.Api;
+using UnityEngine;
+
+[System.Obsolete]
+public class AdMobController : MonoBehaviour
+{
+    public enum InitState
+    {
+        NotStarted,
+        Started,
+        Finish
+    }
+    
+    [SerializeField] private string adUnitIdAndroid = "YOUR_ANDROID_AD_UNIT_ID";
+    [SerializeField] private string adUnitIdIOS = "YOUR_IOS_AD_UNIT_ID";
+    [SerializeField] private string adUnitIdTest = "ca-app-pub-3940256099942544/5224354917"; 
+    [SerializeField] private string adUnitIdUnexpected = "ca-app-pub-3940256099942544/5224355429"; 
+    
+    private InterstitialAd interstitial;
+    public static InitState state = InitState.NotStarted;
+    public static float initStartTime;
+    public static float initTime;
+    private static float reloadInterstitialDelay = 30.0f;
+    private static AdMobController _instance;
+
+    public static AdMobController instance => _instance;
+
+    #region USER
+        #region MonoBehaviours
+        private void Awake()
+        {
+            _instance = this;
+        }
+
+        private IEnumerator Start()
+        {
+            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            {
+                Debug.Log("Shop Enabled! No need ad");
+                yield break;
+            }
+
+            if (state == InitState.Finish)
+            {
+                yield break;
+            }
+            
+            InitState localState = state;
+            
+            switch (localState)
+            {
+                case InitState.NotStarted:
+                    Init();
+                    break;
+                case InitState.Started:
+                {
+                    while (state == InitState.Started)
+                    {
+                        yield return null;
+                    }
+
+                    break;
+                }
+            }
+            
+            if (state == InitState.Started)
+            {
+                DontDestroyOnLoad(gameObject);
+                float elapsedTime = 0f;
+                while (state == InitState.Started)
+                {
+                    elapsedTime += Time.unscaledDeltaTime;
+                    
+                    if (elapsedTime >= 2f)
+                    {
+                        state = InitState.Finish;
+                        Debug.Log($"AdMob SDK init timeout");    
+                        Destroy(gameObject);
+                    }
+                    
+                    yield return null;
+                }
+            }
+        }
+        #endregion
+            
+        public void Init()
+        {
+            Debug.Log("AdMob Init");
+
+            initStartTime = Time.unscaledTime;
+            state = InitState.Started;
+
+            //REQUIRED: Initialize Mobile Ads before loading ads. Only need to do this once. Can be done at any time such as in Title Scene.
+            MobileAds.Initialize((status) =>
+            {
+                StartCoroutine(WaitForAdaptersInit(status));
+            });
+            
+            MobileAds.SetRequestConfiguration(new RequestConfiguration.Builder().SetTestDeviceIds(new() { "YOUR_TEST_DEVICE_ID" }).build());
+        }
+
+        private IEnumerator WaitForAdaptersInit(InitializationStatus status)
+        {
+            var adapterStatusMap = status.getAdapterStatusMap();
+
+            foreach (var adapter in adapterStatusMap.Keys)
+            {
+                var adapterStatus = adapterStatusMap[adapter];
+                var maxDelay = 16000;
+                while (adapterStatus.InitializationState == AdapterState.NotReady)
+                {
+                    if (maxDelay <= 0)
+                    {
+                        break;
+                    }
+                    yield return null;
+                    --maxDelay;
+                }
+
+                if (maxDelay == 0)
+                {
+                    Debug.Log($"Adapter not ready: {adapter}, will continue");
+                }
+            }
+
+            state = InitState.Finish;
+            initTime = Time.unscaledTime - initStartTime;
+            
+            RequestInterstitial();
+
+            IfInitializedShowBanner();
+            
+            Debug.Log($"AdMob Init Finish {initTime} sec");
+        }
+
+        public void RequestInterstitial()
+        {
+            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            {
+                return;
+            }
+
+            string adUnitId;
+#if UNITY_EDITOR
+            adUnitId = adUnitIdTest;
+#elif UNITY_IOS
+            adUnitId = adUnitIdIOS;
+#else
+            adUnitId = adUnitIdAndroid;
+#endif
+
+            // Clean up interstitial ad before creating a new one.
+            if (interstitial != null)
+            {
+                interstitial.Destroy();
+            }
+            
+            interstitial = new InterstitialAd(adUnitId);
+
+            interstitial.OnAdClosed += HandleOnAdClosed;
+            
+            interstitial.OnAdFailedToLoad += HandleOnAdFailed;
+
+            Debug.Log("Call Interstitial LoadAd()");
+            interstitial.LoadAd(new AdRequest.Builder().Build());
+        }
+
+        private void HandleOnAdClosed(object sender, System.EventArgs args)
+        {
+            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            {
+                return;
+            }
+            
+            DestroyAd();
+
+            Debug.Log($"{reloadInterstitialDelay}s wait to call Interstitial LoadAd() again");
+            StartCoroutine(RequestInterstitialDelayed());
+        }
+
+        private void HandleOnAdFailed(object sender, AdFailedToLoadEventArgs args)
+        {
+            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            {
+                return;
+            }
+            DestroyAd();
+            StartCoroutine(RequestInterstitialDelayed());
+        }
+
+        IEnumerator RequestInterstitialDelayed()
+        {
+            yield return new WaitForSecondsRealtime(reloadInterstitialDelay);
+            RequestInterstitial();
+        }
+
+        private void DestroyAd()
+        {
+            if (interstitial != null)
+            {
+                interstitial.Destroy();
+                interstitial = null;
+            }
+        }
+
+        public void ShowInterstitial()
+        {
+            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            {
+                return;
+            }
+            
+            if (IsInterstitialLoaded())
+            {
+                interstitial.Show();
+            }
+        }
+        
+        public bool IsInterstitialLoaded()
+        {
+            return (interstitial != null) && interstitial.IsLoaded();
+        }
+
+        void OnDestroy()
+        {
+            DestroyAd();
+            _instance = null;
+        }
+        #endregion
+    }

@@ -1,0 +1,14 @@
+using UnityEngine;
+namespace Scene4Hall
+{
+    public class Scene4AdditionalHintRefresher : MonoBehaviour
+    {
+        private void Start()
+        {
+        }
+
+        public void RefreshAdditionalButtonDelegate()
+        {
+        }
+    }
+}

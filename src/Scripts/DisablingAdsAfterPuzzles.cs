@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+
+public class DisablingAdsInPuzzles : MonoBehaviour, IPointerDownHandler
+{
+	public EmptyDelegate OnPress;
+
+	public delegate void EmptyDelegate();
+
+
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		OnPress();
+	}
+}

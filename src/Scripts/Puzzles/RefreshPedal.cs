@@ -1,0 +1,29 @@
+using GlobalScripts;
+using UnityEngine;
+
+namespace Scene13Cell
+{
+	public class RefreshPedal : MonoBehaviour {
+
+		public TelephoneCircleMover circleController;
+		public GameObject zoomer;
+
+		private void OnMouseDown()
+		{
+			if (!AdsDialogWindow.Instance.allowedHints[AdsDialogWindow.Instance.activeHintNumber])
+			{
+				AdsDialogWindow.Instance.OpenDialogWindow(13, false);
+				return;
+			}
+			if (circleController.canMove)
+			{
+				circleController.Move();
+			}
+			else
+			{
+				zoomer.GetComponent<ZoomOnTable>().TelephoneMinigame();
+			}
+
+		}
+	}
+}

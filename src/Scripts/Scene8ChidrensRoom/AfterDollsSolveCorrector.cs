@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Scene8ChidrensRoom
+{
+    public class AfterDollsSolveCorrector : MonoBehaviour
+    {
+        [SerializeField] private GameObject goToLeftSide;
+        
+        private void Start()
+        {
+            if (Scene8Controller.isDollsSolved)
+            {
+                goToLeftSide.SetActive(true);
+            }
+        }
+    }
+}

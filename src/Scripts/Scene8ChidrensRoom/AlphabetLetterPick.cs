@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Scene8ChidrensRoom
+{
+        public class AlphabetLetterPick : MonoBehaviour
+        {
+                public char letter;
+
+                private void OnMouseDown()
+                {
+                        Scene8Machinery.instance.AddClick(letter);
+                        
+                        SoundManager.instance.PlaySoundInside("Click");
+                        GetComponentInParent<Animator>().Play("AlphabetPick");
+                }
+        }
+}

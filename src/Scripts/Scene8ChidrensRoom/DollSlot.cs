@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Scene8ChidrensRoom
+{
+    public class DollSlot : MonoBehaviour
+    {
+        public string dollKey;
+        
+        public GameObject positionZoomIn;
+        public GameObject positionZoomOut;
+
+        public bool IsCorrectDollInSlot()
+        {
+            var colliders = Physics2D.CapsuleCastAll(transform.position,
+                new Vector2(transform.localScale.x, transform.localScale.y), CapsuleDirection2D.Horizontal, 0, 
+                new Vector2(transform.localScale.x, transform.localScale.y));
+            if (colliders.Length <= 1) return false;
+                
+            var dollController = colliders[1].collider.gameObject.GetComponent<DollDragController>();
+            return dollController.dollKey == dollKey;
+        }
+
+        public void DollsZoomIn()
+        {
+            StartCoroutine(CameraOperations.instance.Zoom(CameraOperations.instance.transform.position,
+                positionZoomIn.transform.position, 5, 1));
+        }
+        
+        public void DollsZoomOut()
+        {
+            StartCoroutine(CameraOperations.instance.Zoom(CameraOperations.instance.transform.position,
+                            positionZoomOut.transform.position, 2, 1));
+        }
+    }
+}

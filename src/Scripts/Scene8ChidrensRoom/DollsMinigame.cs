@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using UnityEngine.Rendering;
+using GlobalScripts;
+
+namespace Scene8ChidrensRoom
+{
+    public class DollsMinigame : MonoBehaviour
+    {
+        [SerializeField] private string winDollsMinigameCheckpoint; 
+        private bool isWin;
+
+        public GameObject standartPosition;
+        public GameObject zoomedPosition;
+        
+        public GameObject toGameObject;
+        public GameObject fromGameObject;
+
+        public AudioClip sound;
+
+        public Action onWin;
+        
+        private void Start()
+        {
+            if (isWin)
+            {
+                ChangeDollsPosition(zoomedPosition);
+            }
+        }
+
+        public void CheckDolls()
+        {
+            var dollsControllers = GetComponentsInChildren<DollDragController>();
+            foreach (var doll in dollsControllers)
+            {
+                var dollController = doll;
+                dollController.GetComponentInParent<SortingGroup>().sortingOrder = -1;
+            }
+            
+            var dollSlotControllers = GetComponentsInChildren<DollSlot>();
+            foreach (var doll in dollSlotControllers)
+            {
+                var dollController = doll;
+                dollController.GetComponentInParent<SortingGroup>().sortingOrder = -2;
+            }
+            
+            var isWinBuf = true; 
+            foreach (var slot in dollSlotControllers)
+            {
+                if (!slot.IsCorrectDollInSlot())
+                {
+                    isWinBuf = false;
+                    break;
+                }
+            }
+
+            if (!isWinBuf) return;
+            
+            isWin = true;
+            ChangeDollsPosition(zoomedPosition);
+            onWin?.Invoke();
+        }
+
+        public void ChangeDollsPosition(GameObject positionObject)
+        {
+            StartCoroutine(CameraOperations.instance.Zoom(CameraOperations.instance.transform.position, 
+                positionObject.transform.position, 3, 0.5f));
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Scene8ChidrensRoom
+{
+    public class HammerEffect : MonoBehaviour
+    {
+        [SerializeField]
+        private GameObject hammerEffectPrefab;
+    }
+}

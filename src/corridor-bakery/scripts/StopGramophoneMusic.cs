@@ -1,0 +1,28 @@
+using GlobalScripts;
+using UnityEngine;
+
+namespace Scene8ChidrensRoom
+{
+    public class StopGramophoneMusic : MonoBehaviour
+    {
+        private void Start()
+        {
+            if (GameData.gramophone_on == true)
+            {
+                PlayBackgroundMusic();
+            }
+        }
+
+        public void PlayBackgroundMusic()
+        {
+            var source = GetComponent<AudioSource>();
+            int newValue = SharedPreferences.GetInt("AudioVolume");
+            source.volume = (float)(newValue) / 10;
+            if (source.volume > 0.1f)
+            {
+                source.volume = 0.1f;
+            }
+            source.Play();
+        }
+    }
+}

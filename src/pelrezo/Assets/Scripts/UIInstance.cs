@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIInstance : MonoBehaviour
+{
+	public static UIInstance Instance;
+
+	private void Awake()
+	{
+		UIInstance.Instance = this;
+	}
+}
