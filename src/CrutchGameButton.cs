@@ -24,13 +24,13 @@ namespace Scene11Loft
                 anim.clip = anim.GetClip($"loft_18_crunch_{gameObject.GetComponent<CrutchGameButton>().number}");
                 anim.Play();
                 StartCoroutine(BlockPanel());
-                controller.AddAnswerToPlayerAnswerList(number);
+                controller.EnterNumber(number);
             }
         }
         private IEnumerator BlockPanel()
         {
             yield return new WaitForSeconds(2.5f);
-            ItemAnimManager.instance.WorkPanel();
+            controller.ButtonsColliderActivate();
         }
     }
 }

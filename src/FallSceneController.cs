@@ -17,7 +17,7 @@ namespace Scene12_Fall
             }
             if (Variables.currentGameStage == 10)
             {
-                DialogueManager.instance.ReadText(1, 1);
+                GetComponent<DialogPhrase>().Say();
                 Variables.currentGameStage = 9;
             }
             StartCoroutine(FallProcess());

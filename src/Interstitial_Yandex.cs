@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Ads;
+using static Ads;
 using UnityEngine;
 using YandexMobileAds;
 using YandexMobileAds.Base;

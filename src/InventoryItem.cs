@@ -4,9 +4,9 @@ using UnityEngine.UI;
 public class InventoryItem : MonoBehaviour
 {
     [SerializeField]
-    private string key;
+    public string key;
     [SerializeField]
-    private Sprite icon;
+    public Sprite icon;
     [SerializeField]
     private bool canCombine;
     [SerializeField]

@@ -8,12 +8,13 @@ public class InventoryManager : MonoBehaviour
 {
     private const string PREFIX_FOR_SERIALIZATION = "ITEMS_";
     [SerializeField]
-    private List<InventoryItem> items = default;
+    public List<InventoryItem> items = default;
     public AudioClip defaultPickupSound;
     public event Action<string> OnItemAdded = delegate { };
     public event Action<string> OnItemRemoved = delegate { };
     public delegate void VoidDelegate(string key);
     public VoidDelegate onItemAddedHintChange;
+    public static InventoryManager Instance => SimpleQuest.Instance.Inventory;
     public void Init()
     {
     }
@@ -41,6 +42,13 @@ public class InventoryManager : MonoBehaviour
     public void RemoveItemFromPlayerInventory(string key)
     {
         OnItemRemoved(key);
+    }
+    public void ChangeItem(string key, InventoryItemAction action)
+    {
+        if (action == InventoryItemAction.ADD)
+            AddItemToPlayerInventory(key);
+        else
+            RemoveItemFromPlayerInventory(key);
     }
     public void RemoveAllItems()
     {

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class OnReactWithItemInventoryChange : MonoBehaviour, IItemReactable
 {
     public string itemKey;
+    public List<InventoryChangeObject> inventoryChangeObjects;
     public delegate void EmptyDelegate();
     public EmptyDelegate onReactWithItem;
     [ContextMenu("ForceReact")]

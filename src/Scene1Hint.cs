@@ -83,7 +83,7 @@ namespace Scene1HouseEntrance
         {
             if (Variables.NewGame)
             {
-                UseItemController.instance.ExecuteClick(InventoryItems.Find(x => x.name == name));
+                InventoryItems.Find(x => x.name == name).GetComponent<Animation>().Play();
             }
         }
     }

@@ -1,4 +1,3 @@
-using Elvito.Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Elvito.AR;
 using UnityEngine;
 
 [RequireComponent(typeof(SpriteRenderer), typeof(BoxCollider2D))]

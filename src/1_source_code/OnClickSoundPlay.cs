@@ -1,4 +1,3 @@
-using Elvito.Sound.Player;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -14,7 +13,7 @@ public class OnClickSoundPlay : MonoBehaviour, IPointerDownHandler
 
     public void PlaySound()
     {
-        SoundPlayer.Instance.Play(sound);
+        AudioManager.PlaySound(sound);
         if (playOnce)
             Destroy(this);
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Elvito.Sound.Player;
 using UnityEngine;
 
 [RequireComponent(typeof(SpriteRenderer))]
@@ -16,6 +15,6 @@ public class OnItemReactSoundPlay : MonoBehaviour
 
     public void PlaySound()
     {
-        SoundPlayer.Instance.Play(sounds[Random.Range(0, sounds.Count)]);
+        AudioManager.PlaySound(sounds[Random.Range(0, sounds.Count)]);
     }
 }

@@ -1,4 +1,3 @@
-using Elvito.AR;
 using System.IO;
 using UnityEngine;
 
@@ -146,6 +145,7 @@ public class SimpleQuest : MonoBehaviour
         }
 
         //Initialize other managers
-        Inventory = new InventoryManager(config);
+        Inventory = new GameObject("InventoryManager").AddComponent<InventoryManager>();
+        Inventory.items = config.items;
     }
 }

@@ -59,7 +59,7 @@ public class ChemicalMachine : MonoBehaviour
 				this.OnSuccess();
 			}
 			SaveLoadManager.SetIntValue(GameConstants.LightBackSceneKey, 1);
-			SceneController.Instance.LoadSceneByName(GameConstants.BEDROOM);
+			SimpleQuest.Instance.Scenes.LoadScene(GameConstants.BEDROOM, true);
 		}
 	}
 

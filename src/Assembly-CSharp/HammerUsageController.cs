@@ -13,7 +13,7 @@ public class HammerUsageController : MonoBehaviour
 		{
 			if (SaveLoadManager.GetIntValue("is_watch_hammer_ad", 0) != 1)
 			{
-				AdsManager.Instance.ShowRewardBasedVideo(GameConstants.Hammer);
+				AdvManager.instance.ShowRewardBasedVideo(GameConstants.Hammer);
 			}
 			else
 			{

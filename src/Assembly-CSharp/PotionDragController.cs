@@ -1,5 +1,15 @@
 using UnityEngine;
 
+public interface IBeginColliderDrag
+{
+	void OnBeginColliderDrag();
+}
+
+public interface IEndColliderDrag
+{
+	void OnEndColliderDrag();
+}
+
 [RequireComponent(typeof(SpriteRenderer))]
 public class PotionDragController : MonoBehaviour, IBeginColliderDrag, IEndColliderDrag
 {

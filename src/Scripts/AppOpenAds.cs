@@ -39,7 +39,7 @@ public class AppOpenAds : MonoBehaviour
 			TagForChildDirectedTreatment = TagForChildDirectedTreatment.True
 		});
 
-		while (!AppInitializer.instance.isAdmobInit)
+		while (!Ads.AdMobInitialized)
 			yield return null;
 
 		LoadAd();
@@ -48,7 +48,7 @@ public class AppOpenAds : MonoBehaviour
 	public void LoadAd()
 	{
 		AdRequest request = new AdRequest();
-		AppOpenAd.LoadAd(AdsManager.AppOpenAdId, ScreenOrientation.Portrait, request, (appOpenAd, error) =>
+		AppOpenAd.LoadAd(AdvManager.AppOpenAdId, ScreenOrientation.Portrait, request, (appOpenAd, error) =>
 		{
 			if (error != null)
 			{

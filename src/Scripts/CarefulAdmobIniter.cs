@@ -32,6 +32,7 @@ public class CarefulAdmobIniter : MonoBehaviour {
         initTime = Time.unscaledTime - initStartTime;
         yield return new WaitForSeconds(0.1f);
         state = InitState.Finish;
+        Ads.AdMobInitialized = true;
     }
 
     public enum InitState

@@ -1,4 +1,3 @@
-using CommandLine;
 using UnityEngine;
 
 // ReSharper disable once CheckNamespace

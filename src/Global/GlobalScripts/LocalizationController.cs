@@ -1,4 +1,3 @@
-using Lang;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -11,7 +10,7 @@ namespace GlobalScripts
         public static LocalizationController Instance;
 
 
-        public Scene savedScene;
+        public GameObject savedScene;
 
         private void Awake()
         {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using AudioController;
 using DataContainers;
 using GlobalScripts;
 using UnityEngine;
@@ -117,8 +116,8 @@ namespace GlobalScripts
             }
 
             activeHintNumber = hintNumber;
-            AudioManagerShared.Instance.PauseSounds();
-            AudioManagerShared.Instance.PauseMusic();
+            AudioManager.instance.PauseSounds();
+            AudioManager.instance.PauseMusic();
             GameController.Instance.Pause.ctrl();
         }
 
@@ -133,7 +132,7 @@ namespace GlobalScripts
                 
             }
             Time.timeScale = 1;
-            AudioManagerShared.Instance.ResumeSounds();
+            AudioManager.instance.ResumeSounds();
         }
 
 

@@ -15,5 +15,11 @@ namespace Scene13Cell
                 ExecuteFlag13();
             }
         }
+
+        void ExecuteFlag13()
+        {
+            PlayerPrefs.SetInt(Constants.ExecutedFlag13, 1);
+            GetComponent<Animation>().Play();
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Scene8ChidrensRoom
         
         private void Start()
         {
-            if (Scene8Controller.isDollsSolved)
+            if (DollsMinigame.isWin)
             {
                 goToLeftSide.SetActive(true);
             }

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GlobalScripts;
-using TMPro;
 
 
 namespace Scene8ChidrensRoom
@@ -25,7 +24,7 @@ namespace Scene8ChidrensRoom
                 clickCounter++;
                 if (clickCounter >= needClicks)
                 {
-                    SoundManager.instance.PlaySoundInside("SmokeEmerade");
+                    AudioManager.instance.PlaySoundInside("SmokeEmerade");
                     onOpen?.Invoke();
                     PlayerPrefs.SetInt(AlphabetDoorCheckpoint, 1);
                     setActiveOnDisable.SetActive(false);
@@ -33,7 +32,7 @@ namespace Scene8ChidrensRoom
             }
             else
             {
-                SoundManager.instance.PlaySoundInside("SmokeEmeradeError");
+                AudioManager.instance.PlaySoundInside("SmokeEmeradeError");
                 Instantiate(smokeParticles, transform);
                 clickCounter = 0;
             }

@@ -10,9 +10,9 @@ namespace Scene8ChidrensRoom
 
                 private void OnMouseDown()
                 {
-                        Scene8Machinery.instance.AddClick(letter);
+                        FindObjectOfType<AlphabetDoorClickCounter>().AddClick(letter);
                         
-                        SoundManager.instance.PlaySoundInside("Click");
+                        AudioManager.instance.PlaySoundInside("Click");
                         GetComponentInParent<Animator>().Play("AlphabetPick");
                 }
         }

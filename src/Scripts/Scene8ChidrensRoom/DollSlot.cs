@@ -22,13 +22,13 @@ namespace Scene8ChidrensRoom
 
         public void DollsZoomIn()
         {
-            StartCoroutine(CameraOperations.instance.Zoom(CameraOperations.instance.transform.position,
+            StartCoroutine(CameraController.instance.Zoom(CameraController.instance.transform.position,
                 positionZoomIn.transform.position, 5, 1));
         }
         
         public void DollsZoomOut()
         {
-            StartCoroutine(CameraOperations.instance.Zoom(CameraOperations.instance.transform.position,
+            StartCoroutine(CameraController.instance.Zoom(CameraController.instance.transform.position,
                             positionZoomOut.transform.position, 2, 1));
         }
     }

@@ -8,7 +8,7 @@ namespace Scene8ChidrensRoom
     public class DollsMinigame : MonoBehaviour
     {
         [SerializeField] private string winDollsMinigameCheckpoint; 
-        private bool isWin;
+        public static bool isWin;
 
         public GameObject standartPosition;
         public GameObject zoomedPosition;
@@ -63,7 +63,7 @@ namespace Scene8ChidrensRoom
 
         public void ChangeDollsPosition(GameObject positionObject)
         {
-            StartCoroutine(CameraOperations.instance.Zoom(CameraOperations.instance.transform.position, 
+            StartCoroutine(CameraController.instance.Zoom(CameraController.instance.transform.position, 
                 positionObject.transform.position, 3, 0.5f));
         }
     }

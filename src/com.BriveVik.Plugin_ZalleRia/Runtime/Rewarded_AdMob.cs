@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Ads;
+using static Ads;
 using GoogleMobileAds.Api;
 using UnityEngine;
 
@@ -60,7 +60,7 @@ public class Rewarded_AdMob : MonoBehaviour, IRewarded
 
     private IEnumerator WaitForAdmobInit(Action<bool> onComplete)
     {
-        while (!Ads.Ads.AdMobInitialized)
+        while (!Ads.AdMobInitialized)
             yield return new WaitForSeconds(0.5f);
 
         Initialized = true;
@@ -96,7 +96,7 @@ public class Rewarded_AdMob : MonoBehaviour, IRewarded
         // Called when the ad is closed.
         rewardedAd.OnAdClosed += OnAdClosed;
 
-        rewardedAd.LoadAd(Ads.Ads.Request);
+        rewardedAd.LoadAd(Ads.Request);
     }
 
     public void Show(Action<bool> onComplete, Action onRewarded)
@@ -123,7 +123,7 @@ public class Rewarded_AdMob : MonoBehaviour, IRewarded
     {
         Debug.Log("Rewarded_AdMob: OnAdLoaded");
 
-        LoadingStatus = LoadingStatus.SuccessfullyLoaded;
+        LoadingStatus = LoadingStatus.Loaded;
         Invoke(ref onLoaded, true);
     }
 
@@ -132,7 +132,7 @@ public class Rewarded_AdMob : MonoBehaviour, IRewarded
         Debug.LogError(
             $"Rewarded_AdMob: OnAdFailedToLoad: event args - {e.Message}");
 
-        LoadingStatus = LoadingStatus.FailedToLoad;
+        LoadingStatus = LoadingStatus.NotLoaded;
         Invoke(ref onLoaded, false);
     }
 

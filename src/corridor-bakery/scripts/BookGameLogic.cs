@@ -78,7 +78,7 @@ namespace Scene7Corridor
                 {
                     processActive = true;
 
-                    AudioController.Instance.PlaySound(successSound);
+                    AudioManager.PlaySound(successSound);
 
                     backButton.GetComponent<Animation>()["BookGameEnded_Success"].speed = 1f;
 
@@ -90,7 +90,7 @@ namespace Scene7Corridor
                 {
                     processActive = true;
 
-                    AudioController.Instance.PlaySound(unsuccessSound);
+                    AudioManager.PlaySound(unsuccessSound);
 
                     StartCoroutine(WrongAnimationProcess());
                 }
@@ -134,7 +134,7 @@ namespace Scene7Corridor
 
         public void Win()
         {
-            AudioController.Instance.PlaySound(successSound);
+            AudioManager.PlaySound(successSound);
             backButton.GetComponent<Animation>()["BookGameEnded_Success"].speed = 1f;
             backButton.GetComponent<Animation>().Play("BookGameEnded_Success");
             StartCoroutine(CorrectAnimationProcess());

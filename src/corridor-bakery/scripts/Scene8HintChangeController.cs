@@ -1,5 +1,4 @@
 using GlobalScripts;
-using Scene9ChildrensRoom;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -260,6 +259,13 @@ namespace Scene8ChidrensRoom
         private void FreeHintOff()
         {
             hintButton.GetComponent<Scene8Hint>().FreeHintOff();
+        }
+
+        private void HighlightItem(string name)
+        {
+            var item = changeHintObjects.Find(x => x.name == name);
+            if (item != null)
+                item.GetComponent<Outline>().enabled = true;
         }
     }
 }

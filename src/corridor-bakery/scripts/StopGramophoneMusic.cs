@@ -16,7 +16,7 @@ namespace Scene8ChidrensRoom
         public void PlayBackgroundMusic()
         {
             var source = GetComponent<AudioSource>();
-            int newValue = SharedPreferences.GetInt("AudioVolume");
+            int newValue = SaveLoadManager.GetIntValue("AudioVolume", 0);
             source.volume = (float)(newValue) / 10;
             if (source.volume > 0.1f)
             {

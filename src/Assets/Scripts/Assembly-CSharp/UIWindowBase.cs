@@ -6,6 +6,7 @@ using UnityEngine.UI;
 public partial class UIWindowBase : MonoBehaviour, IDragHandler
 {
 	private RectTransform m_transform;
+	public event Action<float> ChangedStrength, ChangedVibrancy;
 
 	private void Start()
 	{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using TMPro;
 using GlobalScripts;
 
 namespace Scene9Bedroom

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Serialization;
 
 namespace Scene9Bedroom
 {
@@ -36,7 +35,7 @@ namespace Scene9Bedroom
         {
             base.Start();
             FreeHintOn();
-            AdsManager.instance.RewardedAdEvent += FreeHintOn;
+            AdvManager.instance.RewardedAdEvent += FreeHintOn;
         }
 
         private void Update()
@@ -46,8 +45,8 @@ namespace Scene9Bedroom
             if (timer >= (0.1f))
             {
                 timer = 0;
-                if (Scene8Bedroom.Scene8HintController.instance != null && 
-                    Scene8Bedroom.Scene8HintController.instance.pazzleSolved)
+                if (FindObjectOfType<Scene9HintChangeController>() != null && 
+                    FindObjectOfType<Scene9HintChangeController>().pazzleSolved)
                     FreeHintOn();
                 timerActive = false;
             }

@@ -10,7 +10,7 @@ namespace Scene9Bedroom
         public GameObject hintButton;
         
         private int itemCounter;
-        private bool pazzleSolved;
+        public bool pazzleSolved;
         private bool keyPickedUp;
         private bool matchesWin;
         private bool matchesWin2;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GlobalScripts;
-using Global;
-using TMPro;
 
 namespace Scene4Hall
 {

@@ -1,10 +1,8 @@
 namespace Scene11Loft
 {
-	using AudioController;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
-	using TMPro;
 	using UnityEngine;
 
 	public class CrutchGameController : MonoBehaviour

@@ -1,6 +1,5 @@
 namespace Scene11Loft
 {
-	using AudioController;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

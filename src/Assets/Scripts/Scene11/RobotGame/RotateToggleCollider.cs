@@ -1,6 +1,5 @@
 namespace Scene11Loft
 {
-	using AudioController;
 	using UnityEngine;
 
 	public class RotateToggleCollider : MonoBehaviour

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using Ads;
+using static Ads;
 using Core.Log;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -82,7 +82,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 		}
 		AdRequest.Builder builder = new AdRequest.Builder();
 		this.DestroyAd();
-		this.interstitial = new InterstitialAd(AdManager.Instance.AdmobUnitId);
+		this.interstitial = new InterstitialAd(AdvManager.instance.AdmobUnitId);
 		this.interstitial.OnAdClosed += this.OnAdClosed;
 		this.interstitial.OnAdFailedToLoad += this.OnAdFailedToLoad;
 		this.interstitial.OnAdLoaded += this.OnAdLoaded;
@@ -96,7 +96,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 	{
 		AdRequest.Builder builder = new AdRequest.Builder();
 		this.DestroyAd();
-		this.interstitial = new InterstitialAd(AdManager.Instance.AdmobUnitId);
+		this.interstitial = new InterstitialAd(AdvManager.instance.AdmobUnitId);
 		this.interstitial.OnAdClosed += this.OnAdClosed;
 		this.interstitial.OnAdFailedToLoad += this.OnAdFailedToLoad;
 		this.interstitial.OnAdLoaded += this.OnAdLoaded;
@@ -111,14 +111,14 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 		{
 			return;
 		}
-		if (!this.Status.Value || AdManager.IsAdmobPaused || this.LoadingStatus != LoadingStatus.Loaded || this.IsShowning)
+		if (!this.Status.Value || AdvManager.instance.isAdvDisabled || this.LoadingStatus != LoadingStatus.Loaded || this.IsShowning)
 		{
 			Log.LogInvoke("cant show admob full ");
 			this.Invoke(ref onComplete, false);
 			return;
 		}
 		this.IsShowning = true;
-		AdManager.OnAdShowing();
+		AdvManager.OnAdShowing();
 		Log.LogInvoke("WaitForAdmob Yield2" + Time.time.ToString());
 		this.showCoroutine = base.StartCoroutine(this.ShowCoroutine());
 		this.onShown = onComplete;
@@ -126,7 +126,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 
 	private IEnumerator ShowCoroutine()
 	{
-		AdManager.IsShowInterstitial = true;
+		AdvManager.IsShowInterstitial = true;
 		if (!this.interstitial.IsLoaded())
 		{
 			yield break;
@@ -152,14 +152,14 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 	{
 		if (e.LoadAdError.GetCode() == 1 && this.LoadAdOnlyWhenWiFi)
 		{
-			this.LoadingStatus = LoadingStatus.DelayLoad;
+			this.LoadingStatus = LoadingStatus.NotLoaded;
 			this.delayLoadAfter = Time.time + (float)UnityEngine.Random.Range(15, 25) * 60f;
 			this.Invoke(ref this.onLoaded, false);
 			Log.LogInvoke("Interstitial_AdMob OnAdFailedToLoad: no Wifi");
 		}
 		else
 		{
-			this.LoadingStatus = LoadingStatus.Error;
+			this.LoadingStatus = LoadingStatus.NotLoaded;
 			this.Invoke(ref this.onLoaded, false);
 			Log.LogInvoke("Interstitial_AdMob OnAdFailedToLoad: " + e.LoadAdError.GetCode().ToString() + " message: " + e.LoadAdError.GetMessage());
 		}
@@ -169,16 +169,16 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 	{
 		this.Invoke(ref this.onShown, true);
 		Log.LogInvoke("Interstitial_AdMob OnAdClosed");
-		this.LoadingStatus = LoadingStatus.None;
+		this.LoadingStatus = LoadingStatus.NotLoaded;
 		this.CreateAd();
-		AdManager.OnAdHidden();
+		AdvManager.OnAdHidden();
 		this.IsShowning = false;
 	}
 
 	private void OnAdFailedToShow(object sender, AdErrorEventArgs e)
 	{
 		this.IsShowning = false;
-		this.LoadingStatus = LoadingStatus.Error;
+		this.LoadingStatus = LoadingStatus.NotLoaded;
 		this.Invoke(ref this.onShown, false);
 		InterstitialAd interstitialAd = sender as InterstitialAd;
 		if (interstitialAd != null)
@@ -186,7 +186,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 			interstitialAd.LoadAd(new AdRequest.Builder().Build());
 		}
 		Log.LogInvoke("Interstitial_AdMob OnAdFailedToShow " + e.ToString());
-		AdManager.OnAdHidden();
+		AdvManager.OnAdHidden();
 	}
 
 	private void DestroyAd()

@@ -35,7 +35,7 @@ public class AdMobController : MonoBehaviour
 
         private IEnumerator Start()
         {
-            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            if (StoreScript.noadsPurchased)
             {
                 Debug.Log("Shop Enabled! No need ad");
                 yield break;
@@ -126,18 +126,17 @@ public class AdMobController : MonoBehaviour
             }
 
             state = InitState.Finish;
+            Ads.AdMobInitialized = true;
             initTime = Time.unscaledTime - initStartTime;
             
             RequestInterstitial();
-
-            IfInitializedShowBanner();
             
             Debug.Log($"AdMob Init Finish {initTime} sec");
         }
 
         public void RequestInterstitial()
         {
-            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            if (StoreScript.noadsPurchased)
             {
                 return;
             }
@@ -169,7 +168,7 @@ public class AdMobController : MonoBehaviour
 
         private void HandleOnAdClosed(object sender, System.EventArgs args)
         {
-            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            if (StoreScript.noadsPurchased)
             {
                 return;
             }
@@ -182,7 +181,7 @@ public class AdMobController : MonoBehaviour
 
         private void HandleOnAdFailed(object sender, AdFailedToLoadEventArgs args)
         {
-            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            if (StoreScript.noadsPurchased)
             {
                 return;
             }
@@ -207,7 +206,7 @@ public class AdMobController : MonoBehaviour
 
         public void ShowInterstitial()
         {
-            if (!ServiceLocator.GetDataProvider().NibManager.IsNeedShowAd())
+            if (StoreScript.noadsPurchased)
             {
                 return;
             }

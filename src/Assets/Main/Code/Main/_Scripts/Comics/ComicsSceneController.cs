@@ -20,7 +20,7 @@ public class ComicsSceneController : MonoBehaviour
 	IEnumerator LoadMenu()
 	{
 		yield return new WaitForSeconds(loadMenuTime);
-		LoadingScrenController.LoadScene("Start");
+		SimpleQuest.Instance.Scenes.LoadScene("Start", false);
 	}
 	#endregion
 }

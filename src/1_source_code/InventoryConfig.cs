@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class InventoryConfig : MonoBehaviour
+{
+    public List<InventoryItem> items;
+}

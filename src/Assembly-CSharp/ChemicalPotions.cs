@@ -1,0 +1,6 @@
+public enum ChemicalPotions
+{
+	Green,
+	Orange,
+	Brown
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class AbstractCheckpointChangeObject : MonoBehaviour
+{
+	public abstract void ChangeChekpoint();
+}

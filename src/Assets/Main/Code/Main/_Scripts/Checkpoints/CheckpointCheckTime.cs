@@ -1,0 +1,6 @@
+public enum CheckpointCheckTime
+{
+	ONINIT,
+	ONCHANGE,
+	ALWAYS
+}

@@ -1,0 +1,5 @@
+public enum CheckpointReactType
+{
+	ENABLE,
+	DISABLE
+}

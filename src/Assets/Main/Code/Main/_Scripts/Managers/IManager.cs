@@ -1,0 +1,8 @@
+using System;
+
+public interface IManager
+{
+	ManagerStates GetCurrentState();
+
+	void Initialize(Action callback);
+}

@@ -1,0 +1,5 @@
+public enum ManagerStates
+{
+	NotInitialized,
+	Initialized
+}
