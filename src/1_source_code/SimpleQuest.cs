@@ -116,9 +116,14 @@ public class SimpleQuest : MonoBehaviour
         //Get main manager objects and initialize them
         Checkpoints = new GameObject("CheckpointManager").AddComponent<CheckpointManager>();
         Scenes = new GameObject("SceneMApangaer").AddComponent<SceneLoader>();
+        Checkpoints.transform.SetParent(transform);
+        Scenes.transform.SetParent(transform);
+        Checkpoints.Init();
+        Scenes.Init();
 
         //Get UI objects and setup UI manager
         Dialogs = GetComponent<DialogManager>();
+        Dialogs.Init();
 
         //Initialize config data
         if (string.IsNullOrEmpty(inventoryConfigPrefabPath))
@@ -146,6 +151,8 @@ public class SimpleQuest : MonoBehaviour
 
         //Initialize other managers
         Inventory = new GameObject("InventoryManager").AddComponent<InventoryManager>();
+        Inventory.transform.SetParent(transform);
         Inventory.items = config.items;
+        Inventory.Init();
     }
 }
