@@ -27,6 +27,7 @@ namespace GlobalScripts
 
         private void Start()
         {
+            CheckScene();
         }
 
         private void Update()

@@ -1,4 +1,5 @@
 using System;
+using GlobalScripts;
 using UnityEngine;
 
 public class DialogManager : MonoBehaviour
@@ -11,5 +12,8 @@ public class DialogManager : MonoBehaviour
 
     public void Say(string phrase)
     {
+        if (string.IsNullOrEmpty(phrase))
+            return;
+        OnSpeech?.Invoke(LocalizationControllerShared.Instance.GetManager().Get(phrase));
     }
 }

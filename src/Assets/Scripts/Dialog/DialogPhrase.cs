@@ -12,13 +12,20 @@ public class DialogPhrase : MonoBehaviour
 
     private void Start()
     {
+        if (sayOnStart)
+            StartCoroutine(WaitForTextShowing());
     }
 
     public void Say()
     {
+        if (onlyOneTime && isAlreadySay)
+            return;
+        isAlreadySay = true;
+        SimpleQuest.Instance.Dialogs.Say(key);
     }
     private IEnumerator WaitForTextShowing()
     {
-        return null;
+        yield return null;
+        Say();
     }
 }

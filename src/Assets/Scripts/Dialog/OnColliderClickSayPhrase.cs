@@ -10,5 +10,6 @@ public class OnColliderClickSayPhrase : MonoBehaviour, IPointerDownHandler, IEve
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        SimpleQuest.Instance.Dialogs.Say(dialogKey);
     }
 }

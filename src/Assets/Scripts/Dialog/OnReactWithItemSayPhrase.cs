@@ -8,5 +8,7 @@ public class OnReactWithItemSayPhrase : MonoBehaviour, IItemReactable
 
     public void ReactWithItem(string itemKey)
     {
+        if (itemKey == this.itemKey)
+            SimpleQuest.Instance.Dialogs.Say(dialogKey);
     }
 }

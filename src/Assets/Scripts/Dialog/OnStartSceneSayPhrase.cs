@@ -9,5 +9,10 @@ public class OnStartSceneSayPhrase : MonoBehaviour
 
     private void Start()
     {
+        OnColliderClickCheckpointChange clickChange = GetComponent<OnColliderClickCheckpointChange>();
+        if (showOnce)
+            clickChange.ChangeCheckpoint();
+        else
+            SimpleQuest.Instance.Dialogs.Say(clickChange.showTextOnClick_key);
     }
 }

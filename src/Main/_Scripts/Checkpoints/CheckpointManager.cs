@@ -25,6 +25,8 @@ public class CheckpointManager : MonoBehaviour
 	#region Methods
 	private void OnDestroy()
 	{
+		SceneManager.sceneLoaded -= InitializeCheckpoints;
+		SceneManager.sceneUnloaded -= ClearCheckpointsCallbacks;
 	}
 
 	/// <summary>
@@ -50,6 +52,8 @@ public class CheckpointManager : MonoBehaviour
 	/// <param name="scene">Сцена, с которой нужно отписаться.</param>
 	private void ClearCheckpointsCallbacks(Scene scene)
 	{
+		OnLocalSceneCheckpointChanged = null;
+		OnGlobalCheckpointChanged = null;
 	}
 
 	/// <summary>

@@ -2,5 +2,6 @@ public class GlobalCheckpointChangeObject : AbstractCheckpointChangeObject
 {
     public override void ChangeChekpoint()
     {
+        SimpleQuest.Instance.Checkpoints.SetGlobalCheckpoint(key, true);
     }
 }

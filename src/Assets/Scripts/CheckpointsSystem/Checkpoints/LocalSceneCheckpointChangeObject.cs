@@ -9,13 +9,23 @@ public class LocalSceneCheckpointChangeObject : AbstractCheckpointChangeObject
 
     public override void ChangeChekpoint()
     {
+        StartCoroutine(AnimationProcess());
     }
     private IEnumerator AnimationProcess()
     {
-        return null;
+        Animation animation = GetComponent<Animation>();
+        if (!ignoreAnimationComponent && animation != null)
+        {
+            animation.Play();
+            yield return new WaitWhile(() => animation.isPlaying);
+            PlaySoundAfterAnimation();
+        }
+        SimpleQuest.Instance.Checkpoints.SetLocalSceneCheckpoint(key, true);
     }
 
     public void PlaySoundAfterAnimation()
     {
+        foreach (AudioClip sound in soundsAfterAnimation)
+            AudioManager.PlaySound(sound);
     }
 }

@@ -11,10 +11,15 @@ public class OnColliderClickCheckpointChange : MonoBehaviour, IPointerDownHandle
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        ChangeCheckpoint();
     }
 
     public void ChangeCheckpoint()
     {
+        foreach (AbstractCheckpointChangeObject changeObject in GetComponents<AbstractCheckpointChangeObject>())
+            changeObject.ChangeChekpoint();
+        SimpleQuest.Instance.Dialogs.Say(showTextOnClick_key);
+        OnReact?.Invoke();
     }
 
     public delegate void VoidDelegate();

@@ -9,6 +9,12 @@ public class OnReactWithItemCheckpointChange : MonoBehaviour, IItemReactable
 
     public void ReactWithItem(string itemKey)
     {
+        if (itemKey != this.itemKey)
+            return;
+        foreach (AbstractCheckpointChangeObject changeObject in GetComponents<AbstractCheckpointChangeObject>())
+            changeObject.ChangeChekpoint();
+        SimpleQuest.Instance.Dialogs.Say(dialogAfterUsage_key);
+        OnReact?.Invoke();
     }
 
     public delegate void ReactWithItemAction();

@@ -18,11 +18,13 @@ public class UIDialog : MonoBehaviour
 	{
 		this.Hide();
 		this.hideButton.onClick.AddListener(this.OnCLoseButton);
+		SimpleQuest.Instance.Dialogs.OnSpeech += this.ShowMessage;
 	}
 
 	private void OnDestroy()
 	{
 		this.hideButton.onClick.RemoveListener(this.OnCLoseButton);
+		SimpleQuest.Instance.Dialogs.OnSpeech -= this.ShowMessage;
 	}
 
 	private void ShowMessage(string msg)

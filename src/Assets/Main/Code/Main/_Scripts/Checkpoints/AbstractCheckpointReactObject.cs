@@ -75,6 +75,9 @@ public abstract class AbstractCheckpointReactObject : MonoBehaviour
 	/// </summary>
 	public virtual void Init()
 	{
+		if (isInit) return;
+		isInit = true;
+		OnInit();
 	}
 
 	#endregion
