@@ -45,7 +45,6 @@ public class Ads : MonoBehaviour
 
 		public static bool IsShowning =>
 			interstitials.Exists(i => i.IsShowning) ||
-			loadingCoroutine != null ||
 			Time.unscaledTime - timestampLastInterstitialOpened < 2f;
 
 		public static bool IsShowned(float inLastNSeconds = 0f)
@@ -168,7 +167,7 @@ public class Ads : MonoBehaviour
 		private static float timestampLasRewardedClosed = -1000f;
 		private static Coroutine loadingCoroutine;
 
-		public static bool IsShowning => rewardedAds.Exists(i => i.IsShowning) || loadingCoroutine != null;
+		public static bool IsShowning => rewardedAds.Exists(i => i.IsShowning);
 
 		public static bool IsShowned(float inLastNSeconds = 0f)
 		{
@@ -267,11 +266,17 @@ public class Ads : MonoBehaviour
 	private IEnumerator Start()
 	{
 		yield return new WaitForSeconds(preloadDelay);
+		Initialize();
 		Interstitials.Load();
 	}
 
 	private bool Initialize()
 	{
+		foreach (var rewarded in FindObjectsOfType<MonoBehaviour>().OfType<IRewarded>())
+			if (Rewarded.Add(rewarded))
+				rewarded.Initialize(null);
+
+		Rewarded.Load();
 		return true;
 	}
 

@@ -26,10 +26,10 @@ public class AdsButton : MonoBehaviour
 
 	public void ShowAd()
 	{
-		AdvManager.instance.SetVideoReward();
-
 		AdvManager.instance.OnAdvCoinsReceived -= OnCoinsReceived;
 		AdvManager.instance.OnAdvCoinsReceived += OnCoinsReceived;
+
+		AdvManager.instance.ShowRewardBasedVideo(name);
 
 		StartCoroutine(WaitForReward());
 	}

@@ -39,6 +39,7 @@ public class AdvManager : AbstractComponentManager
 
 	public override void Initialize(Action callback)
 	{
+		isAdvDisabled = PlayerPrefs.GetInt(IS_ADV_DISABLED, 0) == 1;
 		_currentState = ManagerStates.Initialized;
 		callback?.Invoke();
 	}
@@ -129,10 +130,23 @@ public class AdvManager : AbstractComponentManager
 
 	public void ShowInterstitial()
 	{
+		if (isAdvDisabled || blockCounter || interstitialIsCooldowning || ++clickCounter < clickCounterForAdv)
+			return;
+
+		interstitialIsCooldowning = true;
+
+		Ads.Interstitials.ShowSometimes(shown =>
+		{
+			if (shown)
+				clickCounter = 0;
+
+			StartCoroutine(StopWaitingCor(shown ? Ads.Interstitials.considerShownedTime : 0f, () => interstitialIsCooldowning = false));
+		});
 	}
 
 	public void DisableAds()
 	{
-		
+		isAdvDisabled = true;
+		PlayerPrefs.SetInt(IS_ADV_DISABLED, 1);
 	}
 }

@@ -21,6 +21,8 @@ public class AppOpenAds : MonoBehaviour
 
 	private void OnApplicationPause(bool pause)
 	{
+		if (!pause)
+			ShowAdIfAvailable();
 	}
 
 	public void Start()

@@ -32,6 +32,9 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 
 	private void Start()
 	{
+		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		Ads.Interstitials.Add(this);
+		this.Initialize(null);
 	}
 
 	private void OnDestroy()
@@ -191,10 +194,20 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 
 	private void DestroyAd()
 	{
+		if (this.interstitial != null)
+		{
+			this.UnsubscribeFromAd();
+			this.interstitial.Destroy();
+			this.interstitial = null;
+		}
 	}
 
 	private void UnsubscribeFromAd()
 	{
+		this.interstitial.OnAdClosed -= this.OnAdClosed;
+		this.interstitial.OnAdFailedToLoad -= this.OnAdFailedToLoad;
+		this.interstitial.OnAdLoaded -= this.OnAdLoaded;
+		this.interstitial.OnAdFailedToShow -= this.OnAdFailedToShow;
 	}
 
 	private void Invoke(ref Action<bool> action, bool result)
