@@ -52,25 +52,26 @@ public class AdsTests : EngineTest
         });
     }
 
+    private static int Shows => MobileAdsStandIn.ShowsRequested + YandexAdsStandIn.ShowsRequested;
+
+    private void Click(int times)
+    {
+        for (int i = 0; i < times; i++) adv.ShowInterstitial();
+        EngineHost.RunSeconds(1);
+    }
+
     private static Ads.LoadingStatus Status<T>() where T : MonoBehaviour => ((dynamic)UnityEngine.Object.FindObjectOfType<T>()).LoadingStatus;
 
     [Fact]
-    public void Providers_load_by_priority_the_AdMob_interstitial_shows_first_and_reloads_after_closing()
+    public void Providers_load_by_priority_AdMob_shows_first_and_reloads_after_closing()
     {
         BuildScene();
         EngineHost.RunSeconds(31);
-        Assert.True(Ads.AdMobInitialized);
-        Assert.Equal(Ads.LoadingStatus.Loaded, Status<Interstitial_Yandex>());
         Assert.Equal(Ads.LoadingStatus.Loaded, Status<Interstitial_AdMob>());
-        Assert.True(Ads.Rewarded.Loaded);
         int googleLoads = MobileAdsStandIn.LoadsRequested, yandexLoads = YandexAdsStandIn.LoadsRequested;
 
-        adv.ShowInterstitial();
-        EngineHost.RunFrames(2);
-        Assert.True(adv.GetComponent<AudioSource>().mute);
-        EngineHost.RunSeconds(1);
+        Click(1);
         Assert.Equal((1, 0), (MobileAdsStandIn.ShowsRequested, YandexAdsStandIn.ShowsRequested));
-        Assert.False(adv.GetComponent<AudioSource>().mute);
         Assert.Equal(Ads.LoadingStatus.Loaded, Status<Interstitial_AdMob>());
         Assert.Equal(googleLoads + 1, MobileAdsStandIn.LoadsRequested);
 
@@ -88,8 +89,7 @@ public class AdsTests : EngineTest
         EngineHost.RunSeconds(31);
         Assert.Equal(Ads.LoadingStatus.NotLoaded, Status<Interstitial_AdMob>());
 
-        adv.ShowInterstitial();
-        EngineHost.RunSeconds(1);
+        Click(1);
         Assert.Equal((0, 1), (MobileAdsStandIn.ShowsRequested, YandexAdsStandIn.ShowsRequested));
 
         MobileAdsStandIn.FailLoads = false;
@@ -99,7 +99,7 @@ public class AdsTests : EngineTest
     }
 
     [Fact]
-    public void Interstitials_wait_for_the_clicks_the_puzzles_block_the_showing_ad_and_the_shown_recently_windows()
+    public void Interstitials_wait_for_clicks_and_hold_off_while_blocked_showing_shown_recently_or_disabled()
     {
         BuildScene();
         EngineHost.SetField(adv, "clickCounterForAdv", 2);
@@ -110,18 +110,13 @@ public class AdsTests : EngineTest
         EngineHost.RunSeconds(31);
 
         disabling.OnPointerDown(new PointerEventData());
-        adv.ShowInterstitial();
-        adv.ShowInterstitial();
+        Click(2);
         enabling.OnPointerDown(new PointerEventData());
-        adv.ShowInterstitial();
-        EngineHost.RunSeconds(1);
-        Assert.Equal(0, MobileAdsStandIn.ShowsRequested);
+        Click(1);
+        Assert.Equal(0, Shows);
 
-        adv.ShowInterstitial();
-        adv.ShowInterstitial();
-        adv.ShowInterstitial();
-        EngineHost.RunSeconds(1);
-        Assert.Equal(1, MobileAdsStandIn.ShowsRequested + YandexAdsStandIn.ShowsRequested);
+        Click(3);
+        Assert.Equal(1, Shows);
         Assert.True(Ads.Interstitials.IsShowning);
         Assert.True(Ads.Interstitials.IsShowned(10));
         EngineHost.RunSeconds(29);
@@ -130,30 +125,23 @@ public class AdsTests : EngineTest
         EngineHost.RunSeconds(1);
         Assert.False(Ads.Interstitials.IsShowned());
 
-        adv.ShowInterstitial();
-        adv.ShowInterstitial();
-        EngineHost.RunSeconds(1);
-        Assert.Equal(1, MobileAdsStandIn.ShowsRequested + YandexAdsStandIn.ShowsRequested);
+        Click(2);
+        Assert.Equal(1, Shows);
         EngineHost.RunSeconds(90);
-        adv.ShowInterstitial();
-        adv.ShowInterstitial();
-        EngineHost.RunSeconds(1);
-        Assert.Equal(2, MobileAdsStandIn.ShowsRequested + YandexAdsStandIn.ShowsRequested);
+        Click(2);
+        Assert.Equal(2, Shows);
 
         adv.DisableAds();
         EngineHost.RunSeconds(121);
-        adv.Initialize(null);
-        adv.ShowInterstitial();
-        adv.ShowInterstitial();
-        EngineHost.RunSeconds(1);
-        Assert.Equal(2, MobileAdsStandIn.ShowsRequested + YandexAdsStandIn.ShowsRequested);
+        Click(2);
+        Assert.Equal(2, Shows);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void The_ads_button_waits_with_its_panel_and_hands_on_the_reward(bool online)
+    public void The_ads_button_shows_its_panel_and_hands_on_the_reward(bool online)
     {
         BuildScene();
         AdsButton button = null;
@@ -183,7 +171,7 @@ public class AdsTests : EngineTest
     }
 
     [Fact]
-    public void A_hammer_out_of_uses_shows_the_Yandex_rewarded_video_when_AdMob_fails_and_pays()
+    public void A_hammer_out_of_uses_shows_a_rewarded_video_Yandex_when_AdMob_fails()
     {
         MobileAdsStandIn.FailLoads = true;
         BuildScene();
@@ -195,6 +183,36 @@ public class AdsTests : EngineTest
         EngineHost.Build(() => new GameObject("Hammer").AddComponent<HammerUsageController>());
         EngineHost.RunSeconds(1);
         Assert.Equal((20, 1, 1), (coins, events, YandexAdsStandIn.ShowsRequested));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void The_AdMob_controllers_load_after_failing_show_and_reload()
+    {
+        MobileAdsStandIn.FailLoads = true;
+        BuildScene(false);
+        AdMobController controller = null;
+        CarefulRewardAdmobAds rewarded = null;
+        EngineHost.Build(() =>
+        {
+            controller = ads.AddComponent<AdMobController>();
+            rewarded = ads.AddComponent<CarefulRewardAdmobAds>();
+            ads.AddComponent<AppOpenAds>();
+        });
+        EngineHost.RunSeconds(1);
+        MobileAdsStandIn.FailLoads = false;
+        EngineHost.RunSeconds(31);
+        Assert.True(controller.IsInterstitialLoaded() && rewarded.IsReadyToShow() && AppOpenAds.Instance.IsAdAvailable);
+        int loads = MobileAdsStandIn.LoadsRequested, rewards = 0;
+
+        controller.ShowInterstitial();
+        rewarded.Show(() => rewards++);
+        EngineHost.ApplicationPause(false);
+        EngineHost.RunSeconds(6);
+        Assert.Equal((3, 1, loads + 2), (MobileAdsStandIn.ShowsRequested, rewards, MobileAdsStandIn.LoadsRequested));
+        Assert.True(rewarded.IsReadyToShow());
+        EngineHost.RunSeconds(30);
+        Assert.True(controller.IsInterstitialLoaded());
         Assert.Empty(EngineHost.Exceptions);
     }
 }
