@@ -1,0 +1,218 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using Xunit;
+using YandexMobileAds;
+
+public class AdsTests : EngineTest
+{
+    private AdvManager adv;
+    private GameObject ads;
+
+    public AdsTests()
+    {
+        MobileAdsStandIn.Reset();
+        YandexAdsStandIn.Reset();
+        const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+        foreach (Type registry in new[] { typeof(Ads.Interstitials), typeof(Ads.Rewarded) })
+            foreach (FieldInfo f in registry.GetFields(flags))
+            {
+                if (f.GetValue(null) is IList list) list.Clear();
+                else if (f.Name.StartsWith("timestamp")) f.SetValue(null, -1000f);
+                else if (f.FieldType == typeof(Coroutine)) f.SetValue(null, null);
+            }
+        typeof(Ads).GetProperty("Instatnce", flags).SetValue(null, null);
+        Ads.AdMobInitialized = false;
+        AdvManager.IsShowInterstitial = false;
+        CarefulAdmobIniter.state = CarefulAdmobIniter.InitState.NotStarted;
+        AdMobController.state = AdMobController.InitState.NotStarted;
+    }
+
+    private void BuildScene(bool providers = true)
+    {
+        EngineHost.Build(() =>
+        {
+            GameObject app = new GameObject("App");
+            adv = app.AddComponent<AdvManager>();
+            app.AddComponent<AudioSource>();
+            app.AddComponent<AudioManager>();
+            ads = new GameObject("Ads");
+            ads.AddComponent<CarefulAdmobIniter>();
+            if (!providers) return;
+            ads.AddComponent<Ads>();
+            ads.AddComponent<Interstitial_Yandex>();
+            ads.AddComponent<Interstitial_AdMob>();
+            ads.AddComponent<Rewarded_Yandex>();
+            ads.AddComponent<Rewarded_AdMob>();
+        });
+    }
+
+    private static int Shows => MobileAdsStandIn.ShowsRequested + YandexAdsStandIn.ShowsRequested;
+
+    private void Click(int times)
+    {
+        for (int i = 0; i < times; i++) adv.ShowInterstitial();
+        EngineHost.RunSeconds(1);
+    }
+
+    private static Ads.LoadingStatus Status<T>() where T : MonoBehaviour => ((dynamic)UnityEngine.Object.FindObjectOfType<T>()).LoadingStatus;
+
+    [Fact]
+    public void Providers_load_by_priority_AdMob_shows_first_and_reloads_after_closing()
+    {
+        BuildScene();
+        EngineHost.RunSeconds(31);
+        Assert.Equal(Ads.LoadingStatus.Loaded, Status<Interstitial_AdMob>());
+        int googleLoads = MobileAdsStandIn.LoadsRequested, yandexLoads = YandexAdsStandIn.LoadsRequested;
+
+        Click(1);
+        Assert.Equal((1, 0), (MobileAdsStandIn.ShowsRequested, YandexAdsStandIn.ShowsRequested));
+        Assert.Equal(Ads.LoadingStatus.Loaded, Status<Interstitial_AdMob>());
+        Assert.Equal(googleLoads + 1, MobileAdsStandIn.LoadsRequested);
+
+        EngineHost.RunSeconds(90);
+        Assert.Equal(yandexLoads + 1, YandexAdsStandIn.LoadsRequested);
+        Assert.Equal(googleLoads + 1, MobileAdsStandIn.LoadsRequested);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void A_failed_AdMob_load_falls_back_to_Yandex_and_is_loaded_again()
+    {
+        MobileAdsStandIn.FailLoads = true;
+        BuildScene();
+        EngineHost.RunSeconds(31);
+        Assert.Equal(Ads.LoadingStatus.NotLoaded, Status<Interstitial_AdMob>());
+
+        Click(1);
+        Assert.Equal((0, 1), (MobileAdsStandIn.ShowsRequested, YandexAdsStandIn.ShowsRequested));
+
+        MobileAdsStandIn.FailLoads = false;
+        EngineHost.RunSeconds(120);
+        Assert.Equal(Ads.LoadingStatus.Loaded, Status<Interstitial_AdMob>());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void Interstitials_wait_for_clicks_and_hold_off_while_blocked_showing_shown_recently_or_disabled()
+    {
+        BuildScene();
+        EngineHost.SetField(adv, "clickCounterForAdv", 2);
+        DisablingAdsInPuzzles disabling = ads.AddComponent<DisablingAdsInPuzzles>();
+        EnablingAdsAfterPuzzles enabling = ads.AddComponent<EnablingAdsAfterPuzzles>();
+        disabling.OnPress += () => adv.blockCounter = true;
+        enabling.OnPress += () => adv.blockCounter = false;
+        EngineHost.RunSeconds(31);
+
+        disabling.OnPointerDown(new PointerEventData());
+        Click(2);
+        enabling.OnPointerDown(new PointerEventData());
+        Click(1);
+        Assert.Equal(0, Shows);
+
+        Click(3);
+        Assert.Equal(1, Shows);
+        Assert.True(Ads.Interstitials.IsShowning);
+        Assert.True(Ads.Interstitials.IsShowned(10));
+        EngineHost.RunSeconds(29);
+        Assert.False(Ads.Interstitials.IsShowned(10));
+        Assert.True(Ads.Interstitials.IsShowned());
+        EngineHost.RunSeconds(1);
+        Assert.False(Ads.Interstitials.IsShowned());
+
+        Click(2);
+        Assert.Equal(1, Shows);
+        EngineHost.RunSeconds(90);
+        Click(2);
+        Assert.Equal(2, Shows);
+
+        adv.DisableAds();
+        EngineHost.RunSeconds(121);
+        Click(2);
+        Assert.Equal(2, Shows);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void The_ads_button_shows_its_panel_and_hands_on_the_reward(bool online)
+    {
+        BuildScene();
+        AdsButton button = null;
+        EngineHost.Build(() =>
+        {
+            button = new GameObject("AdsButton", typeof(RectTransform), typeof(Button)).AddComponent<AdsButton>();
+            button.waitPanel = new GameObject("Wait");
+            button.noEnternetPanel = new GameObject("NoInternet");
+            button.waitPanel.SetActive(false);
+            button.noEnternetPanel.SetActive(false);
+            button.waitProgressBar = new GameObject("Bar").AddComponent<Image>();
+            button.onRewardEvent = new UnityEvent();
+        });
+        int coins = 0, rewards = 0;
+        adv.OnAdvCoinsReceived += c => coins = c;
+        button.onRewardEvent.AddListener(() => rewards++);
+        EngineHost.RunSeconds(1);
+        if (!online) EngineHost.Reachability = NetworkReachability.NotReachable;
+
+        button.ShowAd();
+        EngineHost.RunSeconds(1);
+        Assert.Equal((20, 1), (coins, rewards));
+        Assert.Equal((online, !online), (button.waitPanel.activeSelf, button.noEnternetPanel.activeSelf));
+        EngineHost.RunSeconds(20);
+        Assert.False(button.waitPanel.activeSelf || button.noEnternetPanel.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void A_hammer_out_of_uses_shows_a_rewarded_video_Yandex_when_AdMob_fails()
+    {
+        MobileAdsStandIn.FailLoads = true;
+        BuildScene();
+        EngineHost.RunSeconds(31);
+        int coins = 0, events = 0;
+        adv.OnAdvCoinsReceived += c => coins = c;
+        adv.RewardedAdEvent += () => events++;
+
+        EngineHost.Build(() => new GameObject("Hammer").AddComponent<HammerUsageController>());
+        EngineHost.RunSeconds(1);
+        Assert.Equal((20, 1, 1), (coins, events, YandexAdsStandIn.ShowsRequested));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void The_AdMob_controllers_load_after_failing_show_and_reload()
+    {
+        MobileAdsStandIn.FailLoads = true;
+        BuildScene(false);
+        AdMobController controller = null;
+        CarefulRewardAdmobAds rewarded = null;
+        EngineHost.Build(() =>
+        {
+            controller = ads.AddComponent<AdMobController>();
+            rewarded = ads.AddComponent<CarefulRewardAdmobAds>();
+            ads.AddComponent<AppOpenAds>();
+        });
+        EngineHost.RunSeconds(1);
+        MobileAdsStandIn.FailLoads = false;
+        EngineHost.RunSeconds(31);
+        Assert.True(controller.IsInterstitialLoaded() && rewarded.IsReadyToShow() && AppOpenAds.Instance.IsAdAvailable);
+        int loads = MobileAdsStandIn.LoadsRequested, rewards = 0;
+
+        controller.ShowInterstitial();
+        rewarded.Show(() => rewards++);
+        EngineHost.ApplicationPause(false);
+        EngineHost.RunSeconds(6);
+        Assert.Equal((3, 1, loads + 2), (MobileAdsStandIn.ShowsRequested, rewards, MobileAdsStandIn.LoadsRequested));
+        Assert.True(rewarded.IsReadyToShow());
+        EngineHost.RunSeconds(30);
+        Assert.True(controller.IsInterstitialLoaded());
+        Assert.Empty(EngineHost.Exceptions);
+    }
+}
