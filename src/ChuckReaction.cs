@@ -11,7 +11,8 @@ namespace Scene11Loft
         private Animation anim;
         void Start()
         {
-
+            anim = GetComponent<Animation>();
+            StartCoroutine(StripperProcess());
         }
         private IEnumerator StripperProcess()
         {

@@ -15,6 +15,7 @@ namespace Scene11Loft
         {
             crutch = FindObjectsOfType<GameObject>(true).ToList().Find(x => x.name == "CrutchLoft");
             anim = crutch.GetComponent<Animation>();
+            controller = FindObjectOfType<CrutchGameController>();
         }
 
         private void OnMouseDown()

@@ -22,26 +22,42 @@ public class ToggleButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        robotController = FindObjectOfType<RobotGameStateController>();
+        wrenchAnim = wrench.GetComponent<Animation>();
+        currentAngle = targetAngle = currentNumber * 36;
+        robotController.SwitchOffOther += DeactivateCollider;
+        robotController.SwitchOnOther += ActivateCollider;
+        robotController.RandomRotation += RotateRandom;
     }
 
     public void OnMouseDown()
     {
+        TooglePressLogic();
     }
 
     public void TooglePressLogic()
     {
+        robotController.SwitchWrenchTarget(gameObject);
     }
 
     void Update()
     {
+        currentAngle = Mathf.MoveTowards(currentAngle, targetAngle, 90 * Time.deltaTime);
+        transform.localRotation = Quaternion.Euler(0, 0, -currentAngle);
     }
 
     public void RotateLeft()
     {
+        currentNumber = (currentNumber + 9) % 10;
+        targetAngle -= 36;
+        wrenchAnim.Play();
     }
 
     public void RotateRight()
     {
+        currentNumber = (currentNumber + 1) % 10;
+        targetAngle += 36;
+        wrenchAnim.Play();
     }
 
     public void ActivateCollider()

@@ -18,19 +18,29 @@ namespace Scene6Basement
 
 		private void Start() 
 		{
+			StartCoroutine(WildGuyAttackCoroutine());
 		}
 
 		public void BlockMovement()
 		{
+			blockMovement = true;
 		}
 
 		public void UnblockMovement()
 		{
+			blockMovement = false;
 		}
 
 		private IEnumerator WildGuyAttackCoroutine()
 		{
-			return null;
+			foreach (GameObject point in wayPoints)
+			{
+				yield return new WaitForSeconds(1f);
+				yield return new WaitWhile(() => blockMovement);
+				wildGuy.transform.position = point.transform.position;
+			}
+			deadScreenCanvas.SetActive(true);
+			deadScreen.FadeIn();
 		}
 	}
 }

@@ -21,15 +21,27 @@ namespace Scene6Basement
 
 		private void Start()
 		{
+			restartButton.onClick.AddListener(() => SceneManager.LoadScene(SceneManager.GetActiveScene().name));
 		}
 
 		public void FadeIn()
 		{
+			img = GetComponent<Image>();
+			currentCoroutine = StartCoroutine(FadeCoroutine(0f, 1f, false));
 		}
 
 		private IEnumerator FadeCoroutine(float alphaStart, float alphaEnd, bool disableInEnd)
 		{
-			return null;
+			for (float t = 0f; t < fadeTime; t += Time.deltaTime)
+			{
+				img.color = new Color(img.color.r, img.color.g, img.color.b, Mathf.Lerp(alphaStart, alphaEnd, t / fadeTime));
+				yield return null;
+			}
+			img.color = new Color(img.color.r, img.color.g, img.color.b, alphaEnd);
+			deadText.SetActive(!disableInEnd);
+			restartButton.gameObject.SetActive(!disableInEnd);
+			if (disableInEnd)
+				gameObject.SetActive(false);
 		}
 	}
 }

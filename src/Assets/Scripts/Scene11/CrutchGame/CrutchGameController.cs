@@ -33,14 +33,21 @@ namespace Scene11Loft
 		/// <param name="number">номер нажатой кнопки</param>
 		public void EnterNumber(int number)
 		{
+			ButtonsColliderDeactivate();
+			enteredNumbers += number;
+			if (enteredNumbers.Length >= code.Length)
+				CheckCode();
 		}
 
 		private void OnEnable()
 		{
+			RefreshCode();
+			ButtonsColliderActivate();
 		}
 
 		private void OnDisable()
 		{
+			StopCrutchAnimation();
 		}
 
 		/// <summary>
@@ -48,6 +55,9 @@ namespace Scene11Loft
 		/// </summary>
 		public void ButtonsColliderActivate()
 		{
+			if (buttonsBlocked)
+				return;
+			buttons.ForEach(x => x.GetComponent<Collider>().enabled = true);
 		}
 
 		/// <summary>
@@ -55,6 +65,7 @@ namespace Scene11Loft
 		/// </summary>
 		public void ButtonsColliderDeactivate()
 		{
+			buttons.ForEach(x => x.GetComponent<Collider>().enabled = false);
 		}
 
 		/// <summary>
@@ -62,6 +73,10 @@ namespace Scene11Loft
 		/// </summary>
 		public void CheckCode()
 		{
+			if (enteredNumbers == code)
+				StartCoroutine(CorrectProcess());
+			else
+				RefreshCode();
 		}
 
 		/// <summary>
@@ -69,11 +84,19 @@ namespace Scene11Loft
 		/// </summary>
 		public void RefreshCode()
 		{
+			enteredNumbers = string.Empty;
 		}
 
 		private IEnumerator CorrectProcess()
 		{
-			yield break;
+			buttonsBlocked = true;
+			yield return new WaitForSeconds(2.5f);
+			switchGOOff.SetActive(false);
+			switchGOOn.SetActive(true);
+			backButton.SetActive(false);
+			onWin?.Invoke();
+			loftGO.SetActive(true);
+			crutchGame.SetActive(false);
 		}
 
 		/// <summary>
@@ -81,6 +104,7 @@ namespace Scene11Loft
 		/// </summary>
 		public void StopCrutchAnimation()
 		{
+			Array.Find(FindObjectsOfType<Animation>(true), x => x.name == "CrutchLoft").Stop();
 		}
 	}
 }

@@ -14,6 +14,7 @@ namespace Scene11Loft
 
 		private void Start()
 		{
+			robotController = FindObjectOfType<RobotGameStateController>();
 		}
 
 		private void Update()
@@ -22,6 +23,9 @@ namespace Scene11Loft
 
 		private void OnMouseDown()
 		{
+			AudioManager.PlaySound(onPressSound);
+			if (correctButton)
+				robotController.CheckState();
 		}
 
 		private void OnMouseUp()

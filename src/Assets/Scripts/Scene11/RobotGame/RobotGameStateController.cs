@@ -30,11 +30,21 @@ namespace Scene11Loft
 		/// </summary>
 		public void CheckState()
 		{
+			for (int i = 0; i < toggleList.Count; i++)
+			{
+				if (toggleList[i].currentNumber != correctNumbers[i])
+					return;
+			}
+			StartCoroutine(CorrectProcess());
 		}
 
 		private IEnumerator CorrectProcess()
 		{
-			yield break;
+			SwitchOffOther();
+			greenLight.SetActive(true);
+			yield return new WaitForSeconds(1f);
+			onWin?.Invoke();
+			Loft.SetActive(true);
 		}
 
 		/// <summary>
@@ -43,11 +53,17 @@ namespace Scene11Loft
 		/// <param name="target">Переключатель, которому присваиваем статус активного</param>
 		public void SwitchWrenchTarget(GameObject target)
 		{
+			StartCoroutine(SwitchingWrenchProcess(target));
 		}
 
 		private IEnumerator SwitchingWrenchProcess(GameObject target)
 		{
-			yield break;
+			SwitchOffOther();
+			activeToogle.GetComponent<ToggleButton>().wrench.SetActive(false);
+			activeToogle = target;
+			target.GetComponent<ToggleButton>().wrench.SetActive(true);
+			yield return new WaitForSeconds(0.5f);
+			SwitchOnOther();
 		}
 
 		public delegate void ToogleStateDelegate();

@@ -6,6 +6,7 @@ namespace Scene11Loft
 	{
 		private void Start()
 		{
+			FindObjectOfType<RobotGameStateController>().SwitchOnOther();
 		}
 	}
 }

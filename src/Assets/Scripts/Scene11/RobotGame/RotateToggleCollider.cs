@@ -8,6 +8,11 @@ namespace Scene11Loft
 
 		public void OnMouseDown()
 		{
+			ToggleButton toggle = FindObjectOfType<RobotGameStateController>().activeToogle.GetComponent<ToggleButton>();
+			if (rightRotate)
+				toggle.RotateRight();
+			else
+				toggle.RotateLeft();
 		}
 	}
 }
