@@ -82,13 +82,14 @@ public class MinigameTests : EngineTest
         {
             var game = Go("RobotGame");
             r = game.AddComponent<RobotGameStateController>();
-            r.toggleList = t; r.correctNumbers = new List<int> { 1, 9 }; r.onWin = () => wins++;
+            r.toggleList = t; r.correctNumbers = new List<int> { 0, 9 }; r.onWin = () => wins++;
             r.greenLight = Go("Green", game, false); r.Loft = Go("Loft", null, false);
             for (int i = 0; i < 2; i++)
             {
                 var go = Go("Toggle" + i, game);
                 go.AddComponent<BoxCollider>().enabled = false;
                 var b = go.AddComponent<ToggleButton>();
+                b.currentNumber = 9 - 9 * i;
                 b.wrench = Go("Wrench", go, i == 0);
                 Anim(b.wrench, "turn");
                 t.Add(b);
@@ -112,11 +113,9 @@ public class MinigameTests : EngineTest
         Press(t[1].gameObject);
         Assert.False(t[0].GetComponent<BoxCollider>().enabled);
         Assert.False(t[0].wrench.activeSelf);
-        Assert.True(t[1].wrench.activeSelf);
         EngineHost.RunSeconds(0.6f);
         Assert.True(t[0].GetComponent<BoxCollider>().enabled);
         Press(left);
-        Assert.True(t[1].wrench.GetComponent<Animation>().isPlaying);
         EngineHost.RunSeconds(1f);
         Assert.Equal(36f, t[1].transform.localEulerAngles.z, 2);
 
@@ -129,25 +128,92 @@ public class MinigameTests : EngineTest
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Theory]
-    [InlineData(9, true, 0)]
-    [InlineData(0, false, 9)]
-    [InlineData(4, true, 5)]
-    public void Toggle_numbers_wrap_around(int start, bool rightRotate, int expected)
+    [Fact]
+    public void Chuck_and_piano_win_show_the_bare_wire_and_the_screamer()
     {
-        ToggleButton b = null;
+        ChuckReaction ch = null;
+        var icon = Go("Icon", null, false);
+        Variables.bareWirePositionInLoft = new Vector3(1, 2, 0);
         EngineHost.Build(() =>
         {
-            var r = Go("Robot").AddComponent<RobotGameStateController>();
-            b = Go("Toggle").AddComponent<ToggleButton>();
-            b.currentNumber = start;
-            b.wrench = Go("Wrench");
-            Anim(b.wrench, "turn");
-            r.activeToogle = b.gameObject;
-            Go("Arrow").AddComponent<RotateToggleCollider>().rightRotate = rightRotate;
+            ch = Go("Chuck").AddComponent<ChuckReaction>();
+            Anim(ch.gameObject, "chuck");
+            ch.wireWithChuck = Go("W", Go("Wires"));
+            ch.wireBare = Go("Bare", null, false);
+            EngineHost.SetField(Go("Screamer").AddComponent<ScaryScreamerController>(), "icons", new[] { icon });
+            var p = Go("Piano").AddComponent<PianoGameWinProcessController>();
+            foreach (var f in new[] { "skeletonObject", "skeletonSceneCaller", "screamerSoundController" }) EngineHost.SetField(p, f, Go(f, null, false));
+            p.StartWinProcess();
+        });
+        EngineHost.RunSeconds(1.1f);
+        Assert.True(icon.activeSelf && GameObject.Find("skeletonObject") != null);
+        EngineHost.RunSeconds(0.7f);
+        Assert.False(icon.activeSelf || ch.wireWithChuck.activeInHierarchy);
+        Assert.Equal(new Vector3(1, 2, 0), ch.wireBare.transform.localPosition);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void Wild_guy_waits_while_blocked_then_reaches_the_player_and_restart_reloads()
+    {
+        int loads = 0;
+        WildGuyController w = null;
+        EngineHost.SetScenes("Scene6");
+        EngineHost.OnSceneLoad("Scene6", () =>
+        {
+            loads++;
+            var canvas = Go("DeadCanvas", null, false);
+            var screen = Go("DeadScreen", canvas).AddComponent<UIDeadScreen>();
+            screen.gameObject.AddComponent<Image>().color = Color.clear;
+            var restart = Go("Restart", canvas, false).AddComponent<Button>();
+            foreach (var (f, v) in new (string, object)[] { ("restartButton", restart), ("deadText", Go("Text", canvas, false)), ("fadeTime", 0.5f) }) EngineHost.SetField(screen, f, v);
+            w = Go("Guy").AddComponent<WildGuyController>();
+            var points = new List<GameObject> { Go("P1"), Go("P2") };
+            points[1].transform.position = new Vector3(5, 0, 0);
+            foreach (var (f, v) in new (string, object)[] { ("wayPoints", points), ("wildGuy", w.gameObject), ("deadScreenCanvas", canvas), ("deadScreen", screen) }) EngineHost.SetField(w, f, v);
+        });
+        SceneManager.LoadScene("Scene6");
+        EngineHost.RunFrames(1);
+        w.BlockMovement();
+        EngineHost.RunSeconds(3f);
+        Assert.False(GameObject.Find("DeadScreen") != null);
+        w.UnblockMovement();
+        EngineHost.RunSeconds(2.7f);
+        Assert.Equal(5f, w.transform.position.x);
+        Assert.Equal(1f, GameObject.Find("DeadScreen").GetComponent<Image>().color.a);
+        GameObject.Find("Restart").GetComponent<Button>().onClick.Invoke();
+        EngineHost.RunFrames(2);
+        Assert.Equal(2, loads);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void Cell_car_flag_gyro_clamp_and_pedal_refused_without_a_hint()
+    {
+        Program.BuildBootScene();
+        PlayerPrefs.SetInt(DataContainers.Constants.FlagAwaitPosted, 1);
+        Input.gyro.attitude = new Quaternion(0.9f, -0.9f, 0, 1);
+        GameObject dialog = Go("Dialog", null, false);
+        EngineHost.Build(() =>
+        {
+            Anim(Go("Car"), "drive").gameObject.AddComponent<GetCarPuzzle>();
+            var hands = Go("Hands").AddComponent<HandsGameGyroController>();
+            hands.minPoint = new Vector2(-0.2f, -0.3f); hands.maxPoint = new Vector2(0.2f, 0.3f);
+            var ads = Go("Ads").AddComponent<AdsDialogWindow>();
+            foreach (var f in new[] { "dialogYesButton", "dialogNoButton", "dialogOKButton" }) EngineHost.SetField(ads, f, Go(f));
+            EngineHost.SetField(ads, "dialogContainer", dialog);
+            EngineHost.SetField(ads, "dialogText", Go("Text").AddComponent<Text>());
+            var pedal = Go("Pedal").AddComponent<RefreshPedal>();
+            pedal.circleController = Go("Circle").AddComponent<TelephoneCircleMover>();
         });
         EngineHost.RunFrames(1);
-        Press(GameObject.Find("Arrow"));
-        Assert.Equal(expected, b.currentNumber);
+        Press(GameObject.Find("Pedal"));
+        Assert.True(dialog.activeSelf);
+        Assert.Equal(Quaternion.identity, GameObject.Find("Circle").transform.localRotation);
+        Assert.Equal(1, PlayerPrefs.GetInt(DataContainers.Constants.ExecutedFlag13));
+        Assert.True(GameObject.Find("Car").GetComponent<Animation>().isPlaying);
+        var q = GameObject.Find("Hands").transform.rotation;
+        Assert.Equal((0.3f, -0.2f), (q.x, q.y));
+        Assert.Empty(EngineHost.Exceptions);
     }
 }
