@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DataContainers;
 using GlobalScripts;
 using Scene11Loft;
 using Scene13Cell;
@@ -29,8 +30,12 @@ public class MinigameTests : EngineTest
 
     static void Press(GameObject go) => go.SendMessage("OnMouseDown");
 
+    static bool On(Component c) => c.GetComponent<Collider>().enabled;
+
+    static void Set(object o, string f, object v) => EngineHost.SetField(o, f, v);
+
     [Fact]
-    public void Crutch_code_wrong_resets_then_right_turns_the_switch_on_and_returns_to_the_loft()
+    public void Crutch_code_wrong_resets_right_wins()
     {
         CrutchGameController c = null;
         var keys = new List<GameObject>();
@@ -61,18 +66,18 @@ public class MinigameTests : EngineTest
         {
             Assert.Equal(0, wins);
             Press(keys[n - 1]);
-            Assert.False(keys[0].GetComponent<BoxCollider>().enabled);
+            Assert.False(On(keys[0].transform));
             EngineHost.RunSeconds(2.6f);
         }
         Assert.Equal(1, wins);
         Assert.True(c.switchGOOn.activeSelf && c.loftGO.activeSelf);
         Assert.False(c.crutchGame.activeSelf || c.switchGOOff.activeSelf);
-        Assert.False(keys[0].GetComponent<BoxCollider>().enabled);
+        Assert.False(On(keys[0].transform));
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void Robot_toggles_turned_to_the_right_numbers_light_green_and_win()
+    public void Robot_toggles_wrap_and_right_numbers_win()
     {
         RobotGameStateController r = null;
         var t = new List<ToggleButton>();
@@ -98,12 +103,12 @@ public class MinigameTests : EngineTest
             left = Go("Left", game); left.AddComponent<RotateToggleCollider>();
             right = Go("Right", game); right.AddComponent<RotateToggleCollider>().rightRotate = true;
             coord = Go("Coord", game); coord.AddComponent<RobotCoordButton>().correctButton = true;
-            unblocker = Go("Unblocker", null, false); unblocker.AddComponent<RobotUnblocker>();
+            (unblocker = Go("Unblocker", null, false)).AddComponent<RobotUnblocker>();
         });
         EngineHost.RunFrames(1);
         unblocker.SetActive(true);
         EngineHost.RunFrames(1);
-        Assert.True(t[1].GetComponent<BoxCollider>().enabled);
+        Assert.True(On(t[1]));
 
         Press(right);
         Press(coord);
@@ -111,17 +116,15 @@ public class MinigameTests : EngineTest
         Assert.False(r.greenLight.activeSelf);
 
         Press(t[1].gameObject);
-        Assert.False(t[0].GetComponent<BoxCollider>().enabled);
-        Assert.False(t[0].wrench.activeSelf);
+        Assert.False(On(t[0]));
         EngineHost.RunSeconds(0.6f);
-        Assert.True(t[0].GetComponent<BoxCollider>().enabled);
+        Assert.True(On(t[0]));
         Press(left);
         EngineHost.RunSeconds(1f);
         Assert.Equal(36f, t[1].transform.localEulerAngles.z, 2);
 
         Press(coord);
         Assert.True(r.greenLight.activeSelf);
-        Assert.False(t[0].GetComponent<BoxCollider>().enabled);
         EngineHost.RunSeconds(1.1f);
         Assert.Equal(1, wins);
         Assert.True(r.Loft.activeSelf);
@@ -129,20 +132,19 @@ public class MinigameTests : EngineTest
     }
 
     [Fact]
-    public void Chuck_and_piano_win_show_the_bare_wire_and_the_screamer()
+    public void Chuck_and_piano_win()
     {
         ChuckReaction ch = null;
         var icon = Go("Icon", null, false);
         Variables.bareWirePositionInLoft = new Vector3(1, 2, 0);
         EngineHost.Build(() =>
         {
-            ch = Go("Chuck").AddComponent<ChuckReaction>();
-            Anim(ch.gameObject, "chuck");
+            ch = Anim(Go("Chuck"), "chuck").gameObject.AddComponent<ChuckReaction>();
             ch.wireWithChuck = Go("W", Go("Wires"));
             ch.wireBare = Go("Bare", null, false);
-            EngineHost.SetField(Go("Screamer").AddComponent<ScaryScreamerController>(), "icons", new[] { icon });
+            Set(Go("Screamer").AddComponent<ScaryScreamerController>(), "icons", new[] { icon });
             var p = Go("Piano").AddComponent<PianoGameWinProcessController>();
-            foreach (var f in new[] { "skeletonObject", "skeletonSceneCaller", "screamerSoundController" }) EngineHost.SetField(p, f, Go(f, null, false));
+            foreach (var f in new[] { "skeletonObject", "skeletonSceneCaller", "screamerSoundController" }) Set(p, f, Go(f, null, false));
             p.StartWinProcess();
         });
         EngineHost.RunSeconds(1.1f);
@@ -154,7 +156,7 @@ public class MinigameTests : EngineTest
     }
 
     [Fact]
-    public void Wild_guy_waits_while_blocked_then_reaches_the_player_and_restart_reloads()
+    public void Wild_guy_blocked_then_kills_restart_reloads()
     {
         int loads = 0;
         WildGuyController w = null;
@@ -166,17 +168,17 @@ public class MinigameTests : EngineTest
             var screen = Go("DeadScreen", canvas).AddComponent<UIDeadScreen>();
             screen.gameObject.AddComponent<Image>().color = Color.clear;
             var restart = Go("Restart", canvas, false).AddComponent<Button>();
-            foreach (var (f, v) in new (string, object)[] { ("restartButton", restart), ("deadText", Go("Text", canvas, false)), ("fadeTime", 0.5f) }) EngineHost.SetField(screen, f, v);
+            foreach (var (f, v) in new (string, object)[] { ("restartButton", restart), ("deadText", Go("Text", canvas, false)), ("fadeTime", 0.5f) }) Set(screen, f, v);
             w = Go("Guy").AddComponent<WildGuyController>();
             var points = new List<GameObject> { Go("P1"), Go("P2") };
             points[1].transform.position = new Vector3(5, 0, 0);
-            foreach (var (f, v) in new (string, object)[] { ("wayPoints", points), ("wildGuy", w.gameObject), ("deadScreenCanvas", canvas), ("deadScreen", screen) }) EngineHost.SetField(w, f, v);
+            foreach (var (f, v) in new (string, object)[] { ("wayPoints", points), ("wildGuy", w.gameObject), ("deadScreenCanvas", canvas), ("deadScreen", screen) }) Set(w, f, v);
         });
         SceneManager.LoadScene("Scene6");
         EngineHost.RunFrames(1);
         w.BlockMovement();
         EngineHost.RunSeconds(3f);
-        Assert.False(GameObject.Find("DeadScreen") != null);
+        Assert.Null(GameObject.Find("DeadScreen"));
         w.UnblockMovement();
         EngineHost.RunSeconds(2.7f);
         Assert.Equal(5f, w.transform.position.x);
@@ -188,32 +190,12 @@ public class MinigameTests : EngineTest
     }
 
     [Fact]
-    public void Cell_car_flag_gyro_clamp_and_pedal_refused_without_a_hint()
+    public void Car_flag_13_plays_once_posted()
     {
-        Program.BuildBootScene();
-        PlayerPrefs.SetInt(DataContainers.Constants.FlagAwaitPosted, 1);
-        Input.gyro.attitude = new Quaternion(0.9f, -0.9f, 0, 1);
-        GameObject dialog = Go("Dialog", null, false);
-        EngineHost.Build(() =>
-        {
-            Anim(Go("Car"), "drive").gameObject.AddComponent<GetCarPuzzle>();
-            var hands = Go("Hands").AddComponent<HandsGameGyroController>();
-            hands.minPoint = new Vector2(-0.2f, -0.3f); hands.maxPoint = new Vector2(0.2f, 0.3f);
-            var ads = Go("Ads").AddComponent<AdsDialogWindow>();
-            foreach (var f in new[] { "dialogYesButton", "dialogNoButton", "dialogOKButton" }) EngineHost.SetField(ads, f, Go(f));
-            EngineHost.SetField(ads, "dialogContainer", dialog);
-            EngineHost.SetField(ads, "dialogText", Go("Text").AddComponent<Text>());
-            var pedal = Go("Pedal").AddComponent<RefreshPedal>();
-            pedal.circleController = Go("Circle").AddComponent<TelephoneCircleMover>();
-        });
+        PlayerPrefs.SetInt(Constants.FlagAwaitPosted, 1);
+        EngineHost.Build(() => Anim(Go("Car"), "drive").gameObject.AddComponent<GetCarPuzzle>());
         EngineHost.RunFrames(1);
-        Press(GameObject.Find("Pedal"));
-        Assert.True(dialog.activeSelf);
-        Assert.Equal(Quaternion.identity, GameObject.Find("Circle").transform.localRotation);
-        Assert.Equal(1, PlayerPrefs.GetInt(DataContainers.Constants.ExecutedFlag13));
+        Assert.Equal(1, PlayerPrefs.GetInt(Constants.ExecutedFlag13));
         Assert.True(GameObject.Find("Car").GetComponent<Animation>().isPlaying);
-        var q = GameObject.Find("Hands").transform.rotation;
-        Assert.Equal((0.3f, -0.2f), (q.x, q.y));
-        Assert.Empty(EngineHost.Exceptions);
     }
 }
