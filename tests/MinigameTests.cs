@@ -77,7 +77,7 @@ public class MinigameTests : EngineTest
     }
 
     [Fact]
-    public void Robot_toggles_wrap_and_right_numbers_win()
+    public void Robot_toggles_wrap_and_win()
     {
         RobotGameStateController r = null;
         var t = new List<ToggleButton>();
