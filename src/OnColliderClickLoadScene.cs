@@ -9,11 +9,14 @@ public class OnColliderClickLoadScene : MonoBehaviour, IPointerDownHandler
     public VoidDelegate OnReact;
     private void Start()
     {
+        OnReact += GetComponent<SceneLoadByName>().Load;
     }
     private void ClickPress()
     {
+        OnReact?.Invoke();
     }
     public void OnPointerDown(PointerEventData eventData)
     {
+        ClickPress();
     }
 }

@@ -5,7 +5,7 @@ public class PauseMenuController : MonoBehaviour
 {
     [SerializeField] private GameObject menu;
 
-    public void OpenMenu(){}
-    public void CloseMenu(){}
-    public void ExitToMenu(){}
+    public void OpenMenu(){ menu.SetActive(true); }
+    public void CloseMenu(){ menu.SetActive(false); }
+    public void ExitToMenu(){ SceneManager.LoadScene("Start"); }
 }

@@ -13,5 +13,7 @@ public class SceneLoadByName : MonoBehaviour
     public EmptyDelegate OnSceneLoad;
     public void Load()
     {
+        OnSceneLoad?.Invoke();
+        SimpleQuest.Instance.Scenes.LoadSceneAsync(sceneName, saveAsLastLoading, minimalDelay);
     }
 }

@@ -13,21 +13,65 @@ public class SceneLoader : MonoBehaviour
 
     public bool IsLoading { get; private set; }
 
-    public void Init() {}
+    public void Init()
+    {
+        SceneManager.sceneLoaded += OnSceneLoaded;
+    }
 
-    private void OnSceneLoaded(Scene scene, LoadSceneMode mode) {}
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        IsLoading = false;
+        OnSceneWasLoaded?.Invoke();
+    }
 
-    public void LoadLastOrDefaultScene(string defaultSceneName, float minimalDelay) {}
+    public void LoadLastOrDefaultScene(string defaultSceneName, float minimalDelay)
+    {
+        LoadSceneAsync(PlayerPrefs.GetString(LAST_SCENE_PREF_KEY, defaultSceneName), false, minimalDelay);
+    }
 
-    public void LoadScene(string sceneName, bool saveAsLast) {}
+    public void LoadScene(string sceneName, bool saveAsLast)
+    {
+        LoadScene(sceneName, saveAsLast, 0f);
+    }
 
-    public void LoadScene(string sceneName, bool saveAsLast, float minimalDelay) {}
+    public void LoadScene(string sceneName, bool saveAsLast, float minimalDelay)
+    {
+        if (saveAsLast)
+            PlayerPrefs.SetString(LAST_SCENE_PREF_KEY, sceneName);
+        StartCoroutine(LoadSceneWithMinimalDelayCoroutine(sceneName, minimalDelay));
+    }
 
-    public void LoadSceneAsync(string sceneName, bool saveAsLast) {}
+    public void LoadSceneAsync(string sceneName, bool saveAsLast)
+    {
+        LoadSceneAsync(sceneName, saveAsLast, 0f);
+    }
 
-    public void LoadSceneAsync(string sceneName, bool saveAsLast, float minimalDelay) {}
+    public void LoadSceneAsync(string sceneName, bool saveAsLast, float minimalDelay)
+    {
+        if (saveAsLast)
+            PlayerPrefs.SetString(LAST_SCENE_PREF_KEY, sceneName);
+        StartCoroutine(LoadSceneAsyncWithMinimalDelayCoroutine(sceneName, minimalDelay));
+    }
 
-    private IEnumerator LoadSceneWithMinimalDelayCoroutine(string sceneName, float minimalDelay) { return null; }
+    private IEnumerator LoadSceneWithMinimalDelayCoroutine(string sceneName, float minimalDelay)
+    {
+        IsLoading = true;
+        OnSceneStartLoading?.Invoke();
+        yield return new WaitForSeconds(minimalDelay);
+        OnSceneIsLoadAndPreparedToSwitch?.Invoke();
+        SceneManager.LoadScene(sceneName);
+    }
 
-    private IEnumerator LoadSceneAsyncWithMinimalDelayCoroutine(string sceneName, float minimalDelay) { return null; }
+    private IEnumerator LoadSceneAsyncWithMinimalDelayCoroutine(string sceneName, float minimalDelay)
+    {
+        IsLoading = true;
+        OnSceneStartLoading?.Invoke();
+        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
+        operation.allowSceneActivation = false;
+        yield return new WaitForSeconds(minimalDelay);
+        while (operation.progress < 0.9f)
+            yield return null;
+        OnSceneIsLoadAndPreparedToSwitch?.Invoke();
+        operation.allowSceneActivation = true;
+    }
 }

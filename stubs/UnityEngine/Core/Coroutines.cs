@@ -23,6 +23,13 @@ namespace UnityEngine
     {
     }
 
+    public class AsyncOperation : YieldInstruction
+    {
+        public float progress { get; internal set; }
+
+        public bool allowSceneActivation { get; set; } = true;
+    }
+
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
