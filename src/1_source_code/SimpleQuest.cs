@@ -104,6 +104,8 @@ public class SimpleQuest : MonoBehaviour
     /// </summary>
     public void OnDestroy()
     {
+        if (this != instance)
+            return;
         applicationIsQuitting = true;
         Debug.LogWarning("[SimpleQuest] Game quited...");
     }
