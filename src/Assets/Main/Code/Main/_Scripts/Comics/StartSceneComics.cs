@@ -40,7 +40,7 @@ public class StartSceneComics : MonoBehaviour
 	{	
 		blockFrameChange = true;
 		//Получаем со сцены компонент для прозрачности 
-		CanvasGroup group = comicsFrames[frameIterator].GetComponentInChildren<CanvasGroup>(); 
+		CanvasGroup group = comicsFrames[frameIterator].GetComponentInChildren<CanvasGroup>(true); 
 
 		//Включаем саму картинку
 		comicsFrames[frameIterator].SetActive(true);
