@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -8,10 +9,11 @@ public class AnimCallback : MonoBehaviour
 
 	private Dictionary<string, UnityEvent> callbackDict_;
 
-	public Dictionary<string, UnityEvent> callbackDict => null;
+	public Dictionary<string, UnityEvent> callbackDict => callbackDict_ ?? (callbackDict_ = callbackList.ToDictionary(x => x.name, x => x.onCallbackCall));
 
 	public void Call(string callbackKey)
 	{
+		callbackDict[callbackKey].Invoke();
 	}
 
 	[System.Serializable]

@@ -5,13 +5,16 @@ public class DestroyAfterTime : MonoBehaviour
 {
     public void Init()
     {
+        Init(0);
     }
 
     public void Init(float destroyTime)
     {
+        StartCoroutine(DestroyObject(destroyTime));
     }
     private IEnumerator DestroyObject(float destroyTime)
     {
-        return null;
+        yield return new WaitForSeconds(destroyTime);
+        Destroy(gameObject);
     }
 }

@@ -4,5 +4,6 @@ public class DontDestroy : MonoBehaviour
 {
     private void Start()
     {
+        DontDestroyOnLoad(gameObject);
     }
 }

@@ -13,6 +13,11 @@ namespace Scene11Loft
 
 		private void FixedUpdate()
 		{
+			this.timer += Time.deltaTime;
+			if (this.timer <= 0.25f) return;
+			this.timer = 0;
+			this.counter = (this.counter + 1) % this.sprites.Length;
+			base.GetComponent<SpriteRenderer>().sprite = this.sprites[this.counter];
 		}
 	}
 }
