@@ -35,10 +35,9 @@ namespace GlobalScripts
         
         public void PlayMusic()
         {
+            GameController.Instance.isMusicActive = true;
             if (!aSource.isPlaying && GameController.Instance.isMusicActive)
                 aSource.Play();
-
-            GameController.Instance.isMusicActive = true;
         }
         
         public void PlayMusic(AudioClip clip)
