@@ -16,7 +16,7 @@ namespace Scene1HouseEntrance
         private bool magnetAndRopeCombined = false;
         private void Start()
         {
-            
+            FreeHintOn();
         }
         public void RopePickedUp()
         {

@@ -22,25 +22,37 @@ namespace Scene11Loft
 		{
 			get
 			{
-				return default(int);
+				return hintSubnumber;
 			}
-			set { }
+			set { hintSubnumber = value; }
 		}
 
 		public void Awake()
 		{
+			instance = this;
 		}
 
 		private void Update()
 		{
+			if (!timerActive) return;
+			timer += Time.deltaTime;
+			if (timer >= 10)
+				HideArrow();
 		}
 
 		protected override void ShowHint()
 		{
+			StopAnimations();
+			ShowArrowAnim(arrowsParent.transform.GetChild(HintSubnumber).GetComponent<Animation>().clip);
 		}
 
 		private void ShowArrowAnim(AnimationClip clip)
 		{
+			arrowsParent.SetActive(true);
+			arrowsParent.GetComponent<Animation>().clip = clip;
+			arrowsParent.GetComponent<Animation>().Play();
+			timer = 0;
+			timerActive = true;
 		}
 
 		/// <summary>
@@ -48,18 +60,24 @@ namespace Scene11Loft
 		/// </summary>
 		public void HideArrow()
 		{
+			timerActive = false;
+			arrowsParent.SetActive(false);
+			arrows2.SetActive(false);
 		}
 
 		public void FreeHintOn()
 		{
+			hintButton.SetActive(true);
 		}
 
 		public void FreeHintOff()
 		{
+			hintButton.SetActive(false);
 		}
 
 		private void StopAnimations()
 		{
+			arrowsParent.GetComponent<Animation>().Stop();
 		}
 
 		private void HighlightItem(string name)

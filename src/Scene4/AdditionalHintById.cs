@@ -5,10 +5,12 @@ namespace Scene4Hall
     {
         private void Start()
         {
+            RefreshAdditionalButtonDelegate();
         }
 
         public void RefreshAdditionalButtonDelegate()
         {
+            GlobalScripts.AdditionalUIItemsController.Instance.OnHintClose = FindObjectOfType<PictureHintRefresher>().RefreshHintAnimation;
         }
     }
 }

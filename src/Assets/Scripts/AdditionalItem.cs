@@ -13,6 +13,8 @@ public class AdditionalItem : MonoBehaviour
 
     public void TakeHint()
     {
+        AdditionalUIItemsController.Instance.DeactivateButtons(hint);
+        AdditionalUIItemsController.Instance.ChangeHintState(false);
     }
 }
 

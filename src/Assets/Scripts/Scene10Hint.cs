@@ -229,6 +229,7 @@ public class Scene10Hint : HintButton
 
     public void FreeHintOn()
     {
+        hintButton.active = true;
     }
 
     public void FreeHintOff()
@@ -253,6 +254,7 @@ public class Scene10Hint : HintButton
 
     private void HighlightItem(string name)
     {
+        FindObjectOfType<Scene10HintChangeController>().changeHintObjects.Find(x => x.name == name).GetComponent<Outline>().enabled = true;
     }
 }
 }

@@ -23,23 +23,29 @@ public class Scene10HintChangeController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        FreeHintOn();
     }
 
     public void ToRightSide()
     {
+        hintButton.GetComponent<Scene10Hint>().HintSubnumber = 0;
     }
 
     public void ToLeftSide()
     {
+        hintButton.GetComponent<Scene10Hint>().HintSubnumber = itemCounter + 1;
     }
 
     public void ItemsTaken(string key)
     {
+        itemCounter++;
+        hintButton.GetComponent<Scene10Hint>().HintSubnumber = itemCounter + 1;
     }
 
     #region FreeHint
     void FreeHintOn()
     {
+        hintButton.GetComponent<Scene10Hint>().FreeHintOn();
     }
 
     void FreeHintOff()

@@ -190,6 +190,27 @@ namespace GlobalScripts
 
         public void ShowAds()
         {
+            if (Application.internetReachability == NetworkReachability.NotReachable)
+            {
+                ShowNoInternetForm();
+                return;
+            }
+
+            ShowAdsLoadingForm(1.0f);
+            AdvManager.instance.OnAdvCoinsReceived -= OnAdsReward;
+            AdvManager.instance.OnAdvCoinsReceived += OnAdsReward;
+            AdvManager.instance.ShowRewardBasedVideo("hint" + activeHintNumber);
+        }
+
+        private void OnAdsReward(int coins)
+        {
+            AdvManager.instance.OnAdvCoinsReceived -= OnAdsReward;
+            allowedHints[activeHintNumber] = true;
+            HintButton.Instance.SendMessage("ShowHint");
+            if (showRewardDelegate != null)
+            {
+                showRewardDelegate();
+            }
         }
 
         private void ShowQuestionForm()

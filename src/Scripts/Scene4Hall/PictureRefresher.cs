@@ -12,6 +12,7 @@ namespace Scene4Hall
 
         public void RefreshHintAnimation()
         {
+            moveFromPictObject.GetComponent<Animation>().Play();
         }
     }
 }

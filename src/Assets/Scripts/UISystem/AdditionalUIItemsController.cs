@@ -23,10 +23,12 @@ public class AdditionalUIItemsController : MonoBehaviour
 
     public void Awake()
     {
+        Instance = this;
     }
 
     public void Start()
     {
+        DeactivateAllHints();
     }
 
     public void OnHintButtonPress(GameObject hint)
@@ -53,18 +55,28 @@ public class AdditionalUIItemsController : MonoBehaviour
 
     public void ActivateButtons(Hints hint)
     {
+        foreach (AdditionalItem item in FindObjectsOfType<AdditionalItem>(true))
+            if (item.hint == hint) item.gameObject.SetActive(true);
+        ChangeHintState(true);
     }
 
     public void DeactivateButtons(Hints hint)
     {
+        foreach (AdditionalItem item in FindObjectsOfType<AdditionalItem>(true))
+            if (item.hint == hint) item.gameObject.SetActive(false);
     }
 
     public void ChangeHintState(bool needToActivate)
     {
+        hintIsShowing = needToActivate;
+        EmptyDelegate onChange = needToActivate ? OnHintOpen : OnHintClose;
+        if (onChange != null) onChange();
     }
 
     public void DeactivateAllHints()
     {
+        foreach (GameObject hintButton in hintButtons)
+            hintButton.SetActive(false);
     }
 
     public delegate void EmptyDelegate ();

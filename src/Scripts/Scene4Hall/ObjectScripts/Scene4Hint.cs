@@ -20,34 +20,52 @@ namespace Scene4Hall
 
 		protected override void Start()
 		{
+			base.Start();
+			FreeHintOn();
 		}
 
 		private void Update()
 		{
+			if (!timerActive) return;
+			timer += Time.deltaTime;
+			if (timer >= 10)
+				HideArrow();
 		}
 
 		protected override void ShowHint()
 		{
+			StopAnimations();
+			ShowArrowAnim(arrowsParent.transform.GetChild(HintSubnumber).GetComponent<Animation>().clip);
 		}
 
 		private void ShowArrowAnim(AnimationClip clip)
 		{
+			arrowsParent.SetActive(true);
+			arrowsParent.GetComponent<Animation>().clip = clip;
+			arrowsParent.GetComponent<Animation>().Play();
+			timer = 0;
+			timerActive = true;
 		}
 
 		public void HideArrow()
 		{
+			timerActive = false;
+			arrowsParent.SetActive(false);
 		}
 
 		public void FreeHintOn()
 		{
+			hintButton.SetActive(true);
 		}
 
 		public void FreeHintOff()
 		{
+			hintButton.SetActive(false);
 		}
 
 		private void StopAnimations()
 		{
+			arrowsParent.GetComponent<Animation>().Stop();
 		}
 
 		private void HighlightItem(string name)

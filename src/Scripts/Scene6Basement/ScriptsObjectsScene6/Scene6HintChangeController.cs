@@ -17,18 +17,24 @@ namespace Scene6Basement
 
 		private void Start() 
 		{
+			FreeHintOn();
 		}
 
 		public void Item0React()
 		{
+			MonsterIsDead = true;
+			hintButton.GetComponent<GlobalScripts.HintButton>().hintSubnumber = 1;
 		}
 
 		public void ItemsTaken(string key)
 		{
+			itemCounter++;
+			hintButton.GetComponent<GlobalScripts.HintButton>().hintSubnumber = itemCounter + 1;
 		}
 
 		private void FreeHintOn()
 		{
+			hintButton.GetComponent<GlobalScripts.HintButton>().ShowArrow();
 		}
 
 		private void FreeHintOff()

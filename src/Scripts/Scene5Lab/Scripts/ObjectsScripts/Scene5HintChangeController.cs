@@ -14,38 +14,51 @@ namespace Scene5Lab
 
 		private void Start()
 		{
+			FreeHintOn();
 		}
 
 		public void Item0React()
 		{
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = 1;
 		}
 
 		public void Item1PickUp()
 		{
+			item1PickedUp = true;
+			itemCounter++;
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = itemCounter + 1;
 		}
 
 		public void Item2PickUp()
 		{
+			item2PickedUp = true;
+			itemCounter++;
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = itemCounter + 1;
 		}
 
 		public void GoToBookshelf()
 		{
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = 4;
 		}
 
 		public void GoFromBookshelf()
 		{
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = itemCounter + 1;
 		}
 
 		public void GoToMixer()
 		{
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = 5;
 		}
 
 		public void GoToBook()
 		{
+			hintButton.GetComponent<Scene5Hint>().HintSubnumber = 6;
 		}
 
 		private void FreeHintOn()
 		{
+			hintButton.GetComponent<Scene5Hint>().FreeHintOn();
 		}
 
 		private void FreeHintOff()
