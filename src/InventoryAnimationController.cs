@@ -10,11 +10,29 @@ public class InventoryAnimationController : MonoBehaviour
     public bool invOpened;
     private Animation anim;
 
-    private void Awake(){}
+    private void Awake()
+    {
+        Instance = this;
+    }
 
-    private void Start(){}
+    private void Start()
+    {
+        anim = inventoryObject.GetComponent<Animation>();
+    }
 
-    public void OpenInventory(){}
+    public void OpenInventory()
+    {
+        invOpened = true;
+        anim.Play("OpenInventory");
+        openInvField.SetActive(false);
+        closeInvField.SetActive(true);
+    }
 
-    public void CloseInventory(){}
+    public void CloseInventory()
+    {
+        invOpened = false;
+        anim.Play("CloseInventory");
+        openInvField.SetActive(true);
+        closeInvField.SetActive(false);
+    }
 }

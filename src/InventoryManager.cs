@@ -15,8 +15,10 @@ public class InventoryManager : MonoBehaviour
     public delegate void VoidDelegate(string key);
     public VoidDelegate onItemAddedHintChange;
     public static InventoryManager Instance => SimpleQuest.Instance.Inventory;
+    private List<InventoryItem> playerItems = new List<InventoryItem>();
     public void Init()
     {
+        playerItems = items.FindAll(x => PlayerPrefs.GetInt(PREFIX_FOR_SERIALIZATION + x.Key) == 1);
     }
     public InventoryItem GetItemByKey(string key)
     {
@@ -29,18 +31,22 @@ public class InventoryManager : MonoBehaviour
     }
     public List<InventoryItem> GetAllItemsInPlayerInventory()
     {
-        return null;
+        return playerItems;
     }
     public bool PlayerHasItem(string key)
     {
-        return new List<InventoryItem>().Exists(x => x.Key == key);
+        return playerItems.Exists(x => x.Key == key);
     }
     public void AddItemToPlayerInventory(string key)
     {
+        playerItems.Add(GetItemByKey(key));
+        PlayerPrefs.SetInt(PREFIX_FOR_SERIALIZATION + key, 1);
         OnItemAdded(key);
     }
     public void RemoveItemFromPlayerInventory(string key)
     {
+        playerItems.RemoveAll(x => x.Key == key);
+        PlayerPrefs.DeleteKey(PREFIX_FOR_SERIALIZATION + key);
         OnItemRemoved(key);
     }
     public void ChangeItem(string key, InventoryItemAction action)
@@ -52,5 +58,7 @@ public class InventoryManager : MonoBehaviour
     }
     public void RemoveAllItems()
     {
+        while (playerItems.Count > 0)
+            RemoveItemFromPlayerInventory(playerItems[0].Key);
     }
 }

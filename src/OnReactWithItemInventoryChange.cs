@@ -10,8 +10,13 @@ public class OnReactWithItemInventoryChange : MonoBehaviour, IItemReactable
     [ContextMenu("ForceReact")]
     private void ForceReact()
     {
+        foreach (var inventoryChangeObject in inventoryChangeObjects)
+            inventoryChangeObject.ChangeInventory();
+        onReactWithItem?.Invoke();
     }
     public void ReactWithItem(string itemKey)
     {
+        if (itemKey == this.itemKey)
+            ForceReact();
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine's Physics2D capsule cast (Unity engine API): hits are the enabled 2D colliders of active objects whose position lies in the capsule, nearest first.
+// Stand-in for UnityEngine's Physics2D capsule cast and point overlap (Unity engine API): hits are the enabled 2D colliders of active objects whose position lies in the capsule, nearest first;
+// a point overlaps a collider within its object's scale around its position.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -39,6 +40,17 @@ namespace UnityEngine
                 if (beyond * beyond + across * across <= radius * radius) hits.Add(((float)System.Math.Sqrt(dx * dx + dy * dy), collider));
             }
             return hits.OrderBy(h => h.distance).Select(h => new RaycastHit2D(h.collider)).ToArray();
+        }
+
+        // Of several overlapping colliders, the one with the lowest z, as Unity returns.
+        public static Collider2D OverlapPoint(Vector2 point)
+        {
+            return Object.FindObjectsOfType<Collider2D>()
+                .Where(c => c.enabled && c.gameObject.activeInHierarchy)
+                .Where(c => System.Math.Abs(point.x - c.transform.position.x) <= System.Math.Abs(c.transform.localScale.x) / 2f
+                         && System.Math.Abs(point.y - c.transform.position.y) <= System.Math.Abs(c.transform.localScale.y) / 2f)
+                .OrderBy(c => c.transform.position.z)
+                .FirstOrDefault();
         }
     }
 }

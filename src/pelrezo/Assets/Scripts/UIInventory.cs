@@ -46,7 +46,7 @@ public class UIInventory : MonoBehaviour
 
 	private void PopulateInventory()
 	{
-		foreach (var item in InventoryManager.Instance.items)
+		foreach (var item in InventoryManager.Instance.GetAllItemsInPlayerInventory())
 		{
 			UIItem slot = this.itemsSlots.Where(x => x.item == null).FirstOrDefault();
 

@@ -13,5 +13,14 @@ public class UIItemOnDropReactionWithUIItem : MonoBehaviour, IDropHandler
 
 	public void OnDrop(PointerEventData eventData)
 	{
+		InventoryItem used = eventData.pointerDrag.GetComponent<UIItem>().item;
+		InventoryItem target = this.item.item;
+
+		if (used == null || target == null || !used.CanCombine || used.CombineItemKey != target.Key)
+			return;
+
+		InventoryManager.Instance.RemoveItemFromPlayerInventory(used.Key);
+		InventoryManager.Instance.RemoveItemFromPlayerInventory(target.Key);
+		InventoryManager.Instance.AddItemToPlayerInventory(used.ResultItemKey);
 	}
 }
