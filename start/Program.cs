@@ -45,6 +45,7 @@ public static class Program
             quest.AddComponent<DialogManager>();
 
             GameObject game = new GameObject("Game");
+            game.AddComponent<DontDestroy>();
             game.AddComponent<GameController>();
             game.AddComponent<LocalizationControllerShared>();
             game.AddComponent<GlobalSayPhrase>();
@@ -53,6 +54,7 @@ public static class Program
             loader = game.AddComponent<GameLoader>();
 
             GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
+            canvas.AddComponent<DontDestroy>();
             UIInterfaceController ui = canvas.AddComponent<UIInterfaceController>();
             foreach (string field in new[] { "startMenuCanvas", "mainCanvas", "pauseMenuBack", "fadeScreen", "inventory" })
             {

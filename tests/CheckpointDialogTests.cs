@@ -12,7 +12,6 @@ public class CheckpointDialogTests : EngineTest
     private void Boot(System.Action scene)
     {
         Program.BuildBootScene();
-        UnityEngine.Object.DontDestroyOnLoad(GameObject.Find("Game"));
         EngineHost.SetScenes("Boot", "Scene1");
         EngineHost.OnSceneLoad("Scene1", () =>
         {
