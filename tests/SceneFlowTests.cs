@@ -87,7 +87,8 @@ public class SceneFlowTests : EngineTest
     {
         GameLoader loader = Program.BuildBootScene();
         EngineHost.SetScenes("Boot", scene);
-        foreach (string key in keys) PlayerPrefs.SetInt(key, 0);
+        loader.StartNewGame();
+        foreach (string key in keys) PlayerPrefs.SetInt(key, 1);
 
         loader.LoadGame();
         EngineHost.RunFrames(1);

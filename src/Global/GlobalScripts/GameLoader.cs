@@ -74,91 +74,91 @@ namespace GlobalScripts
         {
             GlobalSayPhrase.Instance.Script.SetLevelPath(GlobalSayPhrase.Instance.JsonPath13);
             
-            if (PlayerPrefs.HasKey(Constants.Post))
+            if (PlayerPrefs.GetInt(Constants.Post) == 1)
             {
                 SceneManager.LoadScene("Scene8", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Final))
+            else if (PlayerPrefs.GetInt(Constants.Final) == 1)
             {
                 SceneManager.LoadScene("Scene10", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.FunnyHunt))
+            else if (PlayerPrefs.GetInt(Constants.FunnyHunt) == 1)
             {
                 SceneManager.LoadScene("Scene11", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Garage))
+            else if (PlayerPrefs.GetInt(Constants.Garage) == 1)
             {
                 SceneManager.LoadScene("Scene4", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.GarageArchway))
+            else if (PlayerPrefs.GetInt(Constants.GarageArchway) == 1)
             {
                 SceneManager.LoadScene("Scene4Archway", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.GameController))
+            else if (PlayerPrefs.GetInt(Constants.GameController) == 1)
             {
                 SceneManager.LoadScene("Scene9", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Cabinet))
+            else if (PlayerPrefs.GetInt(Constants.Cabinet) == 1)
             {
                 SceneManager.LoadScene("Scene12", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.FoodField))
+            else if (PlayerPrefs.GetInt(Constants.FoodField) == 1)
             {
                 SceneManager.LoadScene("Scene2", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.SnakeGlass))
+            else if (PlayerPrefs.GetInt(Constants.SnakeGlass) == 1)
             {
                 SceneManager.LoadScene("Scene5End", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Snake))
+            else if (PlayerPrefs.GetInt(Constants.Snake) == 1)
             {
                 SceneManager.LoadScene("Scene5Second", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Trash))
+            else if (PlayerPrefs.GetInt(Constants.Trash) == 1)
             {
                 SceneManager.LoadScene("Scene5", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.YardInventory))
+            else if (PlayerPrefs.GetInt(Constants.YardInventory) == 1)
             {
                 SceneManager.LoadScene("Scene3Third", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Yard))
+            else if (PlayerPrefs.GetInt(Constants.Yard) == 1)
             {
                 SceneManager.LoadScene("Scene3SecondStep", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Safe))
+            else if (PlayerPrefs.GetInt(Constants.Safe) == 1)
             {
                 SceneManager.LoadScene("Scene1Finish", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Safecode))
+            else if (PlayerPrefs.GetInt(Constants.Safecode) == 1)
             {
                 SceneManager.LoadScene("Scene1SecondStep", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Restaurant))
+            else if (PlayerPrefs.GetInt(Constants.Restaurant) == 1)
             {
                 SceneManager.LoadScene("Scene2Second", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Autocross))
+            else if (PlayerPrefs.GetInt(Constants.Autocross) == 1)
             {
                 SceneManager.LoadScene("Scene4Second", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Town))
+            else if (PlayerPrefs.GetInt(Constants.Town) == 1)
             {
                 SceneManager.LoadScene("Scene3", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Police))
+            else if (PlayerPrefs.GetInt(Constants.Police) == 1)
             {
                 SceneManager.LoadScene("Scene1Fourth", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Cellbench))
+            else if (PlayerPrefs.GetInt(Constants.Cellbench) == 1)
             {
                 SceneManager.LoadScene("Scene1Second", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Cell13))
+            else if (PlayerPrefs.GetInt(Constants.Cell13) == 1)
             {
                 SceneManager.LoadScene("Scene1Third", LoadSceneMode.Single);
             }
-            else if (PlayerPrefs.HasKey(Constants.Timer))
+            else if (PlayerPrefs.GetInt(Constants.Timer) == 1)
             {
                 SceneManager.LoadScene("Scene1Fifth session", LoadSceneMode.Single);
             }
