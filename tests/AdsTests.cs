@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -13,25 +11,6 @@ public class AdsTests : EngineTest
 {
     private AdvManager adv;
     private GameObject ads;
-
-    public AdsTests()
-    {
-        MobileAdsStandIn.Reset();
-        YandexAdsStandIn.Reset();
-        const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-        foreach (Type registry in new[] { typeof(Ads.Interstitials), typeof(Ads.Rewarded) })
-            foreach (FieldInfo f in registry.GetFields(flags))
-            {
-                if (f.GetValue(null) is IList list) list.Clear();
-                else if (f.Name.StartsWith("timestamp")) f.SetValue(null, -1000f);
-                else if (f.FieldType == typeof(Coroutine)) f.SetValue(null, null);
-            }
-        typeof(Ads).GetProperty("Instatnce", flags).SetValue(null, null);
-        Ads.AdMobInitialized = false;
-        AdvManager.IsShowInterstitial = false;
-        CarefulAdmobIniter.state = CarefulAdmobIniter.InitState.NotStarted;
-        AdMobController.state = AdMobController.InitState.NotStarted;
-    }
 
     private void BuildScene(bool providers = true)
     {

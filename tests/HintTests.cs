@@ -94,20 +94,20 @@ public class HintTests : EngineTest
         Assert.Equal((1f, false), (Time.timeScale, dialog.allowedHints[7]));
     }
 
-    // No rewarded provider is registered in this branch (issue 8): the reward is given where AdvManager hands it on.
     [Fact]
     public void Rewarded_ad_shows_the_loading_form_and_its_reward_allows_and_shows_the_hint_or_no_internet_form()
     {
         Scene<HintButton>();
+        EngineHost.Build(() => new GameObject("Ads", typeof(CarefulAdmobIniter), typeof(Ads), typeof(Rewarded_AdMob)));
+        EngineHost.RunSeconds(2);
         dialog.activeHintNumber = 4;
         dialog.ShowAds();
         Assert.Equal(("Loading...", true), (text.text, progress.gameObject.activeSelf));
-        Assert.Contains(EngineHost.Log, l => l.Contains("Rewarded video for hint4"));
-        EngineHost.RunSeconds(0.5f);
+        EngineHost.RunFrames(1);
         Assert.True(progress.fillAmount > 0);
-        AdvManager.instance.SetVideoReward();
-        AdvManager.instance.SetVideoReward();
+        EngineHost.RunSeconds(1);
         Assert.Equal((true, 1), (dialog.allowedHints[4], Opened.Count));
+        Assert.Equal(1, GoogleMobileAds.Api.MobileAdsStandIn.ShowsRequested);
         EngineHost.Reachability = NetworkReachability.NotReachable;
         dialog.ShowAds();
         Assert.Equal(("No internet connection. Try again later.", true, false), (text.text, ok.activeSelf, progress.gameObject.activeSelf));
