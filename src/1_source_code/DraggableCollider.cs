@@ -34,6 +34,7 @@ public class DraggableCollider : MonoBehaviour
         }
 
         sr.sortingOrder += 5;
+        GetComponent<IBeginColliderDrag>()?.OnBeginColliderDrag();
     }
 
     private void OnDisable()
@@ -53,5 +54,6 @@ public class DraggableCollider : MonoBehaviour
 
     private void OnMouseUp()
     {
+        GetComponent<IEndColliderDrag>()?.OnEndColliderDrag();
     }
 }

@@ -6,6 +6,12 @@ using UnityEngine.UI;
 
 public class ChemicalMachine : MonoBehaviour
 {
+	private void Awake()
+	{
+		this.slots = new List<ChemicalSlot>();
+		this.scorpionSlot = base.GetComponentInChildren<ScorpionSlot>(true);
+	}
+
 	private void OnEnable()
 	{
 		if ((SaveLoadManager.GetFloatValue(GameConstants.PoisonPlantCount) < 3f && SaveLoadManager.GetIntValue(this.PoisonItemKey, 0) == 0) || (SaveLoadManager.GetFloatValue(GameConstants.ScorpionCount) == 0f && SaveLoadManager.GetIntValue(this.ScorpionItemKey, 0) == 0))
@@ -48,6 +54,19 @@ public class ChemicalMachine : MonoBehaviour
 		AudioManager.PlaySound(this.unsuccessSound);
 		this.ScorpionOnTable.SetActive(true);
 		this.animationBlocker.SetActive(false);
+	}
+
+	public void AddPotion(ChemicalPotions potion)
+	{
+		foreach (ChemicalSlot slot in base.GetComponentsInChildren<ChemicalSlot>(true))
+		{
+			if (!slot.IsSlotActive)
+			{
+				slot.Show(potion);
+				this.slots.Add(slot);
+				return;
+			}
+		}
 	}
 
 	public void Close()

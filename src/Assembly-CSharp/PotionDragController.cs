@@ -32,6 +32,7 @@ public class PotionDragController : MonoBehaviour, IBeginColliderDrag, IEndColli
 	public void OnEndColliderDrag()
 	{
 		this.sr.sprite = this.normalSprite;
+		Object.FindObjectOfType<ChemicalMachine>().AddPotion(this.potion);
 	}
 
 	[SerializeField]

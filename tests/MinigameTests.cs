@@ -1,0 +1,144 @@
+using System;
+using System.Linq;
+using Scene7Corridor;
+using Scene8ChidrensRoom;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MinigameTests : EngineTest
+{
+    static GameObject Go(string name, Vector3 at = default, GameObject parent = null)
+    {
+        var go = new GameObject(name);
+        go.transform.position = at;
+        if (parent != null) go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    static T Add<T>(GameObject go, params (string field, object value)[] fields) where T : Component
+    {
+        var c = go.AddComponent<T>();
+        foreach (var (f, v) in fields) EngineHost.SetField(c, f, v);
+        return c;
+    }
+
+    static GameObject Draggable(string name, Vector3 at)
+    {
+        var go = Go(name, at);
+        go.AddComponent<SpriteRenderer>(); go.AddComponent<BoxCollider2D>(); go.AddComponent<DraggableCollider>();
+        return go;
+    }
+
+    static void Drag(GameObject go, Vector3 to)
+    {
+        Input.mousePosition = go.transform.position;
+        go.SendMessage("OnMouseDown");
+        EngineHost.RunSeconds(1.1f);
+        Input.mousePosition = to;
+        go.SendMessage("OnMouseDrag");
+        go.SendMessage("OnMouseUp");
+        EngineHost.RunSeconds(1.1f);
+    }
+
+    static void Camera()
+    {
+        var cam = Go("Camera");
+        cam.tag = "MainCamera";
+        cam.AddComponent<UnityEngine.Camera>(); cam.AddComponent<CameraController>();
+        CameraController.CameraMove = null;
+    }
+
+    ChemicalMachine machine;
+    GameObject winPanel, blocker, scorpion;
+    Button button;
+    ParticleSystem green;
+
+    GameObject[] BuildMachine(float plants, float scorpions, params ChemicalPotions[] potions)
+    {
+        PlayerPrefs.SetFloat(GameConstants.PoisonPlantCount, plants);
+        PlayerPrefs.SetFloat(GameConstants.ScorpionCount, scorpions);
+        GameObject[] result = null;
+        EngineHost.Build(() =>
+        {
+            Camera();
+            var m = Go("Machine");
+            for (int i = 0; i < 2; i++) Add<ChemicalSlot>(Go("Slot", default, m)).gameObject.SetActive(false);
+            Go("ScorpionSlot", default, m).AddComponent<BoxCollider2D>().gameObject.AddComponent<ScorpionSlot>();
+            winPanel = Go("Win"); winPanel.SetActive(false);
+            blocker = Go("Blocker");
+            green = Go("Green").AddComponent<ParticleSystem>();
+            machine = Add<ChemicalMachine>(m, ("whiteSmoke", Go("White").AddComponent<ParticleSystem>()), ("greenSmoke", green),
+                ("poisonButton", button = Go("Button").AddComponent<Button>()), ("winPanel", winPanel), ("animationBlocker", blocker),
+                ("ScorpionItemKey", "ScorpionItem"), ("PoisonItemKey", "PoisonItem"), ("gameCompletedKey", "ChemDone"),
+                ("successSound", new AudioClip()), ("unsuccessSound", new AudioClip()),
+                ("ScorpionOnTable", Go("OnTable")), ("ScorpionInBookshelf", Go("Bookshelf")));
+            scorpion = Draggable("Scorpion", new Vector3(0, 3, 0));
+            scorpion.AddComponent<ScorpionDragController>();
+            result = potions.Select((p, i) => Add<PotionDragController>(Draggable("Potion", new Vector3(i, -3, 0)), ("potion", p)).gameObject).ToArray();
+        });
+        return result;
+    }
+
+    bool SoundPlaying => AudioManager.instance.GetComponent<AudioSource>().isPlaying;
+
+    [Fact]
+    public void Two_different_potions_dragged_into_the_machine_win_and_Close_opens_the_bedroom()
+    {
+        Program.BuildBootScene();
+        var potions = BuildMachine(3, 1, ChemicalPotions.Green, ChemicalPotions.Brown);
+        bool succeeded = false;
+        machine.OnSuccess = () => succeeded = true;
+        Drag(scorpion, machine.transform.position);
+        Assert.False(scorpion.GetComponent<Collider2D>().enabled);
+        foreach (var p in potions) Drag(p, machine.transform.position);
+
+        machine.React();
+        Assert.True(green.isPlaying && SoundPlaying);
+        EngineHost.RunSeconds(2.1f);
+
+        Assert.True(winPanel.activeSelf);
+        Assert.False(green.isPlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("ChemDone") & PlayerPrefs.GetInt("PoisonItem") & PlayerPrefs.GetInt("ScorpionItem"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat(GameConstants.PoisonPlantCount));
+        Assert.True(machine.GetComponentInChildren<ScorpionSlot>().IsScorpionInSlot);
+        machine.Close();
+        Assert.True(succeeded);
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.LightBackSceneKey));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void Two_alike_potions_fail_and_put_the_scorpion_back_on_the_table()
+    {
+        Program.BuildBootScene();
+        var potion = BuildMachine(3, 1, ChemicalPotions.Orange)[0];
+        Drag(potion, machine.transform.position);
+        machine.React();
+        Assert.True(machine.ScorpionInBookshelf.activeSelf);
+        Drag(potion, machine.transform.position);
+
+        machine.React();
+        Assert.True(SoundPlaying);
+        EngineHost.RunSeconds(2.1f);
+
+        Assert.False(green.isPlaying || winPanel.activeSelf || blocker.activeSelf);
+        Assert.True(machine.ScorpionOnTable.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("ChemDone"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(3, 1, null, true)]
+    [InlineData(2, 1, null, false)]
+    [InlineData(3, 0, null, false)]
+    [InlineData(0, 0, "PoisonItem,ScorpionItem", true)]
+    [InlineData(0, 1, "ScorpionItem", false)]
+    public void The_machine_is_locked_without_three_poison_plants_and_a_scorpion(float plants, float scorpions, string keys, bool open)
+    {
+        foreach (var key in keys?.Split(',') ?? new string[0]) PlayerPrefs.SetInt(key, 1);
+        BuildMachine(plants, scorpions);
+        Assert.Equal(open, button.interactable);
+        Assert.Equal(open, machine.GetComponentInChildren<ScorpionSlot>() != null);
+    }
+}
