@@ -3,6 +3,7 @@ using System.Linq;
 using Scene7Corridor;
 using Scene8ChidrensRoom;
 using UnityEngine;
+using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Xunit;
 
@@ -140,5 +141,93 @@ public class MinigameTests : EngineTest
         BuildMachine(plants, scorpions);
         Assert.Equal(open, button.interactable);
         Assert.Equal(open, machine.GetComponentInChildren<ScorpionSlot>() != null);
+    }
+
+    [Fact]
+    public void The_lever_pulled_opens_the_exit_and_cannot_be_pulled_again()
+    {
+        GameObject exit = null;
+        LeverArmController lever = null;
+        EngineHost.Build(() =>
+        {
+            exit = Go("Exit"); exit.SetActive(false);
+            var go = Go("Lever");
+            go.AddComponent<BoxCollider2D>();
+            lever = Add<LeverArmController>(go, ("maxZAngle", -30f), ("exitObject", exit));
+        });
+        lever.SendMessage("OnMouseDown");
+        EngineHost.RunSeconds(2f);
+        Assert.False(exit.activeSelf);
+        EngineHost.RunSeconds(1f);
+        Assert.True(exit.activeSelf);
+        Assert.False(lever.GetComponent<Collider2D>().enabled);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    DollsMinigame dolls;
+
+    GameObject[] BuildDolls(string dollKeys)
+    {
+        DollsMinigame.isWin = false;
+        GameObject[] result = null;
+        EngineHost.Build(() =>
+        {
+            Camera();
+            var root = Go("Dolls");
+            root.AddComponent<SortingGroup>();
+            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go("Zoomed", new Vector3(0, 9, 0))));
+            result = dollKeys.Select((key, i) =>
+            {
+                var slot = Go("Slot", new Vector3(5 * i, 0, 0), root);
+                slot.AddComponent<BoxCollider2D>();
+                var doll = Draggable("Doll", new Vector3(5 * i, -5, 0));
+                doll.transform.SetParent(root.transform);
+                Add<DollDragController>(doll, ("dollKey", key.ToString()),
+                    ("dollSlot", Add<DollSlot>(slot, ("dollKey", "abc"[i].ToString()), ("positionZoomIn", Go("In")), ("positionZoomOut", Go("Out")))));
+                return doll;
+            }).ToArray();
+            root.SetActive(false);
+            Add<ToGameInfoSender>(Go("Sender"), ("dollsGameController", root), ("dollsScreen", Go("Screen")));
+        });
+        return result;
+    }
+
+    static Vector3 SlotOf(int i) => new Vector3(5 * i + 0.1f, 0, 0);
+
+    [Fact]
+    public void Each_doll_dragged_into_its_slot_wins_the_dolls_game()
+    {
+        var all = BuildDolls("abc");
+        int wins = 0;
+        EngineHost.RunFrames(1);
+        dolls.onWin = () => wins++;
+
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.False(DollsMinigame.isWin);
+            Drag(all[i], SlotOf(i));
+        }
+
+        Assert.True(DollsMinigame.isWin);
+        Assert.Equal(1, wins);
+        GameObject left = null;
+        EngineHost.Build(() => { left = Go("Left"); left.SetActive(false); Add<AfterDollsSolveCorrector>(Go("Corrector"), ("goToLeftSide", left)); });
+        EngineHost.RunFrames(1);
+        Assert.True(left.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData("abc", 3, true)]
+    [InlineData("acb", 3, false)]
+    [InlineData("abc", 2, false)]
+    public void The_dolls_win_only_with_every_slot_holding_the_doll_of_its_key(string keys, int placed, bool win)
+    {
+        var all = BuildDolls(keys);
+        EngineHost.RunFrames(1);
+        for (int i = 0; i < placed; i++) all[i].transform.position = SlotOf(i);
+        dolls.CheckDolls();
+        Assert.Equal(win, DollsMinigame.isWin);
+        Assert.Empty(EngineHost.Exceptions);
     }
 }
