@@ -230,4 +230,107 @@ public class MinigameTests : EngineTest
         Assert.Equal(win, DollsMinigame.isWin);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Theory]
+    [InlineData("AAA", true)]
+    [InlineData("AABAA", false)]
+    [InlineData("AABAAA", true)]
+    public void The_alphabet_door_opens_after_the_right_letters_and_a_wrong_one_resets_the_count(string letters, bool open)
+    {
+        AlphabetDoorClickCounter counter = null;
+        GameObject door = null;
+        AlphabetLetterPick pick = null;
+        EngineHost.Build(() =>
+        {
+            var audio = Go("Audio");
+            audio.AddComponent<AudioSource>();
+            Add<AudioManager>(audio, ("sounds", new[] { "Click", "SmokeEmerade", "SmokeEmeradeError" }.Select(n => new AudioClip { name = n })));
+            door = Go("Door");
+            counter = Add<AlphabetDoorClickCounter>(Go("Counter"), ("needClicks", 3), ("AlphabetDoorCheckpoint", "AlphabetDoor"), ("smokeParticles", Go("Smoke")), ("setActiveOnDisable", door));
+            var letters = Go("Letters");
+            letters.AddComponent<Animator>();
+            pick = Add<AlphabetLetterPick>(Go("Letter", default, letters));
+        });
+        foreach (char c in letters)
+        {
+            pick.letter = c;
+            pick.SendMessage("OnMouseDown");
+        }
+        Assert.Equal(!open, door.activeSelf);
+        Assert.Equal(open ? 1 : 0, PlayerPrefs.GetInt("AlphabetDoor"));
+        Assert.Equal(letters.Count(c => c != 'A'), counter.transform.childCount);
+        Assert.True(pick.GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("AlphabetPick"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    BookGameLogic book;
+    BookCircleRotation[] circles;
+    int opened;
+
+    void BuildBook()
+    {
+        EngineHost.Build(() =>
+        {
+            var root = Go("Book");
+            var anim = root.AddComponent<Animation>();
+            var back = Go("Back").AddComponent<Animation>();
+            foreach (var (a, clip) in new[] { (anim, "BookToClosing"), (anim, "BookToDrawer"), (back, "BookGameStart"), (back, "BookGameEnded_Success") })
+                a.AddClip(new AnimationClip(), clip);
+            var center = Go("Center");
+            center.AddComponent<Animator>(); center.AddComponent<BookCenterButton>();
+            circles = new[] { Go("Circle1"), Go("Circle2") }.Select(c => Add<BookCircleRotation>(c, ("circleNumbers", Enumerable.Range(0, 16)))).ToArray();
+            book = Add<BookGameLogic>(Go("Logic", default, root), ("circleList", circles.Select(c => c.gameObject)), ("centerButton", center), ("backButton", back.gameObject));
+        });
+        EngineHost.RunFrames(1);
+        book.boxOpen = () => opened++;
+    }
+
+    void Turn(int circle, int times)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            circles[circle].OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
+            EngineHost.RunSeconds(1f);
+        }
+    }
+
+    void Press() => book.centerButton.GetComponent<BookCenterButton>().OnPointerDown(new UnityEngine.EventSystems.PointerEventData());
+
+    [Fact]
+    public void The_book_opens_at_its_code_and_a_wrong_code_holds_the_button_for_its_wait()
+    {
+        BuildBook();
+        Turn(0, 1);
+        Turn(1, 2);
+        Press();
+        var button = book.centerButton.GetComponent<Animator>();
+        Assert.True(button.GetBool("active"));
+        Turn(1, 1);
+        Press();
+        EngineHost.RunSeconds(2.1f);
+        Assert.False(button.GetBool("active"));
+        Assert.Equal(0, opened);
+
+        Press();
+        EngineHost.RunSeconds(1.3f);
+        Assert.Equal(1, opened);
+        Assert.False(book.gameObject.activeSelf);
+        Assert.True(book.GetComponentInParent<Animation>(true).isPlaying);
+        Assert.True(GlobalScripts.GameData.dich_21);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(2, 2, true)]
+    [InlineData(3, 2, false)]
+    [InlineData(4, 0, false)]
+    public void The_book_code_is_the_sum_of_the_circles_and_a_zero_circle_clears_it(int first, int second, bool open)
+    {
+        BuildBook();
+        Turn(0, first);
+        Turn(1, second);
+        Press();
+        EngineHost.RunSeconds(1.3f);
+        Assert.Equal(open ? 1 : 0, opened);
+    }
 }
