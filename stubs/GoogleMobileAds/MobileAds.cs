@@ -9,17 +9,22 @@ namespace GoogleMobileAds.Api
     public static class MobileAdsStandIn
     {
         public static bool FailLoads;          // loads requested while set fail (OnAdFailedToLoad / the AppOpenAd callback's error)
-        public static int LoadErrorCode = 3;    // the code a failed load reports (3: no fill)
         public static int LoadsRequested;
         public static int ShowsRequested;
 
         public static void Reset()
         {
             FailLoads = false;
-            LoadErrorCode = 3;
             LoadsRequested = 0;
             ShowsRequested = 0;
         }
+
+        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => LoadsRequested++, () => ShowsRequested++);
+
+        internal static AdFailedToLoadEventArgs LoadFailure(string message) =>
+            new AdFailedToLoadEventArgs { Message = message, LoadAdError = new LoadAdError(3, message) };
+
+        internal static AdErrorEventArgs ShowFailure(string message) => new AdErrorEventArgs { Message = message, AdError = new AdError(0, message) };
     }
 
     public static class MobileAds

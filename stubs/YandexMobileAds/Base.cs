@@ -42,5 +42,7 @@ namespace YandexMobileAds
             LoadsRequested = 0;
             ShowsRequested = 0;
         }
+
+        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => LoadsRequested++, () => ShowsRequested++);
     }
 }
