@@ -93,6 +93,8 @@ public class PuzzleTests : EngineTest
         Assert.Equal(wins, win.activeSelf);
         Assert.Equal(!wins, machine.ScorpionOnTable.activeSelf);
         Assert.Equal(wins ? 1 : 0, PlayerPrefs.GetInt("Done") & PlayerPrefs.GetInt("Poison") & PlayerPrefs.GetInt("Scorpion") & PlayerPrefs.GetInt(GameConstants.LightBackSceneKey));
+        EngineHost.RunFrames(3);
+        Assert.Equal(wins ? GameConstants.BEDROOM : "Boot", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Empty(EngineHost.Exceptions);
     }
 
