@@ -198,4 +198,46 @@ public class MinigameTests : EngineTest
         Assert.Equal(1, PlayerPrefs.GetInt(Constants.ExecutedFlag13));
         Assert.True(GameObject.Find("Car").GetComponent<Animation>().isPlaying);
     }
+
+    [Fact]
+    public void Cell_door_opens_on_its_action_the_gyro_hands_are_clamped_and_the_pedal_waits_for_an_allowed_hint()
+    {
+        Program.BuildBootScene();
+        GameObject action = null, telephone = null;
+        HandsGameGyroController hands = null;
+        AdsDialogWindow dialog = null;
+        EngineHost.Build(() =>
+        {
+            action = Go("Action");
+            var hints = new List<GameObject>(new GameObject[13]) { action };
+            Set(GameController.Instance, "sceneHints", hints);
+            Anim(Go("Door"), "DoorOpenning", 2f).gameObject.AddComponent<CellDoorOpenController>().actions = new List<GameObject> { action };
+            hands = Go("Hands").AddComponent<HandsGameGyroController>();
+            hands.maxPoint = new Vector2(0.2f, 0.1f);
+            dialog = Go("Dialog").AddComponent<AdsDialogWindow>();
+            dialog.gameObject.AddComponent<Animation>();
+            foreach (string f in new[] { "dialogContainer", "dialogYesButton", "dialogNoButton", "dialogOKButton" }) Set(dialog, f, Go(f, dialog.gameObject, false));
+            Set(dialog, "dialogText", Go("Text").AddComponent<Text>());
+            var pedal = Go("Pedal").AddComponent<RefreshPedal>();
+            pedal.circleController = Go("Dial", null, false).AddComponent<TelephoneCircleMover>();
+            var zoom = Go("Zoomer").AddComponent<ZoomOnTable>();
+            Set(zoom, "telephone", telephone = Go("Telephone", null, false));
+            pedal.zoomer = zoom.gameObject;
+        });
+        GameObject container = dialog.transform.Find("dialogContainer").gameObject;
+        EngineHost.RunSeconds(1.1f);
+        Assert.True(GameObject.Find("Door").GetComponent<Animation>().isPlaying);
+
+        Input.gyro.attitude = new Quaternion(0.5f, -0.5f, 0, 1);
+        EngineHost.RunFrames(1);
+        Assert.Equal((0.1f, 0f), (hands.transform.rotation.x, hands.transform.rotation.y));
+
+        GameObject.Find("Pedal").SendMessage("OnMouseDown");
+        Assert.True(container.activeSelf);
+        Assert.False(telephone.activeSelf);
+        dialog.allowedHints[dialog.activeHintNumber] = true;
+        GameObject.Find("Pedal").SendMessage("OnMouseDown");
+        Assert.True(telephone.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }
