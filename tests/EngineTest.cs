@@ -28,5 +28,6 @@ public abstract class EngineTest
         AdvManager.IsShowInterstitial = false;
         CarefulAdmobIniter.state = CarefulAdmobIniter.InitState.NotStarted;
         AdMobController.state = AdMobController.InitState.NotStarted;
+        Variables.NewGame = false;
     }
 }

@@ -206,4 +206,27 @@ public class HintTests : EngineTest
         foreach (string step in steps.Split(' ')) c.SendMessage(step);
         Assert.Equal(expected, hint.HintSubnumber);
     }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void Scene1_hints_guide_a_new_game_only(bool newGame)
+    {
+        Scene1HouseEntrance.Scene1HintChangeController controller = null;
+        GameObject free = null;
+        Animation rope = null;
+        Scene<Scene1HouseEntrance.Scene1Hint>(h =>
+        {
+            h.InventoryItems.Add((rope = Animated("Rope", null)).gameObject);
+            controller = new GameObject().AddComponent<Scene1HouseEntrance.Scene1HintChangeController>();
+            controller.hintButton = h.gameObject;
+            controller.changeHintObjects.Add(free = new GameObject(Const.FREE_HINT));
+            free.SetActive(false);
+        });
+        GameLoader loader = UnityEngine.Object.FindObjectOfType<GameLoader>();
+        if (newGame) loader.StartNewGame(); else loader.LoadGame();
+        controller.MagnetPickedUp();
+        Assert.Equal((newGame, newGame), (free.activeSelf, rope.isPlaying));
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }

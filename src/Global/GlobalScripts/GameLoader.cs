@@ -66,6 +66,7 @@ namespace GlobalScripts
             PlayerPrefs.SetInt(Constants.MBPlaybackPosKey, 0);
             PlayerPrefs.SetInt(Constants.MBClipIndexKey, 0);
             PlayerPrefs.Save();
+            Variables.NewGame = true;
             SceneManager.LoadScene("Scene1", LoadSceneMode.Single);
         }
 
