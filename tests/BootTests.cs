@@ -17,12 +17,17 @@ public class BootTests : EngineTest
         Assert.Equal(new[] { "Key", "Rope", "Magnet" }, SimpleQuest.Instance.Inventory.GetAllExistingItems().Select(i => i.Key));
 
         PlayerPrefs.SetInt(DataContainers.Constants.Post, 1);
+        SimpleQuest.Instance.Inventory.AddItemToPlayerInventory("Rope");
+        SimpleQuest.Instance.Inventory.AddItemToPlayerInventory("Key");
         loader.StartNewGame();
         EngineHost.RunFrames(2);
 
         Assert.Equal("Scene1", SceneManager.GetActiveScene().name);
         Assert.Equal(0, PlayerPrefs.GetInt(DataContainers.Constants.Post));
         Assert.NotNull(SimpleQuest.Instance);
+        Assert.Empty(SimpleQuest.Instance.Inventory.GetAllItemsInPlayerInventory());
+        SimpleQuest.Instance.Inventory.Init(); // as the next run reads it
+        Assert.Empty(SimpleQuest.Instance.Inventory.GetAllItemsInPlayerInventory());
         Assert.Empty(EngineHost.Exceptions);
     }
 }

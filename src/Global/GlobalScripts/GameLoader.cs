@@ -57,6 +57,7 @@ namespace GlobalScripts
             PlayerPrefs.SetInt(Constants.Inventory + 5, 0);
             PlayerPrefs.SetInt(Constants.Inventory + 6, 0);
             PlayerPrefs.SetInt(Constants.Inventory + 7, 0);
+            SimpleQuest.Instance.Inventory.RemoveAllItems();
             PlayerPrefs.SetInt(Constants.Crane, 0);
             PlayerPrefs.SetInt(Constants.HammerTaken, 0);
             PlayerPrefs.SetInt(Constants.Post12ORock, 0);
