@@ -122,6 +122,7 @@ public class SceneFlowTests : EngineTest
         EngineHost.RunSeconds(0.7f);
         Assert.False(frames[0].activeSelf);
         Assert.InRange(Alpha(1), 0.1f, 0.9f);
+        comics.gameObject.SendMessage("OnMouseDown"); // ignored during a fade-in
         EngineHost.RunSeconds(0.5f);
         Assert.Equal(1f, Alpha(1));
 

@@ -76,7 +76,6 @@ public class StartSceneComics : MonoBehaviour
 		}
 		else {Application.LoadLevel(1);}
 
-		blockFrameChange = false;
 		
 	}
 
