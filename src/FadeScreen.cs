@@ -34,6 +34,8 @@ public class FadeScreen : MonoBehaviour
 
     private void FadeOut()
     {
+        if (!gameobjectActive)
+            return;
         if (currentCoroutine != null)
             StopCoroutine(currentCoroutine);
         currentCoroutine = StartCoroutine(FadeCoroutine(1, 0, true));

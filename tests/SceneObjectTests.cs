@@ -71,6 +71,9 @@ public class SceneObjectTests : EngineTest
         Assert.Equal(1f, image.color.a);
         EngineHost.RunSeconds(1.1f);
         Assert.True(image.color.a == 0 && !screen.activeSelf);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Scene1"); // a load SceneLoader did not start
+        EngineHost.RunFrames(1);
+        Assert.True(!screen.activeSelf && !EngineHost.Log.Exists(l => l.StartsWith("Error")));
         Raise("OnSceneStartLoading");
         Assert.True(screen.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
