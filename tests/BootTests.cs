@@ -20,9 +20,10 @@ public class BootTests : EngineTest
         SimpleQuest.Instance.Inventory.AddItemToPlayerInventory("Rope");
         SimpleQuest.Instance.Inventory.AddItemToPlayerInventory("Key");
         loader.StartNewGame();
-        EngineHost.RunFrames(2);
+        EngineHost.RunFrames(10);
 
         Assert.Equal("Scene1", SceneManager.GetActiveScene().name);
+        Assert.True(AdvManager.instance != null && Ads.Rewarded.Loaded && UnityEngine.Object.FindObjectOfType<Interstitial_AdMob>().LoadingStatus == Ads.LoadingStatus.Loaded);
         Assert.Equal(0, PlayerPrefs.GetInt(DataContainers.Constants.Post));
         Assert.NotNull(SimpleQuest.Instance);
         Assert.Empty(SimpleQuest.Instance.Inventory.GetAllItemsInPlayerInventory());
