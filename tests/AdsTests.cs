@@ -84,8 +84,6 @@ public class AdsTests : EngineTest
         EngineHost.SetField(adv, "clickCounterForAdv", 2);
         DisablingAdsInPuzzles disabling = ads.AddComponent<DisablingAdsInPuzzles>();
         EnablingAdsAfterPuzzles enabling = ads.AddComponent<EnablingAdsAfterPuzzles>();
-        disabling.OnPress += () => adv.blockCounter = true;
-        enabling.OnPress += () => adv.blockCounter = false;
         EngineHost.RunSeconds(31);
 
         disabling.OnPointerDown(new PointerEventData());
@@ -159,9 +157,27 @@ public class AdsTests : EngineTest
         adv.OnAdvCoinsReceived += c => coins = c;
         adv.RewardedAdEvent += () => events++;
 
-        EngineHost.Build(() => new GameObject("Hammer").AddComponent<HammerUsageController>());
+        HammerUsageController hammer = null;
+        EngineHost.Build(() => hammer = new GameObject("Hammer").AddComponent<HammerUsageController>());
         EngineHost.RunSeconds(1);
-        Assert.Equal((20, 1, 1), (coins, events, YandexAdsStandIn.ShowsRequested));
+        Assert.Equal((20, 1, 1, 1), (coins, events, YandexAdsStandIn.ShowsRequested, PlayerPrefs.GetInt("is_watch_hammer_ad")));
+        hammer.CheckHammerUsageCount();
+        EngineHost.RunSeconds(1);
+        Assert.Equal((1, 0), (YandexAdsStandIn.ShowsRequested, PlayerPrefs.GetInt("is_watch_hammer_ad")));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Theory]
+    [InlineData(false, 1)]
+    [InlineData(true, 0)]
+    public void AdMob_initialisation_ends_with_a_banner_shown_unless_no_ads_is_bought(bool noAds, int banners)
+    {
+        BuildScene(false);
+        EngineHost.Build(() => ads.AddComponent<AdMobController>());
+        EngineHost.RunFrames(1);
+        StoreScript.noadsPurchased = noAds;
+        try { EngineHost.RunSeconds(1); } finally { StoreScript.noadsPurchased = false; }
+        Assert.Equal((2 * banners, banners), (MobileAdsStandIn.LoadsRequested, MobileAdsStandIn.ShowsRequested));
         Assert.Empty(EngineHost.Exceptions);
     }
 

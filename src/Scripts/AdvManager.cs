@@ -68,7 +68,12 @@ public class AdvManager : AbstractComponentManager
 		{
 			AudioManager.instance?.SetMute(false);
 			statusWatchReward = false;
-		}, SetVideoReward);
+		}, () =>
+		{
+			if (rewardKey == GameConstants.Hammer)
+				SaveLoadManager.SetIntValue("is_watch_hammer_ad", 1);
+			SetVideoReward();
+		});
 	}
 
 	public static void OnAdShowing()

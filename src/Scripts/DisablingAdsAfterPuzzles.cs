@@ -8,6 +8,11 @@ public class DisablingAdsInPuzzles : MonoBehaviour, IPointerDownHandler
 
 	public delegate void EmptyDelegate();
 
+	private void Awake()
+	{
+		OnPress += () => AdvManager.instance.blockCounter = true;
+	}
+
 
 	public void OnPointerDown(PointerEventData eventData)
 	{

@@ -8,6 +8,11 @@ public class EnablingAdsAfterPuzzles : MonoBehaviour, IPointerDownHandler
 
 	public delegate void EmptyDelegate();
 
+	private void Awake()
+	{
+		OnPress += () => AdvManager.instance.blockCounter = false;
+	}
+
 
 	public void OnPointerDown(PointerEventData eventData)
 	{
