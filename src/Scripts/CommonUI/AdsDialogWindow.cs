@@ -138,6 +138,8 @@ namespace GlobalScripts
 
         public void YesButton()
         {
+            CloseDialogWindow();
+            ShowAds();
             if (yesButtonPressed != null)
             {
                 yesButtonPressed();
@@ -174,6 +176,7 @@ namespace GlobalScripts
         }
         public void NoButton()
         {
+            CloseDialogWindow();
             if (noButtonPressed != null)
             {
                 noButtonPressed();
@@ -182,6 +185,7 @@ namespace GlobalScripts
 
         public void OKButton()
         {
+            CloseDialogWindow();
             if (okButtonPressed != null)
             {
                 okButtonPressed();

@@ -52,6 +52,7 @@ namespace Scene8ChidrensRoom
 
                         childObject.SetActive(true);
                         childObject.transform.parent = null;
+                        i--;
 
                         ShowArrowAnim(childObjectAnim.clip);
                     }

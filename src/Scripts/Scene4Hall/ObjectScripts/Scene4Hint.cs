@@ -35,7 +35,7 @@ namespace Scene4Hall
 		protected override void ShowHint()
 		{
 			StopAnimations();
-			ShowArrowAnim(arrowsParent.transform.GetChild(HintSubnumber).GetComponent<Animation>().clip);
+			ShowArrowAnim(arrowsParent.transform.GetChild(hintSubnumber).GetComponent<Animation>().clip);
 		}
 
 		private void ShowArrowAnim(AnimationClip clip)
