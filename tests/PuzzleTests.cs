@@ -183,7 +183,7 @@ public class PuzzleTests : EngineTest
 
     BookGameLogic book;
     BookCircleRotation[] circles;
-    int opened;
+    Animation box;
 
     void BuildBook()
     {
@@ -196,10 +196,16 @@ public class PuzzleTests : EngineTest
             var center = Go();
             center.AddComponent<Animator>(); center.AddComponent<BookCenterButton>();
             circles = new[] { Go(), Go() }.Select(c => Add<BookCircleRotation>(c, ("circleNumbers", Enumerable.Range(0, 16)))).ToArray();
-            book = Add<BookGameLogic>(Go(0, 0, root), ("circleList", circles.Select(c => c.gameObject)), ("centerButton", center), ("backButton", back.gameObject));
+            book = Add<BookGameLogic>(Go(0, 0, root, false), ("circleList", circles.Select(c => c.gameObject)), ("centerButton", center), ("backButton", back.gameObject));
+            (box = Go().AddComponent<Animation>()).clip = new AnimationClip();
+            var hints = Go(); hints.AddComponent<Animator>();
+            Add<SafeButton1>(hints, ("box", box.gameObject));
+            Add<Scene8HintChangeController>(hints, ("changeHintObjects", new GameObject[0]));
         });
+        GlobalScripts.GameData.openBox = false;
         EngineHost.RunFrames(1);
-        book.boxOpen = () => opened++;
+        book.gameObject.SetActive(true);
+        EngineHost.RunFrames(1);
     }
 
     void Turn(int circle, int times)
@@ -222,10 +228,11 @@ public class PuzzleTests : EngineTest
         Press();
         EngineHost.RunSeconds(2.1f);
         Assert.False(button.GetBool("active"));
-        Assert.Equal(0, opened);
+        Assert.False(box.isPlaying);
         Press();
         EngineHost.RunSeconds(1.3f);
-        Assert.Equal(1, opened);
+        Assert.True(box.isPlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("openBox"));
         Assert.False(book.gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
@@ -237,6 +244,6 @@ public class PuzzleTests : EngineTest
         Turn(0, 4);
         Press();
         EngineHost.RunSeconds(1.3f);
-        Assert.Equal(0, opened);
+        Assert.False(box.isPlaying);
     }
 }

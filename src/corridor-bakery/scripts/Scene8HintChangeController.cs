@@ -22,6 +22,7 @@ namespace Scene8ChidrensRoom
 
         private void Start()
         {
+            FindObjectOfType<Scene7Corridor.BookGameLogic>(true).boxOpen += OpenBox;
             if ( !GameData.dich6_take || !GameData.ch8_take) //ключ от комда и ручка от сейфа не взяты
             {
                 if (GameData.dich6_sinc)
