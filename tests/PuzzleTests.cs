@@ -238,12 +238,13 @@ public class PuzzleTests : EngineTest
     }
 
     [Fact]
-    public void A_zero_circle_clears_the_sum_before_it()
+    public void A_zero_circle_clears_the_sum_before_it_and_each_turn_reads_its_number()
     {
         BuildBook();
         Turn(0, 4);
         Press();
         EngineHost.RunSeconds(1.3f);
         Assert.False(box.isPlaying);
+        for (int i = 1; i <= 17; i++) { Turn(1, 1); Assert.Equal(i % 16, circles[1].GetCurrentCircleNumber()); }
     }
 }

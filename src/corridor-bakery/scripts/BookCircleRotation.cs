@@ -63,7 +63,7 @@ namespace Scene7Corridor
 
         public int GetCurrentCircleNumber()
         {
-            return circleNumbers[(int)(gameObject.transform.localEulerAngles.z / 22.5f)];
+            return circleNumbers[Mathf.RoundToInt(gameObject.transform.localEulerAngles.z / 22.5f) % 16];
         }
     }
 }
