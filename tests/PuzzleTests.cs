@@ -81,6 +81,7 @@ public class PuzzleTests : EngineTest
         var potions = BuildMachine(3, 1, first, second);
         Drag(scorpion, 0, 0);
         Assert.False(scorpion.GetComponent<Collider2D>().enabled);
+        Drag(potions[1], 5, 5);
         Drag(potions[0], 0, 0);
         machine.React();
         Assert.True(machine.ScorpionInBookshelf.activeSelf);

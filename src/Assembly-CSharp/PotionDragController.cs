@@ -32,7 +32,11 @@ public class PotionDragController : MonoBehaviour, IBeginColliderDrag, IEndColli
 	public void OnEndColliderDrag()
 	{
 		this.sr.sprite = this.normalSprite;
-		Object.FindObjectOfType<ChemicalMachine>().AddPotion(this.potion);
+		ChemicalMachine machine = Object.FindObjectOfType<ChemicalMachine>();
+		if (System.Array.Exists(Physics2D.CapsuleCastAll(machine.transform.position, machine.transform.localScale, CapsuleDirection2D.Horizontal, 0f, Vector2.zero), hit => hit.collider.gameObject == base.gameObject))
+		{
+			machine.AddPotion(this.potion);
+		}
 	}
 
 	[SerializeField]
