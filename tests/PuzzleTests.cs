@@ -78,7 +78,7 @@ public class PuzzleTests : EngineTest
     {
         Program.BuildBootScene();
         EngineHost.SetScenes("Boot", "Scene1", GameConstants.BEDROOM);
-        var potions = BuildMachine(3, 1, first, second);
+        var potions = BuildMachine(3, 1, first, second, ChemicalPotions.Green);
         Drag(scorpion, 0, 0);
         Assert.False(scorpion.GetComponent<Collider2D>().enabled);
         Drag(potions[1], 5, 5);
@@ -96,6 +96,7 @@ public class PuzzleTests : EngineTest
         Assert.Equal(wins ? 1 : 0, PlayerPrefs.GetInt("Done") & PlayerPrefs.GetInt("Poison") & PlayerPrefs.GetInt("Scorpion") & PlayerPrefs.GetInt(GameConstants.LightBackSceneKey));
         EngineHost.RunFrames(3);
         Assert.Equal(wins ? GameConstants.BEDROOM : "Boot", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        if (!wins) { Drag(potions[0], 0, 0); Drag(potions[2], 0, 0); machine.React(); Assert.True(green.isPlaying); }
         Assert.Empty(EngineHost.Exceptions);
     }
 

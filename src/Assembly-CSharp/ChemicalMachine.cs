@@ -54,6 +54,8 @@ public class ChemicalMachine : MonoBehaviour
 		AudioManager.PlaySound(this.unsuccessSound);
 		this.ScorpionOnTable.SetActive(true);
 		this.animationBlocker.SetActive(false);
+		this.slots.ForEach(slot => slot.Hide());
+		this.slots.Clear();
 	}
 
 	public void AddPotion(ChemicalPotions potion)
