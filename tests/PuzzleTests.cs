@@ -131,6 +131,7 @@ public class PuzzleTests : EngineTest
     [InlineData("abc", 2, false)]
     public void Each_doll_dragged_into_its_slot_wins_one_wrong_or_missing_does_not(string keys, int placed, bool wins)
     {
+        Program.BuildBootScene();
         DollsMinigame.isWin = false;
         DollsMinigame dolls = null;
         GameObject[] all = null;
@@ -139,7 +140,7 @@ public class PuzzleTests : EngineTest
             Camera();
             var root = Go(active: false);
             root.AddComponent<SortingGroup>();
-            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go()));
+            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go()), ("winDollsMinigameCheckpoint", "Dolls"));
             all = keys.Select((key, i) =>
             {
                 var slot = Add<DollSlot>(Go(5 * i, 0, root), ("dollKey", "abc"[i] + ""), ("positionZoomIn", Go()), ("positionZoomOut", Go()));
@@ -152,11 +153,13 @@ public class PuzzleTests : EngineTest
         int won = 0;
         dolls.onWin = () => won++;
         for (int i = 0; i < placed; i++) Drag(all[i], 5 * i + 0.1f, 0);
-        GameObject left = null;
-        EngineHost.Build(() => Add<AfterDollsSolveCorrector>(Go(), ("goToLeftSide", left = Go(active: false))));
-        EngineHost.RunFrames(1);
+        DollsMinigame.isWin = false; // a later run: only the checkpoint store keeps the win
+        GameObject left = null, zoom = Go(9, 9);
+        EngineHost.Build(() => { Add<AfterDollsSolveCorrector>(Go(), ("goToLeftSide", left = Go(active: false))); Add<DollsMinigame>(Go(), ("zoomedPosition", zoom), ("winDollsMinigameCheckpoint", "Dolls")); });
+        EngineHost.RunSeconds(1f);
         Assert.Equal(wins ? 1 : 0, won);
         Assert.Equal(wins, left.activeSelf);
+        Assert.Equal(wins, CameraController.instance.transform.position.x > 8);
         Assert.Empty(EngineHost.Exceptions);
     }
 

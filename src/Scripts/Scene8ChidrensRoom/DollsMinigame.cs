@@ -20,6 +20,11 @@ namespace Scene8ChidrensRoom
 
         public Action onWin;
         
+        private void Awake()
+        {
+            isWin |= SimpleQuest.Instance.Checkpoints.GetLocalSceneCheckPoint(winDollsMinigameCheckpoint);
+        }
+
         private void Start()
         {
             if (isWin)
@@ -57,6 +62,7 @@ namespace Scene8ChidrensRoom
             if (!isWinBuf) return;
             
             isWin = true;
+            SimpleQuest.Instance.Checkpoints.SetLocalSceneCheckpoint(winDollsMinigameCheckpoint, true);
             ChangeDollsPosition(zoomedPosition);
             onWin?.Invoke();
         }
