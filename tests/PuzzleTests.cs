@@ -78,9 +78,10 @@ public class PuzzleTests : EngineTest
     {
         Program.BuildBootScene();
         EngineHost.SetScenes("Boot", "Scene1", GameConstants.BEDROOM);
-        var potions = BuildMachine(3, 1, first, second);
+        var potions = BuildMachine(3, 1, first, second, ChemicalPotions.Green);
         Drag(scorpion, 0, 0);
         Assert.False(scorpion.GetComponent<Collider2D>().enabled);
+        Drag(potions[1], 5, 5);
         Drag(potions[0], 0, 0);
         machine.React();
         Assert.True(machine.ScorpionInBookshelf.activeSelf);
@@ -95,6 +96,7 @@ public class PuzzleTests : EngineTest
         Assert.Equal(wins ? 1 : 0, PlayerPrefs.GetInt("Done") & PlayerPrefs.GetInt("Poison") & PlayerPrefs.GetInt("Scorpion") & PlayerPrefs.GetInt(GameConstants.LightBackSceneKey));
         EngineHost.RunFrames(3);
         Assert.Equal(wins ? GameConstants.BEDROOM : "Boot", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        if (!wins) { Drag(potions[0], 0, 0); Drag(potions[2], 0, 0); machine.React(); Assert.True(green.isPlaying); }
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -129,6 +131,7 @@ public class PuzzleTests : EngineTest
     [InlineData("abc", 2, false)]
     public void Each_doll_dragged_into_its_slot_wins_one_wrong_or_missing_does_not(string keys, int placed, bool wins)
     {
+        Program.BuildBootScene();
         DollsMinigame.isWin = false;
         DollsMinigame dolls = null;
         GameObject[] all = null;
@@ -137,7 +140,7 @@ public class PuzzleTests : EngineTest
             Camera();
             var root = Go(active: false);
             root.AddComponent<SortingGroup>();
-            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go()));
+            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go()), ("winDollsMinigameCheckpoint", "Dolls"));
             all = keys.Select((key, i) =>
             {
                 var slot = Add<DollSlot>(Go(5 * i, 0, root), ("dollKey", "abc"[i] + ""), ("positionZoomIn", Go()), ("positionZoomOut", Go()));
@@ -150,11 +153,13 @@ public class PuzzleTests : EngineTest
         int won = 0;
         dolls.onWin = () => won++;
         for (int i = 0; i < placed; i++) Drag(all[i], 5 * i + 0.1f, 0);
-        GameObject left = null;
-        EngineHost.Build(() => Add<AfterDollsSolveCorrector>(Go(), ("goToLeftSide", left = Go(active: false))));
-        EngineHost.RunFrames(1);
+        DollsMinigame.isWin = false; // a later run: only the checkpoint store keeps the win
+        GameObject left = null, zoom = Go(9, 9);
+        EngineHost.Build(() => { Add<AfterDollsSolveCorrector>(Go(), ("goToLeftSide", left = Go(active: false))); Add<DollsMinigame>(Go(), ("zoomedPosition", zoom), ("winDollsMinigameCheckpoint", "Dolls")); });
+        EngineHost.RunSeconds(1f);
         Assert.Equal(wins ? 1 : 0, won);
         Assert.Equal(wins, left.activeSelf);
+        Assert.Equal(wins, CameraController.instance.transform.position.x > 8);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -183,7 +188,7 @@ public class PuzzleTests : EngineTest
 
     BookGameLogic book;
     BookCircleRotation[] circles;
-    int opened;
+    Animation box;
 
     void BuildBook()
     {
@@ -196,10 +201,16 @@ public class PuzzleTests : EngineTest
             var center = Go();
             center.AddComponent<Animator>(); center.AddComponent<BookCenterButton>();
             circles = new[] { Go(), Go() }.Select(c => Add<BookCircleRotation>(c, ("circleNumbers", Enumerable.Range(0, 16)))).ToArray();
-            book = Add<BookGameLogic>(Go(0, 0, root), ("circleList", circles.Select(c => c.gameObject)), ("centerButton", center), ("backButton", back.gameObject));
+            book = Add<BookGameLogic>(Go(0, 0, root, false), ("circleList", circles.Select(c => c.gameObject)), ("centerButton", center), ("backButton", back.gameObject));
+            (box = Go().AddComponent<Animation>()).clip = new AnimationClip();
+            var hints = Go(); hints.AddComponent<Animator>();
+            Add<SafeButton1>(hints, ("box", box.gameObject));
+            Add<Scene8HintChangeController>(hints, ("changeHintObjects", new GameObject[0]));
         });
+        GlobalScripts.GameData.openBox = false;
         EngineHost.RunFrames(1);
-        book.boxOpen = () => opened++;
+        book.gameObject.SetActive(true);
+        EngineHost.RunFrames(1);
     }
 
     void Turn(int circle, int times)
@@ -222,21 +233,23 @@ public class PuzzleTests : EngineTest
         Press();
         EngineHost.RunSeconds(2.1f);
         Assert.False(button.GetBool("active"));
-        Assert.Equal(0, opened);
+        Assert.False(box.isPlaying);
         Press();
         EngineHost.RunSeconds(1.3f);
-        Assert.Equal(1, opened);
+        Assert.True(box.isPlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("openBox"));
         Assert.False(book.gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void A_zero_circle_clears_the_sum_before_it()
+    public void A_zero_circle_clears_the_sum_before_it_and_each_turn_reads_its_number()
     {
         BuildBook();
         Turn(0, 4);
         Press();
         EngineHost.RunSeconds(1.3f);
-        Assert.Equal(0, opened);
+        Assert.False(box.isPlaying);
+        for (int i = 1; i <= 17; i++) { Turn(1, 1); Assert.Equal(i % 16, circles[1].GetCurrentCircleNumber()); }
     }
 }
