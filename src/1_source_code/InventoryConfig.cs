@@ -4,4 +4,5 @@ using UnityEngine;
 public class InventoryConfig : MonoBehaviour
 {
     public List<InventoryItem> items;
+    public AudioClip defaultPickupSound;
 }

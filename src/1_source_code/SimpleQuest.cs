@@ -155,6 +155,7 @@ public class SimpleQuest : MonoBehaviour
         Inventory = new GameObject("InventoryManager").AddComponent<InventoryManager>();
         Inventory.transform.SetParent(transform);
         Inventory.items = config.items;
+        Inventory.defaultPickupSound = config.defaultPickupSound;
         Inventory.Init();
     }
 }

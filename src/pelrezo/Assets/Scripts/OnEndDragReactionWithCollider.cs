@@ -15,13 +15,13 @@ public class OnEndDragReactionWithCollider : MonoBehaviour
 		if (this.item.item == null)
 			return;
 
+		foreach (IBeforeEndDrag before in this.GetComponents<IBeforeEndDrag>())
+			before.BeforeEndDrag();
+
 		Collider2D coll = Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 
 		if (coll == null)
 			return;
-
-		foreach (IBeforeEndDrag before in coll.GetComponents<IBeforeEndDrag>())
-			before.BeforeEndDrag();
 
 		foreach (IItemReactable reactable in coll.GetComponents<IItemReactable>())
 			reactable.ReactWithItem(this.item.item.Key);
