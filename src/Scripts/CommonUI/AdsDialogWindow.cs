@@ -133,6 +133,7 @@ namespace GlobalScripts
             }
             Time.timeScale = 1;
             AudioManager.instance.ResumeSounds();
+            AudioManager.instance.ResumeMusic();
         }
 
 
