@@ -137,7 +137,7 @@ public class PuzzleTests : EngineTest
             Camera();
             var root = Go(active: false);
             root.AddComponent<SortingGroup>();
-            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go()));
+            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go(0, 9)));
             all = keys.Select((key, i) =>
             {
                 var slot = Add<DollSlot>(Go(5 * i, 0, root), ("dollKey", "abc"[i] + ""), ("positionZoomIn", Go()), ("positionZoomOut", Go()));
@@ -154,7 +154,7 @@ public class PuzzleTests : EngineTest
         EngineHost.Build(() => Add<AfterDollsSolveCorrector>(Go(), ("goToLeftSide", left = Go(active: false))));
         EngineHost.RunFrames(1);
         Assert.Equal(wins ? 1 : 0, won);
-        Assert.Equal(wins, left.activeSelf);
+        Assert.Equal(wins, left.activeSelf && CameraController.instance.transform.position.y == 9);
         Assert.Empty(EngineHost.Exceptions);
     }
 

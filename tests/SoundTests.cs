@@ -26,14 +26,9 @@ public class SoundTests : EngineTest
         var gram = Add<GramophoneLogic>("Gramophone");
         var track = gram.GetComponent<AudioSource>();
         AudioClip music1 = gram.music1 = Clip(2), music2 = gram.music2 = Clip(3);
-        var corridor = Add<StopGramophoneMusic>("Corridor").GetComponent<AudioSource>();
-        corridor.clip = Clip(9);
-        GameData.gramophone_on = true;
         EngineHost.RunFrames(1);
-        GameData.gramophone_on = false;
-        Assert.True(corridor.isPlaying);
 
-        cam.StartCoroutine(cam.Zoom(Vector3.zero, Vector3.one, 3, 1));
+        click.StartCoroutine(cam.Zoom(Vector3.zero, Vector3.one, 3, 1)); // the caller is destroyed mid-zoom
         var after = Add<AfterAutoAnimationSoundPlay>("Door");
         EngineHost.SetField(after, "sounds", new[] { Clip(2) });
         click.OnPointerDown(new PointerEventData());
@@ -50,6 +45,13 @@ public class SoundTests : EngineTest
         Assert.Same(music2, track.clip);
         EngineHost.RunSeconds(3.1f);
         Assert.True(process == null && track.clip == null);
+        var corridor = Add<StopGramophoneMusic>("Corridor").GetComponent<AudioSource>();
+        corridor.clip = Clip(9);
+        cam.StartCoroutine(cam.Zoom(Vector3.zero, Vector3.one, 3, 1));
+        GameObject.Destroy(cam.gameObject);
+        EngineHost.RunFrames(1);
+        GameData.gramophone_on = false;
+        Assert.True(corridor.isPlaying && PlayerPrefs.GetInt("gramophone_on") == 1 && CameraController.CameraMove == null);
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -13,9 +13,10 @@ public class CameraController : MonoBehaviour
 
     public IEnumerator Zoom(Vector3 from, Vector3 to, float size, float time)
     {
+        if (CameraMove != null)
+            StopCoroutine(CameraMove);
         CameraMove = StartCoroutine(Move(from, to, size, time));
         yield return CameraMove;
-        CameraMove = null;
     }
 
     private IEnumerator Move(Vector3 from, Vector3 to, float size, float time)
@@ -30,5 +31,11 @@ public class CameraController : MonoBehaviour
         }
         transform.position = to;
         cam.orthographicSize = size;
+        CameraMove = null;
+    }
+
+    private void OnDisable()
+    {
+        CameraMove = null;
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using GlobalScripts;
 using UnityEngine;
 
 namespace Scene8ChidrensRoom
@@ -43,6 +44,8 @@ namespace Scene8ChidrensRoom
             source.volume = 1;
             source.clip = clip;
             source.Play();
+            GameData.gramophone_on = true;
+            GameData.Save();
 
             yield return new WaitWhile(() => source.isPlaying);
             
