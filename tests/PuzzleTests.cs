@@ -140,7 +140,7 @@ public class PuzzleTests : EngineTest
             Camera();
             var root = Go(active: false);
             root.AddComponent<SortingGroup>();
-            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go()), ("winDollsMinigameCheckpoint", "Dolls"));
+            dolls = Add<DollsMinigame>(root, ("zoomedPosition", Go(0, 9)), ("winDollsMinigameCheckpoint", "Dolls"));
             all = keys.Select((key, i) =>
             {
                 var slot = Add<DollSlot>(Go(5 * i, 0, root), ("dollKey", "abc"[i] + ""), ("positionZoomIn", Go()), ("positionZoomOut", Go()));
@@ -153,6 +153,7 @@ public class PuzzleTests : EngineTest
         int won = 0;
         dolls.onWin = () => won++;
         for (int i = 0; i < placed; i++) Drag(all[i], 5 * i + 0.1f, 0);
+        Assert.Equal(wins, CameraController.instance.transform.position.y == 9);
         DollsMinigame.isWin = false; // a later run: only the checkpoint store keeps the win
         GameObject left = null, zoom = Go(9, 9);
         EngineHost.Build(() => { Add<AfterDollsSolveCorrector>(Go(), ("goToLeftSide", left = Go(active: false))); Add<DollsMinigame>(Go(), ("zoomedPosition", zoom), ("winDollsMinigameCheckpoint", "Dolls")); });
