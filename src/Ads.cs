@@ -45,6 +45,7 @@ public class Ads : MonoBehaviour
 
 		public static bool IsShowning =>
 			interstitials.Exists(i => i.IsShowning) ||
+			loadingCoroutine != null ||
 			Time.unscaledTime - timestampLastInterstitialOpened < 2f;
 
 		public static bool IsShowned(float inLastNSeconds = 0f)
@@ -167,7 +168,7 @@ public class Ads : MonoBehaviour
 		private static float timestampLasRewardedClosed = -1000f;
 		private static Coroutine loadingCoroutine;
 
-		public static bool IsShowning => rewardedAds.Exists(i => i.IsShowning);
+		public static bool IsShowning => rewardedAds.Exists(i => i.IsShowning) || loadingCoroutine != null;
 
 		public static bool IsShowned(float inLastNSeconds = 0f)
 		{

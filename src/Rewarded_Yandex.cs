@@ -33,8 +33,6 @@ public class Rewarded_Yandex : MonoBehaviour, IRewarded
 	private void Start()
 	{
 		DontDestroyOnLoad(gameObject);
-		Rewarded.Add(this);
-		Initialize(null);
 	}
 
 	private void OnDestroy()

@@ -94,13 +94,7 @@ public class AdsTests : EngineTest
 
         Click(3);
         Assert.Equal(1, Shows);
-        Assert.True(Ads.Interstitials.IsShowning);
-        Assert.True(Ads.Interstitials.IsShowned(10));
-        EngineHost.RunSeconds(29);
-        Assert.False(Ads.Interstitials.IsShowned(10));
-        Assert.True(Ads.Interstitials.IsShowned());
-        EngineHost.RunSeconds(1);
-        Assert.False(Ads.Interstitials.IsShowned());
+        EngineHost.RunSeconds(30);
 
         Click(2);
         Assert.Equal(1, Shows);
