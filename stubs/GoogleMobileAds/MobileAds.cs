@@ -62,8 +62,6 @@ namespace GoogleMobileAds.Api
 
     public enum TagForChildDirectedTreatment
     {
-        Unspecified = -1,
-        False = 0,
         True = 1
     }
 

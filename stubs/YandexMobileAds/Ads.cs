@@ -12,7 +12,6 @@ namespace YandexMobileAds
 
         public event EventHandler<EventArgs> OnInterstitialLoaded;
         public event EventHandler<AdFailureEventArgs> OnInterstitialFailedToLoad;
-        public event EventHandler<EventArgs> OnInterstitialShown;
         public event EventHandler<EventArgs> OnInterstitialDismissed;
         public event EventHandler<AdFailureEventArgs> OnInterstitialFailedToShow;
 
@@ -21,12 +20,9 @@ namespace YandexMobileAds
             core.Load(() => OnInterstitialLoaded?.Invoke(this, EventArgs.Empty), m => OnInterstitialFailedToLoad?.Invoke(this, new AdFailureEventArgs { Message = m }));
         }
 
-        public bool IsLoaded() { return core.IsLoaded; }
-
         public void Show()
         {
             core.Show(m => OnInterstitialFailedToShow?.Invoke(this, new AdFailureEventArgs { Message = m }),
-                () => OnInterstitialShown?.Invoke(this, EventArgs.Empty),
                 () => OnInterstitialDismissed?.Invoke(this, EventArgs.Empty));
         }
 
@@ -41,7 +37,6 @@ namespace YandexMobileAds
 
         public event EventHandler<EventArgs> OnRewardedAdLoaded;
         public event EventHandler<AdFailureEventArgs> OnRewardedAdFailedToLoad;
-        public event EventHandler<EventArgs> OnRewardedAdShown;
         public event EventHandler<EventArgs> OnRewardedAdDismissed;
         public event EventHandler<AdFailureEventArgs> OnRewardedAdFailedToShow;
         public event EventHandler<Reward> OnRewarded;
@@ -51,13 +46,10 @@ namespace YandexMobileAds
             core.Load(() => OnRewardedAdLoaded?.Invoke(this, EventArgs.Empty), m => OnRewardedAdFailedToLoad?.Invoke(this, new AdFailureEventArgs { Message = m }));
         }
 
-        public bool IsLoaded() { return core.IsLoaded; }
-
         public void Show()
         {
             core.Show(m => OnRewardedAdFailedToShow?.Invoke(this, new AdFailureEventArgs { Message = m }),
-                () => OnRewardedAdShown?.Invoke(this, EventArgs.Empty),
-                () => OnRewarded?.Invoke(this, new Reward(1, "reward")),
+                () => OnRewarded?.Invoke(this, new Reward()),
                 () => OnRewardedAdDismissed?.Invoke(this, EventArgs.Empty));
         }
 

@@ -17,16 +17,5 @@ namespace UnityEngine
         }
 
         public bool GetBool(string name) => trueBools.Contains(name);
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(stateName);
-    }
-
-    public struct AnimatorStateInfo
-    {
-        private readonly string stateName;
-
-        internal AnimatorStateInfo(string stateName) => this.stateName = stateName;
-
-        public bool IsName(string name) => stateName == name;
     }
 }

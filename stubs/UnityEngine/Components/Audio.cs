@@ -35,9 +35,6 @@ namespace UnityEngine
 
         public bool mute { get; set; }
 
-        // Set by a host as a scene would; a looping source plays until stopped.
-        public bool loop { get; set; }
-
         public bool isPlaying => ClipPlaying || Time.time < oneShotEnd;
 
         public int timeSamples
@@ -98,8 +95,8 @@ namespace UnityEngine
             stoppedPosition = 0f;
         }
 
-        private bool ClipPlaying => playing && !ReferenceEquals(clipValue, null) && (loop || Time.time - startTime < clipValue.length);
+        private bool ClipPlaying => playing && !ReferenceEquals(clipValue, null) && Time.time - startTime < clipValue.length;
 
-        private float Elapsed => loop && clipValue.length > 0f ? (Time.time - startTime) % clipValue.length : Time.time - startTime;
+        private float Elapsed => Time.time - startTime;
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum CapsuleDirection2D
     {
-        Vertical,
         Horizontal
     }
 

@@ -21,11 +21,6 @@ namespace UnityEngine
             Types = new[] { requiredComponent, requiredComponent2 };
         }
 
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            Types = new[] { requiredComponent, requiredComponent2, requiredComponent3 };
-        }
-
         internal Type[] Types { get; }
     }
 

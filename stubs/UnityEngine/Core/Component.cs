@@ -25,25 +25,11 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get => gameObjectValue.tag;
-            set => gameObjectValue.tag = value;
-        }
-
         internal virtual bool IsEnabledFlag => true;
-
-        public bool CompareTag(string tag) => gameObjectValue.CompareTag(tag);
-
-        public Component GetComponent(Type type) => gameObjectValue.GetComponent(type);
 
         public T GetComponent<T>() => gameObjectValue.GetComponent<T>();
 
-        public bool TryGetComponent<T>(out T component) => gameObjectValue.TryGetComponent(out component);
-
         public T[] GetComponents<T>() => gameObjectValue.GetComponents<T>();
-
-        public Component[] GetComponents(Type type) => gameObjectValue.GetComponents(type);
 
         public T GetComponentInChildren<T>() => gameObjectValue.GetComponentInChildren<T>();
 
@@ -54,10 +40,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObjectValue.GetComponentsInChildren<T>(includeInactive);
 
         public T GetComponentInParent<T>() => gameObjectValue.GetComponentInParent<T>();
-
-        public T GetComponentInParent<T>(bool includeInactive) => gameObjectValue.GetComponentInParent<T>(includeInactive);
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObjectValue.GetComponentsInParent<T>(includeInactive);
 
         public void SendMessage(string methodName) => gameObjectValue.SendMessage(methodName);
 
@@ -78,8 +60,6 @@ namespace UnityEngine
                 World.SyncComponent(this);
             }
         }
-
-        public bool isActiveAndEnabled => enabledValue && gameObjectValue != null && gameObjectValue.activeInHierarchy;
 
         internal override bool IsEnabledFlag => enabledValue;
     }

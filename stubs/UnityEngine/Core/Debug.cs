@@ -18,19 +18,11 @@ namespace UnityEngine
 
         public static void Log(object message, Object context) => Write(Text(message));
 
-        public static void LogFormat(string format, params object[] args) => Write(string.Format(format, args));
-
         public static void LogWarning(object message) => Write("Warning: " + Text(message));
-
-        public static void LogWarning(object message, Object context) => Write("Warning: " + Text(message));
-
-        public static void LogWarningFormat(string format, params object[] args) => Write("Warning: " + string.Format(format, args));
 
         public static void LogError(object message) => Write("Error: " + Text(message));
 
         public static void LogError(object message, Object context) => Write("Error: " + Text(message));
-
-        public static void LogErrorFormat(string format, params object[] args) => Write("Error: " + string.Format(format, args));
 
         public static void LogException(Exception exception) => LogException(exception, null);
 

@@ -14,7 +14,6 @@ namespace UnityEngine
         {
             public Action Action;
             public int DueFrame;
-            public double DueTime;
         }
 
         private static readonly List<Deferred> deferred = new List<Deferred>();
@@ -49,11 +48,7 @@ namespace UnityEngine
 
         // Runs at the next frame step, never inside this call.
         public static void Defer(Action action) =>
-            deferred.Add(new Deferred { Action = action, DueFrame = Time.frameCount + 1, DueTime = 0 });
-
-        // Runs once delaySeconds of unscaled time have passed (at a frame step).
-        public static void Defer(Action action, float delaySeconds) =>
-            deferred.Add(new Deferred { Action = action, DueFrame = Time.frameCount + 1, DueTime = Time.unscaledTimeExact + delaySeconds });
+            deferred.Add(new Deferred { Action = action, DueFrame = Time.frameCount + 1 });
 
         // Called every frame until it returns false.
         public static void OnFrame(Func<bool> tick) => ticks.Add(tick);
@@ -179,7 +174,7 @@ namespace UnityEngine
             var due = new List<Deferred>();
             foreach (Deferred d in deferred)
             {
-                if (Time.frameCount >= d.DueFrame && Time.unscaledTimeExact + 1e-6 >= d.DueTime) due.Add(d);
+                if (Time.frameCount >= d.DueFrame) due.Add(d);
             }
             foreach (Deferred d in due)
             {

@@ -18,8 +18,6 @@ namespace UnityEngine
             set => objectName = value;
         }
 
-        public int GetInstanceID() => instanceId;
-
         internal void RenewInstanceId() => instanceId = ++nextInstanceId;
 
         // Like Unity, a destroyed object compares equal to null.
@@ -49,37 +47,15 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => World.ScheduleDestroy(obj, 0f);
 
-        public static void Destroy(Object obj, float t) => World.ScheduleDestroy(obj, t);
-
-        public static void DestroyImmediate(Object obj) => World.DestroyNow(obj);
-
         public static void DontDestroyOnLoad(Object target) => World.DontDestroyOnLoad(target);
 
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, null);
 
         public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, null);
 
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) =>
-            Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-            Cloner.Instantiate(original, null, true, position, rotation);
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) =>
-            Cloner.Instantiate(original, parent, true, position, rotation);
-
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)Instantiate((Object)original, parent, worldPositionStays);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            (T)Instantiate((Object)original, position, rotation);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            (T)Instantiate((Object)original, position, rotation, parent);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectOfType<T>(false);
 
@@ -97,15 +73,5 @@ namespace UnityEngine
             foreach (Object o in World.FindObjects(typeof(T), includeInactive)) result.Add((T)o);
             return result.ToArray();
         }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] found = FindObjectsOfType(type);
-            return found.Length > 0 ? found[0] : null;
-        }
-
-        public static Object[] FindObjectsOfType(Type type) => World.FindObjects(type, false).ToArray();
-
-        public static Object[] FindObjectsOfType(Type type, bool includeInactive) => World.FindObjects(type, includeInactive).ToArray();
     }
 }

@@ -9,10 +9,5 @@ namespace UnityEngine
 
         public static int Range(int minInclusive, int maxExclusive) =>
             maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive);
-
-        public static float Range(float minInclusive, float maxInclusive) =>
-            minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive);
-
-        public static float value => (float)generator.NextDouble();
     }
 }

@@ -17,14 +17,6 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get; private set; }
 
-        public static float realtimeSinceStartup => (float)unscaledTimeExact;
-
-        public static float fixedDeltaTime
-        {
-            get => EngineHost.FixedStep;
-            set => EngineHost.FixedStep = value;
-        }
-
         public static int frameCount { get; private set; }
 
         public static float timeScale

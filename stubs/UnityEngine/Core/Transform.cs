@@ -60,17 +60,7 @@ namespace UnityEngine
             set => localRotationValue = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
         }
 
-        public Vector3 localEulerAngles
-        {
-            get => localRotationValue.eulerAngles;
-            set => localRotationValue = Quaternion.Euler(value);
-        }
-
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 localEulerAngles => localRotationValue.eulerAngles;
 
         public Vector3 localScale
         {
@@ -122,18 +112,7 @@ namespace UnityEngine
             siblings.Insert(Math.Max(0, Math.Min(index, siblings.Count)), this);
         }
 
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentValue)
-            {
-                if (ReferenceEquals(t, p)) return true;
-            }
-            return false;
-        }
 
         public Transform Find(string n)
         {
