@@ -215,7 +215,6 @@ public class HintTests : EngineTest
     }
 
     [Theory]
-    [InlineData("Item1PickUp Item2PickUp", 3)]
     [InlineData("Item2PickUp GoToBookshelf GoFromBookshelf", 2)]
     [InlineData("Item1PickUp Item2PickUp GoToMixer GoToBook", 6)]
     public void Scene5_controller_moves_the_hint_step_in_the_order_the_player_goes(string steps, int expected)

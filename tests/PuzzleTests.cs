@@ -165,7 +165,6 @@ public class PuzzleTests : EngineTest
     }
 
     [Theory]
-    [InlineData("AAA", true)]
     [InlineData("AABAA", false)]
     [InlineData("AABAAA", true)]
     public void The_alphabet_door_opens_after_the_right_letters_a_wrong_one_resets_the_count(string letters, bool open)

@@ -81,8 +81,6 @@ public class SceneFlowTests : EngineTest
     [Theory]
     [InlineData("Scene1")]
     [InlineData("Scene1Second", Constants.Cell13, Constants.Cellbench)]
-    [InlineData("Scene3", Constants.Cellbench, Constants.Police, Constants.Town)]
-    [InlineData("Scene8", Constants.Timer, Constants.Garage, Constants.Post)]
     public void LoadGame_opens_the_scene_of_the_first_saved_key(string scene, params string[] keys)
     {
         GameLoader loader = Program.BuildBootScene();

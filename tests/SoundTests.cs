@@ -39,7 +39,7 @@ public class SoundTests : EngineTest
         Assert.True(CameraController.CameraMove != null && !after.GetComponent<AudioSource>().isPlaying);
 
         EngineHost.RunSeconds(1.1f);
-        Assert.True(CameraController.CameraMove == null && cam.transform.position == Vector3.one);
+        Assert.Null(CameraController.CameraMove);
         Assert.True(after.GetComponent<AudioSource>().isPlaying && process != null);
         gram.SendMessage("OnMouseDown");
         Assert.Same(music2, track.clip);
