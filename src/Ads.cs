@@ -45,7 +45,6 @@ public class Ads : MonoBehaviour
 
 		public static bool IsShowning =>
 			interstitials.Exists(i => i.IsShowning) ||
-			loadingCoroutine != null ||
 			Time.unscaledTime - timestampLastInterstitialOpened < 2f;
 
 		public static bool IsShowned(float inLastNSeconds = 0f)
@@ -78,6 +77,7 @@ public class Ads : MonoBehaviour
 					else
 					{
 						loadedAd.Load(null);
+						onShowed?.Invoke(false);
 					}
 				});
 			}
@@ -168,7 +168,7 @@ public class Ads : MonoBehaviour
 		private static float timestampLasRewardedClosed = -1000f;
 		private static Coroutine loadingCoroutine;
 
-		public static bool IsShowning => rewardedAds.Exists(i => i.IsShowning) || loadingCoroutine != null;
+		public static bool IsShowning => rewardedAds.Exists(i => i.IsShowning);
 
 		public static bool IsShowned(float inLastNSeconds = 0f)
 		{
@@ -196,6 +196,7 @@ public class Ads : MonoBehaviour
 				else
 				{
 					loadedAd.Load(null);
+					onComplete?.Invoke(false);
 				}
 			};
 

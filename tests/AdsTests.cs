@@ -109,12 +109,8 @@ public class AdsTests : EngineTest
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void The_ads_button_shows_its_panel_and_hands_on_the_reward(bool online)
+    private AdsButton AddButton()
     {
-        BuildScene();
         AdsButton button = null;
         EngineHost.Build(() =>
         {
@@ -126,6 +122,16 @@ public class AdsTests : EngineTest
             button.waitProgressBar = new GameObject("Bar").AddComponent<Image>();
             button.onRewardEvent = new UnityEvent();
         });
+        return button;
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void The_ads_button_shows_its_panel_and_hands_on_the_reward(bool online)
+    {
+        BuildScene();
+        AdsButton button = AddButton();
         int coins = 0, rewards = 0;
         adv.OnAdvCoinsReceived += c => coins = c;
         button.onRewardEvent.AddListener(() => rewards++);
@@ -138,6 +144,27 @@ public class AdsTests : EngineTest
         Assert.Equal((online, !online), (button.waitPanel.activeSelf, button.noEnternetPanel.activeSelf));
         EngineHost.RunSeconds(20);
         Assert.False(button.waitPanel.activeSelf || button.noEnternetPanel.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void A_failed_show_answers_its_caller_and_the_ads_button_takes_no_later_reward()
+    {
+        MobileAdsStandIn.FailShows = true;
+        BuildScene();
+        int rewards = 0;
+        AddButton().onRewardEvent.AddListener(() => rewards++);
+        EngineHost.RunSeconds(31);
+        Assert.False(Ads.Interstitials.IsShowned() || Ads.Rewarded.IsShowned());
+        UnityEngine.Object.FindObjectOfType<AdsButton>().ShowAd();
+        Click(1);
+        Assert.False(adv.statusWatchReward);
+        MobileAdsStandIn.FailShows = false;
+        EngineHost.RunSeconds(20);
+        Click(1);
+        adv.ShowRewardBasedVideo("hint");
+        EngineHost.RunSeconds(1);
+        Assert.Equal((0, 4), (rewards, MobileAdsStandIn.ShowsRequested));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -164,8 +191,10 @@ public class AdsTests : EngineTest
     [Theory]
     [InlineData(false, 1)]
     [InlineData(true, 0)]
-    public void AdMob_initialisation_ends_with_a_banner_shown_unless_no_ads_is_bought(bool noAds, int banners)
+    [InlineData(false, 1, true)]
+    public void AdMob_initialisation_ends_with_a_banner_shown_unless_no_ads_is_bought(bool noAds, int banners, bool adapterNotReady = false)
     {
+        MobileAdsStandIn.AdaptersNotReady = adapterNotReady;
         BuildScene(false);
         EngineHost.Build(() => ads.AddComponent<AdMobController>());
         EngineHost.RunFrames(1);
@@ -192,6 +221,9 @@ public class AdsTests : EngineTest
         MobileAdsStandIn.FailLoads = false;
         EngineHost.RunSeconds(31);
         Assert.True(controller.IsInterstitialLoaded() && rewarded.IsReadyToShow() && AppOpenAds.Instance.IsAdAvailable);
+        EngineHost.Build(() => UnityEngine.Object.Destroy(new GameObject("Scene2").AddComponent<AdMobController>()));
+        EngineHost.RunFrames(1);
+        Assert.Same(controller, AdMobController.instance);
         int loads = MobileAdsStandIn.LoadsRequested, rewards = 0;
 
         controller.ShowInterstitial();

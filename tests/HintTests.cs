@@ -67,7 +67,7 @@ public class HintTests : EngineTest
     public void Allowed_hint_is_free_once_a_step_then_goes_to_the_rewarded_ad_unless_a_pack_is_bought()
     {
         HintButton hint = Scene<HintButton>(h => { h.hintGlobalNumber = 5; EngineHost.SetField(h, "freeHint", true); });
-        dialog.allowedHints[0] = true;
+        dialog.allowedHints[5] = true;
         hint.HintButtonPress(1);
         hint.HintButtonPress(1);
         Assert.Equal((1, "Loading..."), (Opened.Count, text.text));
@@ -116,6 +116,18 @@ public class HintTests : EngineTest
         dialog.ShowAds();
         Assert.Equal(("No internet connection. Try again later.", true, false), (text.text, ok.activeSelf, progress.gameObject.activeSelf));
         Assert.Single(EngineHost.Log, l => l.Contains("Rewarded video"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void Dialog_decides_and_plays_the_ad_for_the_hint_it_opens_and_not_when_disabled()
+    {
+        Scene<HintButton>();
+        dialog.allowedHints[4] = true;
+        dialog.OpenDialogWindow(4, true);
+        Assert.Equal("Loading...", text.text);
+        dialog.gameObject.SetActive(false);
+        Assert.Single(EngineHost.Log, l => l.Contains("Rewarded video for hint4"));
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -232,6 +232,7 @@ public class MinigameTests : EngineTest
         EngineHost.RunFrames(1);
         Assert.Equal((0.1f, 0f), (hands.transform.rotation.x, hands.transform.rotation.y));
 
+        dialog.allowedHints[0] = true;
         GameObject.Find("Pedal").SendMessage("OnMouseDown");
         Assert.True(container.activeSelf);
         Assert.False(telephone.activeSelf);

@@ -34,6 +34,11 @@ public class AdsButton : MonoBehaviour
 		StartCoroutine(WaitForReward());
 	}
 
+	private void OnDestroy()
+	{
+		AdvManager.instance.OnAdvCoinsReceived -= OnCoinsReceived;
+	}
+
 	private void OnCoinsReceived(int value)
 	{
 		AdvManager.instance.OnAdvCoinsReceived -= OnCoinsReceived;
@@ -66,6 +71,7 @@ public class AdsButton : MonoBehaviour
 
 		if (AdvManager.instance.statusWatchReward == false)
 		{
+			AdvManager.instance.OnAdvCoinsReceived -= OnCoinsReceived;
 			noEnternetPanel.SetActive(false);
 		}
 

@@ -108,6 +108,7 @@ public class AppOpenAds : MonoBehaviour
 
 	private void HandleAdDidDismissFullScreenContent(object sender, EventArgs args)
 	{
+		ad = null;
 		LoadAd_Later(5);
 
 		isShowingAd = false;

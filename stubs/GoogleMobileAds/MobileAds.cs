@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), setup side: Initialize answers on a later frame with one adapter Ready; requests and configuration are plain values.
+// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), setup side: Initialize answers on a later frame with one adapter Ready (NotReady while AdaptersNotReady is set); requests and configuration are plain values.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,17 +9,21 @@ namespace GoogleMobileAds.Api
     public static class MobileAdsStandIn
     {
         public static bool FailLoads;          // loads requested while set fail (OnAdFailedToLoad / the AppOpenAd callback's error)
+        public static bool FailShows;          // shows requested while set fail (OnAdFailedToShow / OnAdFailedToPresentFullScreenContent)
+        public static bool AdaptersNotReady;   // Initialize reports its adapter NotReady
         public static int LoadsRequested;
         public static int ShowsRequested;
 
         public static void Reset()
         {
             FailLoads = false;
+            FailShows = false;
+            AdaptersNotReady = false;
             LoadsRequested = 0;
             ShowsRequested = 0;
         }
 
-        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => LoadsRequested++, () => ShowsRequested++);
+        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => LoadsRequested++, () => ShowsRequested++, () => FailShows);
 
         internal static AdFailedToLoadEventArgs LoadFailure(string message) =>
             new AdFailedToLoadEventArgs { Message = message, LoadAdError = new LoadAdError(3, message) };
@@ -56,7 +60,7 @@ namespace GoogleMobileAds.Api
 
         public Dictionary<string, AdapterStatus> getAdapterStatusMap()
         {
-            return new Dictionary<string, AdapterStatus> { { "com.google.android.gms.ads.MobileAds", new AdapterStatus(AdapterState.Ready) } };
+            return new Dictionary<string, AdapterStatus> { { "com.google.android.gms.ads.MobileAds", new AdapterStatus(MobileAdsStandIn.AdaptersNotReady ? AdapterState.NotReady : AdapterState.Ready) } };
         }
     }
 

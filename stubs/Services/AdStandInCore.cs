@@ -6,15 +6,17 @@ using UnityEngine;
 internal sealed class AdStandInCore
 {
     private readonly Func<bool> failLoads;
+    private readonly Func<bool> failShows;
     private readonly Action countLoad;
     private readonly Action countShow;
     private int loadGeneration;
     private bool loaded;
     private bool destroyed;
 
-    internal AdStandInCore(Func<bool> failLoads, Action countLoad, Action countShow)
+    internal AdStandInCore(Func<bool> failLoads, Action countLoad, Action countShow, Func<bool> failShows = null)
     {
         this.failLoads = failLoads;
+        this.failShows = failShows;
         this.countLoad = countLoad;
         this.countShow = countShow;
     }
@@ -39,7 +41,7 @@ internal sealed class AdStandInCore
     internal void Show(Action<string> onFailedToShow, params Action[] steps)
     {
         countShow();
-        if (!IsLoaded)
+        if (!IsLoaded || failShows?.Invoke() == true)
         {
             EngineHost.Defer(() =>
             {

@@ -71,7 +71,7 @@ namespace GlobalScripts
         protected void OnMouseDown()
         {
 
-            bool _freeHint = (!AdsDialogWindow.Instance.allowedHints[AdsDialogWindow.Instance.activeHintNumber] ||
+            bool _freeHint = (!AdsDialogWindow.Instance.allowedHints[hintGlobalNumber] ||
                               (freeHint && freeHints.Add((hintGlobalNumber, hintSubnumber))));
             if (_freeHint || StoreScript.noadsPurchased || StoreScript.hintPackPurchased)
             {

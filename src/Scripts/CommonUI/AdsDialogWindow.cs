@@ -73,6 +73,7 @@ namespace GlobalScripts
 
         public void OpenDialogWindow(int hintNumber, bool freeHint)
         {
+            activeHintNumber = hintNumber;
             if (allowedHints[activeHintNumber])
             {
                 ShowAds();
@@ -115,7 +116,6 @@ namespace GlobalScripts
                 onDialogOpen();
             }
 
-            activeHintNumber = hintNumber;
             AudioManager.instance.PauseSounds();
             AudioManager.instance.PauseMusic();
             GameController.Instance.Pause.ctrl();
@@ -276,7 +276,7 @@ namespace GlobalScripts
         {
             if (allowedHints[activeHintNumber])
             {
-                ShowAds();
+                AdvManager.instance.OnAdvCoinsReceived -= OnAdsReward;
                 return;
             }
         }

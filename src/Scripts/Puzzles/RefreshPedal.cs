@@ -10,7 +10,7 @@ namespace Scene13Cell
 
 		private void OnMouseDown()
 		{
-			if (!AdsDialogWindow.Instance.allowedHints[AdsDialogWindow.Instance.activeHintNumber])
+			if (!AdsDialogWindow.Instance.allowedHints[13])
 			{
 				AdsDialogWindow.Instance.OpenDialogWindow(13, false);
 				return;

@@ -62,6 +62,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 		if (!this.Initialized)
 		{
 			Log.LogInvoke("Adinitialize failed.. try again. Status = " + this.Status.Value.ToString() + " + " + Time.time.ToString());
+			yield return null;
 			this.Initialize(onComplete);
 		}
 		else
@@ -112,6 +113,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 	{
 		if (this.Status == null)
 		{
+			this.Invoke(ref onComplete, false);
 			return;
 		}
 		if (!this.Status.Value || AdvManager.instance.isAdvDisabled || this.LoadingStatus != LoadingStatus.Loaded || this.IsShowning)
@@ -123,8 +125,8 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 		this.IsShowning = true;
 		AdvManager.OnAdShowing();
 		Log.LogInvoke("WaitForAdmob Yield2" + Time.time.ToString());
-		this.showCoroutine = base.StartCoroutine(this.ShowCoroutine());
 		this.onShown = onComplete;
+		this.showCoroutine = base.StartCoroutine(this.ShowCoroutine());
 	}
 
 	private IEnumerator ShowCoroutine()
@@ -132,6 +134,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 		AdvManager.IsShowInterstitial = true;
 		if (!this.interstitial.IsLoaded())
 		{
+			this.OnAdFailedToShow(this.interstitial, new AdErrorEventArgs());
 			yield break;
 		}
 		yield return null;

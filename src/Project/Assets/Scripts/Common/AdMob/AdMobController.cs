@@ -32,7 +32,8 @@ public class AdMobController : MonoBehaviour
         #region MonoBehaviours
         private void Awake()
         {
-            _instance = this;
+            if (_instance == null)
+                _instance = this;
         }
 
         private IEnumerator Start()
@@ -110,7 +111,7 @@ public class AdMobController : MonoBehaviour
             foreach (var adapter in adapterStatusMap.Keys)
             {
                 var adapterStatus = adapterStatusMap[adapter];
-                var maxDelay = 16000;
+                var maxDelay = 1;
                 while (adapterStatus.InitializationState == AdapterState.NotReady)
                 {
                     if (maxDelay <= 0)
@@ -241,7 +242,8 @@ public class AdMobController : MonoBehaviour
         void OnDestroy()
         {
             DestroyAd();
-            _instance = null;
+            if (_instance == this)
+                _instance = null;
         }
         #endregion
     }
