@@ -22,6 +22,7 @@ public class CheckpointDialogTests : EngineTest
             EngineHost.SetField(dialog, "message", message);
             EngineHost.SetField(dialog, "hideButton", new GameObject("Hide").AddComponent<Button>());
             EngineHost.SetField(dialog, "showTime", 1f);
+            EngineHost.SetField(dialog, "allowCloseByClick", true);
             scene();
         });
         EngineHost.RunFrames(1);
@@ -137,6 +138,7 @@ public class CheckpointDialogTests : EngineTest
         lockObject.OnReact += () => reacted++;
         Assert.Equal("Loading...", Shown());
         Assert.True(SimpleQuest.Instance.Checkpoints.GetGlobalCheckPoint("intro"));
+        GameObject.Find("Hide").GetComponent<Button>().onClick.Invoke();
 
         EngineHost.RunSeconds(1.1f);
         phrase.Say();

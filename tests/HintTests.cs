@@ -187,6 +187,23 @@ public class HintTests : EngineTest
         c.ToLeftSide();
         hint.gameObject.SendMessage("OnMouseDown");
         Assert.True(holder.enabled);
+        EngineHost.RunSeconds(11);
+        hint.HideArrow();
+        EngineHost.RunFrames(1);
+        Assert.False(hint.arrowsParent.activeSelf);
+    }
+
+    [Fact]
+    public void Scene9_controller_reaches_the_box_and_react_steps_after_the_matches_are_won()
+    {
+        var c = (Scene9Bedroom.Scene9HintChangeController)null;
+        var hint = Scene<Scene9Bedroom.Scene9Hint>(h => (c = new GameObject().AddComponent<Scene9Bedroom.Scene9HintChangeController>()).hintButton = h.gameObject);
+        c.MatchesWin();
+        c.ToOpenBox();
+        int box = hint.HintSubnumber;
+        c.MatchesReact();
+        c.MatchesWin();
+        Assert.Equal((4, 6), (box, hint.HintSubnumber));
     }
 
     [Fact]
@@ -221,9 +238,18 @@ public class HintTests : EngineTest
         {
             (h.arrowsParent, h.HintSubnumber) = (new GameObject(), 4);
             for (int i = 0; i < 3; i++) arrows.Add(Animated("Arrow" + i, h.arrowsParent.transform));
+            var book = new GameObject();
+            book.SetActive(false);
+            book.AddComponent<Scene7Corridor.BookGameLogic>();
+            new GameObject().AddComponent<Scene8ChidrensRoom.Scene8HintChangeController>().changeHintObjects = new List<GameObject>();
         });
         hint.gameObject.SendMessage("OnMouseDown");
         Assert.All(arrows, a => Assert.True(a.gameObject.activeSelf));
+        hint.HideArrow();
+        Assert.All(arrows, a => Assert.False(a.gameObject.activeInHierarchy));
+        hint.HintSubnumber = 5;
+        hint.gameObject.SendMessage("OnMouseDown");
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Theory]

@@ -109,6 +109,9 @@ public class InventoryTests : EngineTest
         EngineHost.RunSeconds(1.1f);
         Assert.Equal("start finish", events);
         Assert.Equal(new[] { "Key" }, Shown(BuildInventoryUI()));
+        InventoryManager.Instance.items.Add(new GameObject("Toy").AddComponent<InventoryItem>());
+        UIInventory.Instance.RemoveItemsFromSlots();
+        Assert.All(UIInventory.Instance.GetAllItemsSlots(), s => Assert.Null(s.item));
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -82,6 +82,10 @@ public class PuzzleTests : EngineTest
         Drag(scorpion, 0, 0);
         Assert.False(scorpion.GetComponent<Collider2D>().enabled);
         Drag(potions[1], 5, 5);
+        potions[2].GetComponent<DraggableCollider>().enabled = false;
+        Drag(potions[2], 7, 7);
+        Assert.True(potions[2].transform.position == new Vector3(2, -3, 0));
+        potions[2].GetComponent<DraggableCollider>().enabled = true;
         Drag(potions[0], 0, 0);
         machine.React();
         Assert.True(machine.ScorpionInBookshelf.activeSelf);
@@ -113,16 +117,19 @@ public class PuzzleTests : EngineTest
         Assert.Equal(open, machine.GetComponentInChildren<ScorpionSlot>() != null);
     }
 
-    [Fact]
-    public void The_lever_opens_the_exit_after_its_swing()
+    [Theory]
+    [InlineData(-30f)]
+    [InlineData(30f)]
+    public void The_lever_opens_the_exit_after_its_swing(float angle)
     {
         GameObject exit = null, lever = null;
-        EngineHost.Build(() => Add<LeverArmController>(lever = Go().AddComponent<BoxCollider2D>().gameObject, ("maxZAngle", -30f), ("exitObject", exit = Go(active: false))));
+        EngineHost.Build(() => Add<LeverArmController>(lever = Go().AddComponent<BoxCollider2D>().gameObject, ("maxZAngle", angle), ("exitObject", exit = Go(active: false))));
         lever.SendMessage("OnMouseDown");
         EngineHost.RunSeconds(2f);
         Assert.False(exit.activeSelf);
         EngineHost.RunSeconds(1f);
         Assert.True(exit.activeSelf && !lever.GetComponent<Collider2D>().enabled);
+        Assert.Equal(Quaternion.identity, lever.transform.localRotation);
     }
 
     [Theory]
@@ -145,6 +152,7 @@ public class PuzzleTests : EngineTest
             {
                 var slot = Add<DollSlot>(Go(5 * i, 0, root), ("dollKey", "abc"[i] + ""), ("positionZoomIn", Go()), ("positionZoomOut", Go()));
                 slot.gameObject.AddComponent<BoxCollider2D>();
+                Go(5 * i, 0, root).AddComponent<BoxCollider2D>();
                 return Add<DollDragController>(Draggable(5 * i, -5, root), ("dollKey", key + ""), ("dollSlot", slot)).gameObject;
             }).ToArray();
             Add<ToGameInfoSender>(Go(), ("dollsGameController", root), ("dollsScreen", Go()));
@@ -189,6 +197,7 @@ public class PuzzleTests : EngineTest
     BookGameLogic book;
     BookCircleRotation[] circles;
     Animation box;
+    Outline key;
 
     void BuildBook()
     {
@@ -205,7 +214,9 @@ public class PuzzleTests : EngineTest
             (box = Go().AddComponent<Animation>()).clip = new AnimationClip();
             var hints = Go(); hints.AddComponent<Animator>();
             Add<SafeButton1>(hints, ("box", box.gameObject));
-            Add<Scene8HintChangeController>(hints, ("changeHintObjects", new GameObject[0]));
+            (key = new GameObject("Key").AddComponent<SpriteRenderer>().gameObject.AddComponent<Outline>()).enabled = false;
+            hints.AddComponent<Scene8Hint>();
+            Add<Scene8HintChangeController>(hints, ("changeHintObjects", new[] { key.gameObject }), ("hintButton", hints));
         });
         GlobalScripts.GameData.openBox = false;
         EngineHost.RunFrames(1);
@@ -237,13 +248,17 @@ public class PuzzleTests : EngineTest
         Press();
         EngineHost.RunSeconds(1.3f);
         Assert.True(box.isPlaying);
+        GlobalScripts.GameData.dich_51 = true;
+        UnityEngine.Object.FindObjectOfType<Scene8HintChangeController>().ToLeftSide();
+        GlobalScripts.GameData.dich_51 = false;
+        Assert.True(key.enabled);
         Assert.Equal(1, PlayerPrefs.GetInt("openBox"));
         Assert.False(book.gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
-    public void A_zero_circle_clears_the_sum_before_it_and_each_turn_reads_its_number()
+    public void A_zero_circle_fails_the_code_and_each_turn_reads_its_number()
     {
         BuildBook();
         Turn(0, 4);
@@ -251,5 +266,9 @@ public class PuzzleTests : EngineTest
         EngineHost.RunSeconds(1.3f);
         Assert.False(box.isPlaying);
         for (int i = 1; i <= 17; i++) { Turn(1, 1); Assert.Equal(i % 16, circles[1].GetCurrentCircleNumber()); }
+        circles[1].OnPointerDown(new PointerEventData());
+        EngineHost.RunFrames(1);
+        Turn(1, 1);
+        Assert.Equal(3, circles[1].GetCurrentCircleNumber());
     }
 }

@@ -110,7 +110,7 @@ public class SceneObjectTests : EngineTest
         ui.ChangedStrength += v => strength = v;
         ui.OnDrag(new PointerEventData { delta = new Vector2(3, 4) });
         ui.ChangeStrength(0.5f);
-        Assert.True(((RectTransform)ui.transform).anchoredPosition == new Vector2(6, 8) && strength == 0.5f);
+        Assert.True(((RectTransform)ui.transform).anchoredPosition == new Vector2(1.5f, 2) && strength == 0.5f);
         Assert.Empty(EngineHost.Exceptions);
     }
 }

@@ -61,6 +61,9 @@ public class SoundTests : EngineTest
         var music = Add<GameController>("Music").gameObject.AddComponent<BackgroundMusicController>();
         var source = music.GetComponent<AudioSource>();
         music.PlayMusic(Clip(60));
+        EngineHost.RunSeconds(1);
+        music.PlayMusic(Clip(60));
+        Assert.True(PlayerPrefs.HasKey(Constants.MBPlaybackPosKey));
         music.StopMusic();
         music.PlayMusic(Clip(30));
         Assert.False(source.isPlaying || GameController.Instance.isMusicActive);
@@ -76,7 +79,7 @@ public class SoundTests : EngineTest
         PlayerPrefs.SetInt(Constants.MBPlaybackPosKey, 2 * 44100);
         PlayerPrefs.SetInt(Constants.MBClipIndexKey, savedScene);
         var clip = Clip(60);
-        EngineHost.SetScenes("Boot", "Scene1");
+        EngineHost.SetScenes("Boot", "Scene1", "Scene2");
         EngineHost.OnSceneLoad("Scene1", () => new GameObject("Level").AddComponent<LevelBackgroundMusic>().clip = clip);
         var source = Add<GameController>("Music").gameObject.AddComponent<BackgroundMusicController>().GetComponent<AudioSource>();
         SceneManager.LoadScene("Scene1");
@@ -84,5 +87,9 @@ public class SoundTests : EngineTest
         Assert.True(source.isPlaying && source.clip == clip);
         Assert.InRange(source.timeSamples / 44100f, seconds, seconds + 0.05f);
         Assert.Equal(savedScene != 1, PlayerPrefs.HasKey(Constants.MBPlaybackPosKey));
+        PlayerPrefs.DeleteKey(Constants.MBPlaybackPosKey);
+        SceneManager.LoadScene("Scene2");
+        EngineHost.RunFrames(1);
+        Assert.False(PlayerPrefs.HasKey(Constants.MBPlaybackPosKey));
     }
 }

@@ -44,7 +44,7 @@ public class DraggableCollider : MonoBehaviour
 
     private void OnMouseDrag()
     {
-        if (CameraController.CameraMove != null)
+        if (!enabled || CameraController.CameraMove != null)
             return;
         var currentScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y,
             gameObject.transform.position.z);

@@ -22,13 +22,14 @@ public class LeverArmController : MonoBehaviour
 	private IEnumerator LeverArmAnimationCoroutine()
 	{
 		Vector3 rotationZ = 0f * Vector3.forward;
+		float maxZ = Mathf.Abs(Quaternion.AngleAxis(this.maxZAngle * 0.99f, Vector3.forward).z);
 		bool flag = true;
 		while (flag)
 		{
 			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.AngleAxis(this.maxZAngle, Vector3.forward), 20f * Time.deltaTime);
-			if (base.transform.localRotation.z > this.maxZAngle / 100f || base.transform.localRotation.z < -this.maxZAngle / 100f)
+			if (base.transform.localRotation.z > maxZ || base.transform.localRotation.z < -maxZ)
 			{
-				base.transform.localRotation = new Quaternion(base.transform.localRotation.x, base.transform.localRotation.x, rotationZ.z, 0f);
+				base.transform.localRotation = Quaternion.Euler(rotationZ);
 				flag = false;
 			}
 			yield return null;
@@ -42,7 +43,7 @@ public class LeverArmController : MonoBehaviour
 			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.AngleAxis(-this.maxZAngle, Vector3.forward), 20f * Time.deltaTime);
 			if (base.transform.localRotation.z > -rotationZ.z / 100f || base.transform.localRotation.z < rotationZ.z / 100f)
 			{
-				base.transform.localRotation = new Quaternion(base.transform.localRotation.x, base.transform.localRotation.x, rotationZ.z, 0f);
+				base.transform.localRotation = Quaternion.Euler(rotationZ);
 				flag = false;
 			}
 			yield return null;

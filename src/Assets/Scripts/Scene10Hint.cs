@@ -26,7 +26,7 @@ public class Scene10Hint : HintButton
     {
         if (timerActive)
             timer += Time.deltaTime;
-        if (timer >= 10)
+        if (timerActive && timer >= 10)
         {
             arrowsParent.SetActive(true);
             StopAnimations();

@@ -77,7 +77,7 @@ public class ToggleButton : MonoBehaviour
         IEnumerator Random()
         {
             yield return new WaitForSeconds(Mathf.Abs(targetAngle - currentAngle) + 500);
-            currentNumber = UnityEngine.Random.Range(0, 9);
+            currentNumber = UnityEngine.Random.Range(0, 10);
             targetAngle = currentNumber * 36;
         }
     }

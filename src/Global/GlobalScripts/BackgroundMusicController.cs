@@ -12,7 +12,7 @@ namespace GlobalScripts
         
         private void Awake ()
         {
-            var backMusic = FindObjectOfType<BackgroundMusicController>();
+            var backMusic = Instance;
             if (Instance == null)
             {
                 Instance = this;
@@ -50,7 +50,7 @@ namespace GlobalScripts
                 PlayerPrefs.Save();
                 aSource.Stop();
             }
-            if (PlayerPrefs.HasKey(Constants.MBPlaybackPosKey) && SceneManager.GetActiveScene().buildIndex 
+            else if (PlayerPrefs.HasKey(Constants.MBPlaybackPosKey) && SceneManager.GetActiveScene().buildIndex 
                 == PlayerPrefs.GetInt(Constants.MBClipIndexKey))
             {
                 aSource.timeSamples = PlayerPrefs.GetInt(Constants.MBPlaybackPosKey);

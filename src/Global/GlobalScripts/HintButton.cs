@@ -37,7 +37,7 @@ namespace GlobalScripts
             #region SingletoneScript
 
 
-            var hintButton = FindObjectOfType<HintButton>();
+            var hintButton = Instance;
             if (Instance == null)
             {
                 Instance = this;
@@ -54,7 +54,8 @@ namespace GlobalScripts
         
         public void Awake()
         {
-            Instance = this;
+            if (Instance == null)
+                Instance = this;
         }
 
         public void ShowArrow()

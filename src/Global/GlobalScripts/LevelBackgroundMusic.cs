@@ -10,10 +10,17 @@ namespace GlobalScripts
         void Start()
         {
             BackgroundMusicController.Instance.PlayMusic(clip);
-            SceneManager.sceneLoaded += (Scene arg0, LoadSceneMode arg1) =>
-            {
-                BackgroundMusicController.Instance.PlayMusic(clip);
-            };
+            SceneManager.sceneLoaded += OnSceneLoaded;
+        }
+
+        void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
+        {
+            BackgroundMusicController.Instance.PlayMusic(clip);
+        }
+
+        void OnDestroy()
+        {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
         }
     }
 }

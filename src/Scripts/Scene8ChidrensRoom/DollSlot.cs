@@ -13,11 +13,11 @@ namespace Scene8ChidrensRoom
         {
             var colliders = Physics2D.CapsuleCastAll(transform.position,
                 new Vector2(transform.localScale.x, transform.localScale.y), CapsuleDirection2D.Horizontal, 0, 
-                new Vector2(transform.localScale.x, transform.localScale.y));
+                new Vector2(transform.localScale.x, transform.localScale.y), 0f);
             if (colliders.Length <= 1) return false;
                 
-            var dollController = colliders[1].collider.gameObject.GetComponent<DollDragController>();
-            return dollController.dollKey == dollKey;
+            var dollController = System.Array.Find(colliders, hit => hit.collider.GetComponent<DollDragController>() != null).collider?.GetComponent<DollDragController>();
+            return dollController != null && dollController.dollKey == dollKey;
         }
 
         public void DollsZoomIn()

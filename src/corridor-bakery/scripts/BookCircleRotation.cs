@@ -27,6 +27,9 @@ namespace Scene7Corridor
 
         public void RotateCircle()
         {
+            if (coroutineLink != null)
+                transform.localRotation = Quaternion.Euler(targetRotation);
+
             currentRotation = transform.localRotation.eulerAngles;
 
             targetRotation = currentRotation + new Vector3(0, 0, 22.5f);

@@ -69,7 +69,10 @@ namespace Scene7Corridor
                 foreach (var i in circleList)
                 {
                     if (i.GetComponent<BookCircleRotation>().GetCurrentCircleNumber() == 0)
+                    {
                         resultCombination = 0;
+                        break;
+                    }
 
                     resultCombination += i.GetComponent<BookCircleRotation>().GetCurrentCircleNumber();
                 }

@@ -51,8 +51,6 @@ namespace Scene8ChidrensRoom
                         childObjectAnim = childObject.GetComponent<Animation>();
 
                         childObject.SetActive(true);
-                        childObject.transform.parent = null;
-                        i--;
 
                         ShowArrowAnim(childObjectAnim.clip);
                     }
@@ -129,7 +127,9 @@ namespace Scene8ChidrensRoom
         /// <param name="name">Название предмета</param>
         private void HighlightItem(string name)
         {
-            FindObjectOfType<Scene8HintChangeController>().GetComponent<Scene8HintChangeController>().changeHintObjects.Find(x => x.name == name).GetComponent<Outline>().enabled = true;
+            var item = FindObjectOfType<Scene8HintChangeController>().GetComponent<Scene8HintChangeController>().changeHintObjects.Find(x => x.name == name);
+            if (item != null)
+                item.GetComponent<Outline>().enabled = true;
         }
     }
 }

@@ -28,10 +28,12 @@ namespace Scene8ChidrensRoom
                 if (GameData.dich6_sinc)
                 {
                     openAlphabet = true;
+                    itemCounter++;
                 }
                 if (GameData.dich2b_sinc)
                 {
                     wallCrashed = true;
+                    itemCounter++;
                 }
                 if (GameData.openBox)
                 {
@@ -122,6 +124,7 @@ namespace Scene8ChidrensRoom
         public void OpenBox()
         {
             GetComponent<SafeButton1>().BoxOpen();
+            boxOpened = true;
             GameData.openBox=true;
             GameData.Save();
 

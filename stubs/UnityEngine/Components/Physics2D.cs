@@ -19,8 +19,8 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        // The cast is taken at its origin (no sweep along direction): what overlaps the capsule there is hit.
-        public static RaycastHit2D[] CapsuleCastAll(Vector2 origin, Vector2 size, CapsuleDirection2D capsuleDirection, float angle, Vector2 direction)
+        // The cast is taken at its origin (no sweep along direction, whatever the distance): what overlaps the capsule there is hit.
+        public static RaycastHit2D[] CapsuleCastAll(Vector2 origin, Vector2 size, CapsuleDirection2D capsuleDirection, float angle, Vector2 direction, float distance = float.PositiveInfinity)
         {
             float width = System.Math.Abs(size.x), height = System.Math.Abs(size.y);
             var radius = System.Math.Min(width, height) / 2f;

@@ -17,7 +17,7 @@ public partial class UIWindowBase : MonoBehaviour, IDragHandler
 	{
 		RectTransform transform = this.m_transform;
 		RectTransform root = this.m_transform.root as RectTransform;
-		transform.anchoredPosition += eventData.delta * root.localScale.x;
+		transform.anchoredPosition += eventData.delta / root.localScale.x;
 	}
 
 	public void ChangeStrength(float value)

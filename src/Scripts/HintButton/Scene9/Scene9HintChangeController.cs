@@ -28,7 +28,10 @@ namespace Scene9Bedroom
         public void MatchesWin()
         {
             if (matchesWin == false)
+            {
                 hintButton.GetComponent<Scene9Hint>().HintSubnumber = 3;
+                matchesWin = true;
+            }
             else if (matchesWin && matchesReact == false)
                 hintButton.GetComponent<Scene9Hint>().HintSubnumber = 4;
             else if (matchesWin && matchesReact)

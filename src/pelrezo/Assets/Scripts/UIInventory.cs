@@ -101,7 +101,7 @@ public class UIInventory : MonoBehaviour
 
 	public void RemoveItemsFromSlots()
 	{
-		for (int i = 0; i < InventoryManager.Instance.items.Count; i++)
+		for (int i = 0; i < this.itemsSlots.Length; i++)
 		{
 			this.itemsSlots[i].item = null;
 			this.itemsSlots[i].UpdateItem();

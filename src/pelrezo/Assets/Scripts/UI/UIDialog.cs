@@ -47,6 +47,7 @@ public class UIDialog : MonoBehaviour
 
 	private void Hide()
 	{
+		this.showCoroutine = null;
 		this.gameObject.SetActive(false);
 	}
 
