@@ -153,10 +153,11 @@ public class AdsTests : EngineTest
         MobileAdsStandIn.FailShows = true;
         BuildScene();
         int rewards = 0;
-        AddButton().onRewardEvent.AddListener(() => rewards++);
+        AdsButton button = AddButton();
+        button.onRewardEvent.AddListener(() => rewards++);
         EngineHost.RunSeconds(31);
         Assert.False(Ads.Interstitials.IsShowned() || Ads.Rewarded.IsShowned());
-        UnityEngine.Object.FindObjectOfType<AdsButton>().ShowAd();
+        button.ShowAd();
         Click(1);
         Assert.False(adv.statusWatchReward);
         MobileAdsStandIn.FailShows = false;

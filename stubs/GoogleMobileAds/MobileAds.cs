@@ -23,7 +23,7 @@ namespace GoogleMobileAds.Api
             ShowsRequested = 0;
         }
 
-        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => LoadsRequested++, () => ShowsRequested++, () => FailShows);
+        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => FailShows, () => LoadsRequested++, () => ShowsRequested++);
 
         internal static AdFailedToLoadEventArgs LoadFailure(string message) =>
             new AdFailedToLoadEventArgs { Message = message, LoadAdError = new LoadAdError(3, message) };

@@ -13,7 +13,7 @@ internal sealed class AdStandInCore
     private bool loaded;
     private bool destroyed;
 
-    internal AdStandInCore(Func<bool> failLoads, Action countLoad, Action countShow, Func<bool> failShows = null)
+    internal AdStandInCore(Func<bool> failLoads, Func<bool> failShows, Action countLoad, Action countShow)
     {
         this.failLoads = failLoads;
         this.failShows = failShows;
@@ -41,7 +41,7 @@ internal sealed class AdStandInCore
     internal void Show(Action<string> onFailedToShow, params Action[] steps)
     {
         countShow();
-        if (!IsLoaded || failShows?.Invoke() == true)
+        if (!IsLoaded || failShows())
         {
             EngineHost.Defer(() =>
             {

@@ -39,6 +39,6 @@ namespace YandexMobileAds
             ShowsRequested = 0;
         }
 
-        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => LoadsRequested++, () => ShowsRequested++);
+        internal static AdStandInCore NewCore() => new AdStandInCore(() => FailLoads, () => false, () => LoadsRequested++, () => ShowsRequested++);
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Scene8ChidrensRoom
@@ -16,7 +17,7 @@ namespace Scene8ChidrensRoom
                 new Vector2(transform.localScale.x, transform.localScale.y), 0f);
             if (colliders.Length <= 1) return false;
                 
-            var dollController = System.Array.Find(colliders, hit => hit.collider.GetComponent<DollDragController>() != null).collider?.GetComponent<DollDragController>();
+            var dollController = colliders.Select(hit => hit.collider.GetComponent<DollDragController>()).FirstOrDefault(doll => doll != null);
             return dollController != null && dollController.dollKey == dollKey;
         }
 
