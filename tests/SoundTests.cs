@@ -61,9 +61,6 @@ public class SoundTests : EngineTest
         var music = Add<GameController>("Music").gameObject.AddComponent<BackgroundMusicController>();
         var source = music.GetComponent<AudioSource>();
         music.PlayMusic(Clip(60));
-        EngineHost.RunSeconds(1);
-        music.PlayMusic(Clip(60));
-        Assert.True(PlayerPrefs.HasKey(Constants.MBPlaybackPosKey));
         music.StopMusic();
         music.PlayMusic(Clip(30));
         Assert.False(source.isPlaying || GameController.Instance.isMusicActive);
@@ -87,9 +84,10 @@ public class SoundTests : EngineTest
         Assert.True(source.isPlaying && source.clip == clip);
         Assert.InRange(source.timeSamples / 44100f, seconds, seconds + 0.05f);
         Assert.Equal(savedScene != 1, PlayerPrefs.HasKey(Constants.MBPlaybackPosKey));
-        PlayerPrefs.DeleteKey(Constants.MBPlaybackPosKey);
+        EngineHost.OnSceneLoad("Scene2", () => new GameObject("Level").AddComponent<LevelBackgroundMusic>().clip = clip);
+        EngineHost.RunSeconds(3);
         SceneManager.LoadScene("Scene2");
         EngineHost.RunFrames(1);
-        Assert.False(PlayerPrefs.HasKey(Constants.MBPlaybackPosKey));
+        Assert.InRange(source.timeSamples / 44100f, seconds + 3, seconds + 3.1f);
     }
 }

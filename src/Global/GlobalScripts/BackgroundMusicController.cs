@@ -50,7 +50,7 @@ namespace GlobalScripts
                 PlayerPrefs.Save();
                 aSource.Stop();
             }
-            else if (PlayerPrefs.HasKey(Constants.MBPlaybackPosKey) && SceneManager.GetActiveScene().buildIndex 
+            if (PlayerPrefs.HasKey(Constants.MBPlaybackPosKey) && SceneManager.GetActiveScene().buildIndex 
                 == PlayerPrefs.GetInt(Constants.MBClipIndexKey))
             {
                 aSource.timeSamples = PlayerPrefs.GetInt(Constants.MBPlaybackPosKey);
