@@ -106,16 +106,16 @@ public class Ads : MonoBehaviour
 		{
 			if (loadingCoroutine != null) return;
 
-			if (Instatnce is null)
+			if (Instance is null)
 			{
 				var container = new GameObject();
 				DontDestroyOnLoad(container);
 				container.name = "Ads";
 
-				Instatnce = container.AddComponent(typeof(Ads)) as Ads;
+				Instance = container.AddComponent(typeof(Ads)) as Ads;
 			}
 
-			loadingCoroutine = Instatnce.StartCoroutine(LoadingCoroutine());
+			loadingCoroutine = Instance.StartCoroutine(LoadingCoroutine());
 		}
 
 		private static IEnumerator LoadingCoroutine()
@@ -228,16 +228,16 @@ public class Ads : MonoBehaviour
 		{
 			if (loadingCoroutine != null) return;
 
-			if (Instatnce is null)
+			if (Instance is null)
 			{
 				var container = new GameObject();
 				DontDestroyOnLoad(container);
 				container.name = "Ads";
 
-				Instatnce = container.AddComponent(typeof(Ads)) as Ads;
+				Instance = container.AddComponent(typeof(Ads)) as Ads;
 			}
 
-			loadingCoroutine = Instatnce.StartCoroutine(LoadingCoroutine());
+			loadingCoroutine = Instance.StartCoroutine(LoadingCoroutine());
 		}
 
 		private static IEnumerator LoadingCoroutine()
@@ -263,7 +263,7 @@ public class Ads : MonoBehaviour
 
 	public static GoogleMobileAds.Api.AdRequest Request => new GoogleMobileAds.Api.AdRequest.Builder().Build();
 
-	private static Ads Instatnce { get; set; }
+	private static Ads Instance { get; set; }
 
 	private IEnumerator Start()
 	{

@@ -117,7 +117,7 @@ public class SimpleQuest : MonoBehaviour
     {
         //Get main manager objects and initialize them
         Checkpoints = new GameObject("CheckpointManager").AddComponent<CheckpointManager>();
-        Scenes = new GameObject("SceneMApangaer").AddComponent<SceneLoader>();
+        Scenes = new GameObject("SceneManager").AddComponent<SceneLoader>();
         Checkpoints.transform.SetParent(transform);
         Scenes.transform.SetParent(transform);
         Checkpoints.Init();

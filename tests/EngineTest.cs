@@ -23,7 +23,7 @@ public abstract class EngineTest
                 else if (f.Name.StartsWith("timestamp")) f.SetValue(null, -1000f);
                 else if (f.FieldType == typeof(Coroutine)) f.SetValue(null, null);
             }
-        typeof(Ads).GetProperty("Instatnce", flags).SetValue(null, null);
+        typeof(Ads).GetProperty("Instance", flags).SetValue(null, null);
         Ads.AdMobInitialized = false;
         AdvManager.IsShowInterstitial = false;
         CarefulAdmobIniter.state = CarefulAdmobIniter.InitState.NotStarted;

@@ -23,28 +23,28 @@ public class LeverArmController : MonoBehaviour
 	{
 		Vector3 rotationZ = 0f * Vector3.forward;
 		float maxZ = Mathf.Abs(Quaternion.AngleAxis(this.maxZAngle * 0.99f, Vector3.forward).z);
-		bool flag = true;
-		while (flag)
+		bool swinging = true;
+		while (swinging)
 		{
 			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.AngleAxis(this.maxZAngle, Vector3.forward), 20f * Time.deltaTime);
 			if (base.transform.localRotation.z > maxZ || base.transform.localRotation.z < -maxZ)
 			{
 				base.transform.localRotation = Quaternion.Euler(rotationZ);
-				flag = false;
+				swinging = false;
 			}
 			yield return null;
 		}
 		yield return new WaitForSeconds(2.5f);
 		this.exitObject.SetActive(true);
 		this.collider2d.enabled = false;
-		flag = true;
-		while (flag)
+		swinging = true;
+		while (swinging)
 		{
 			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.AngleAxis(-this.maxZAngle, Vector3.forward), 20f * Time.deltaTime);
 			if (base.transform.localRotation.z > -rotationZ.z / 100f || base.transform.localRotation.z < rotationZ.z / 100f)
 			{
 				base.transform.localRotation = Quaternion.Euler(rotationZ);
-				flag = false;
+				swinging = false;
 			}
 			yield return null;
 		}

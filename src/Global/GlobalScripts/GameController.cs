@@ -35,7 +35,7 @@ namespace GlobalScripts
 
     public class PauseController
     {
-        public void ctrl()
+        public void PauseGame()
         {
             Time.timeScale = 0;
         }

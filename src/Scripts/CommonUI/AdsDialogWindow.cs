@@ -118,7 +118,7 @@ namespace GlobalScripts
 
             AudioManager.instance.PauseSounds();
             AudioManager.instance.PauseMusic();
-            GameController.Instance.Pause.ctrl();
+            GameController.Instance.Pause.PauseGame();
         }
 
 

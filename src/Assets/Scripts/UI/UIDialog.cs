@@ -17,13 +17,13 @@ public class UIDialog : MonoBehaviour
 	private void Start ()
 	{
 		this.Hide();
-		this.hideButton.onClick.AddListener(this.OnCLoseButton);
+		this.hideButton.onClick.AddListener(this.OnCloseButton);
 		SimpleQuest.Instance.Dialogs.OnSpeech += this.ShowMessage;
 	}
 
 	private void OnDestroy()
 	{
-		this.hideButton.onClick.RemoveListener(this.OnCLoseButton);
+		this.hideButton.onClick.RemoveListener(this.OnCloseButton);
 		SimpleQuest.Instance.Dialogs.OnSpeech -= this.ShowMessage;
 	}
 
@@ -51,7 +51,7 @@ public class UIDialog : MonoBehaviour
 		this.gameObject.SetActive(false);
 	}
 
-	private void OnCLoseButton()
+	private void OnCloseButton()
 	{
 		if (this.allowCloseByClick == true)
 			this.Hide();
