@@ -22,7 +22,7 @@ namespace Scene11Loft
         {
             if (GetComponent<SpriteRenderer>().sprite.name != "z_loft_18_circle_chuck")
             {
-                anim.clip = anim.GetClip($"loft_18_crunch_{gameObject.GetComponent<CrutchGameButton>().number}");
+                anim.clip = anim.GetClip($"loft_18_crunch_{number}");
                 anim.Play();
                 StartCoroutine(BlockPanel());
                 controller.EnterNumber(number);

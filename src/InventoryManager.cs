@@ -24,10 +24,9 @@ public class InventoryManager : MonoBehaviour
     {
         return items.Find(x => x.Key == key);
     }
-    public System.Collections.ObjectModel.ReadOnlyCollection<InventoryItem> GetAllExistingItems()
+    public ReadOnlyCollection<InventoryItem> GetAllExistingItems()
     {
-        ReadOnlyCollection<InventoryItem> items = new ReadOnlyCollection<InventoryItem>(this.items);
-        return items;
+        return new ReadOnlyCollection<InventoryItem>(items);
     }
     public List<InventoryItem> GetAllItemsInPlayerInventory()
     {

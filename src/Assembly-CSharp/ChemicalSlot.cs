@@ -1,7 +1,6 @@
 using UnityEngine;
 
 [RequireComponent(typeof(SpriteRenderer))]
-[RequireComponent(typeof(SpriteRenderer))]
 public class ChemicalSlot : MonoBehaviour
 {
 	public ChemicalPotions potion

@@ -21,7 +21,7 @@ public class LeverArmController : MonoBehaviour
 
 	private IEnumerator LeverArmAnimationCoroutine()
 	{
-		Vector3 rotationZ = 0f * Vector3.forward;
+		Vector3 rotationZ = Vector3.zero;
 		float maxZ = Mathf.Abs(Quaternion.AngleAxis(this.maxZAngle * 0.99f, Vector3.forward).z);
 		bool swinging = true;
 		while (swinging)

@@ -38,15 +38,13 @@ namespace Scene8ChidrensRoom
             var dollsControllers = GetComponentsInChildren<DollDragController>();
             foreach (var doll in dollsControllers)
             {
-                var dollController = doll;
-                dollController.GetComponentInParent<SortingGroup>().sortingOrder = -1;
+                doll.GetComponentInParent<SortingGroup>().sortingOrder = -1;
             }
             
             var dollSlotControllers = GetComponentsInChildren<DollSlot>();
-            foreach (var doll in dollSlotControllers)
+            foreach (var slot in dollSlotControllers)
             {
-                var dollController = doll;
-                dollController.GetComponentInParent<SortingGroup>().sortingOrder = -2;
+                slot.GetComponentInParent<SortingGroup>().sortingOrder = -2;
             }
             
             var isWinBuf = true; 

@@ -15,28 +15,17 @@ public partial class UIWindowBase : MonoBehaviour, IDragHandler
 
 	public void OnDrag(PointerEventData eventData)
 	{
-		RectTransform transform = this.m_transform;
 		RectTransform root = this.m_transform.root as RectTransform;
-		transform.anchoredPosition += eventData.delta / root.localScale.x;
+		this.m_transform.anchoredPosition += eventData.delta / root.localScale.x;
 	}
 
 	public void ChangeStrength(float value)
 	{
-		Action<float> changedStrength = this.ChangedStrength;
-		if (changedStrength == null)
-		{
-			return;
-		}
-		changedStrength(value);
+		this.ChangedStrength?.Invoke(value);
 	}
 
 	public void ChangeVibrancy(float value)
 	{
-		Action<float> changedVibrancy = this.ChangedVibrancy;
-		if (changedVibrancy == null)
-		{
-			return;
-		}
-		changedVibrancy(value);
+		this.ChangedVibrancy?.Invoke(value);
 	}
 }

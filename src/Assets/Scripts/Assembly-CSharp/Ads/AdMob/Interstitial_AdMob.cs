@@ -159,7 +159,7 @@ public partial class Interstitial_AdMob : MonoBehaviour, IInterstitial
 		if (e.LoadAdError.GetCode() == 1 && this.LoadAdOnlyWhenWiFi)
 		{
 			this.LoadingStatus = LoadingStatus.NotLoaded;
-			this.delayLoadAfter = Time.time + (float)UnityEngine.Random.Range(15, 25) * 60f;
+			this.delayLoadAfter = Time.time + UnityEngine.Random.Range(15, 25) * 60f;
 			this.Invoke(ref this.onLoaded, false);
 			Log.LogInvoke("Interstitial_AdMob OnAdFailedToLoad: no Wifi");
 		}
