@@ -12,14 +12,13 @@ namespace GlobalScripts
         
         private void Awake ()
         {
-            var backMusic = Instance;
             if (Instance == null)
             {
                 Instance = this;
             }
-            else if (backMusic != this)
+            else if (Instance != this)
             {
-                Destroy(backMusic.gameObject);
+                Destroy(Instance.gameObject);
                 Instance = this;
             }
 

@@ -37,14 +37,13 @@ namespace GlobalScripts
             #region SingletoneScript
 
 
-            var hintButton = Instance;
             if (Instance == null)
             {
                 Instance = this;
             }
-            else if (hintButton != this)
+            else if (Instance != this)
             {
-                Destroy(hintButton.gameObject);
+                Destroy(Instance.gameObject);
                 Instance = this;
             }
 

@@ -127,9 +127,7 @@ namespace Scene8ChidrensRoom
         /// <param name="name">Название предмета</param>
         private void HighlightItem(string name)
         {
-            var item = FindObjectOfType<Scene8HintChangeController>().changeHintObjects.Find(x => x.name == name);
-            if (item != null)
-                item.GetComponent<Outline>().enabled = true;
+            FindObjectOfType<Scene8HintChangeController>().HighlightItem(name);
         }
     }
 }

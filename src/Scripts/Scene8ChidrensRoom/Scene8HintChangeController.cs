@@ -265,7 +265,7 @@ namespace Scene8ChidrensRoom
             hintButton.GetComponent<Scene8Hint>().FreeHintOff();
         }
 
-        private void HighlightItem(string name)
+        public void HighlightItem(string name)
         {
             var item = changeHintObjects.Find(x => x.name == name);
             if (item != null)
